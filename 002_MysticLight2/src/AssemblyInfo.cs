@@ -1,0 +1,8 @@
+[assembly: System.Reflection.AssemblyVersionAttribute ("2.0.0.49")]
+[assembly: System.Reflection.AssemblyCompanyAttribute ("MysticLight2")]
+[assembly: System.Reflection.AssemblyProductAttribute ("MysticLight2")]
+[assembly: System.Reflection.AssemblyDescriptionAttribute ("")]
+[assembly: System.Reflection.AssemblyTitleAttribute ("MysticLight")]
+[assembly: System.Reflection.AssemblyCopyrightAttribute ("Copyright © 2018 MysticLight2")]
+[assembly: System.Runtime.InteropServices.ComVisibleAttribute (false)]
+[assembly: System.CLSCompliantAttribute (false)]

@@ -1,0 +1,117 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Shapes;
+using System.Windows.Markup;
+using System.Threading;
+using System.IO;
+
+namespace MysticLight2
+{
+    /// <summary>
+    ///     UC_Panel_7B53_1_B360M_WIND
+    /// </summary>
+
+    
+    public class UC_Panel_7B53_1_B360M_WIND : UserControl, IComponentConnector
+    {
+
+        Style StyleResource;
+
+        internal Canvas VGA;
+        internal Canvas _7B53_B360M_WIND;
+        internal Canvas TextBlock2;
+        internal Canvas LED;
+        internal System.Windows.Shapes.Path Path_audio;
+
+        bool _contentLoaded;
+
+        int SleepTime = 100;
+        String[] ItemStylesName = {
+                                      "Animation_Off",
+                                      "Animation_NoAnimation",
+                                      "Animation_Breathing",
+                                      "Animation_Flashing",
+                                      "Animation_Doubleflashing",
+                                      "Animation_Random"
+ 
+                                  };
+        public UC_Panel_7B53_1_B360M_WIND()
+		{
+            InitializeComponent(); 
+        }
+
+        public void SetStyleEffect(Boolean In_AllArea, int In_Area, int In_StyleIndex, byte[] In_ColorValue)
+        {
+            StyleResource = this.TryFindResource(ItemStylesName[In_StyleIndex]) as Style;
+
+            Path_audio.Tag = "Stop";
+
+            Thread.Sleep(SleepTime);
+
+            Color mC = Color.FromArgb(255, 255, 255, 255);
+            Path_audio.Fill = new SolidColorBrush(mC);
+
+
+            if (StyleResource != null)
+            {
+                Path_audio.Style = StyleResource;
+
+                Path_audio.Tag = "Start";
+
+            }
+
+        }
+      
+
+        
+        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
+        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")] 
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        [DebuggerNonUserCode]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            Uri resourceLocater = new Uri("/MysticLight;component/animation_mb/uc_panel_7b53_1_b360m_wind.xaml", UriKind.Relative);
+
+            #line 1 "..\..\Animation_MB\Main_page\UC_Panel_7B53_1_B360M_WIND.xaml"
+            System.Windows.Application.LoadComponent(this, resourceLocater);
+            
+            #line default
+            #line hidden
+        }
+        
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        [DebuggerNonUserCode]
+        void IComponentConnector.Connect(int connectionId, object target) {
+            switch (connectionId)
+            {
+            case 1:
+                this.VGA = ((System.Windows.Controls.Canvas)(target));
+                return;
+            case 2:
+                this._7B53_B360M_WIND = ((System.Windows.Controls.Canvas)(target));
+                return;
+            case 3:
+                this.TextBlock2 = ((System.Windows.Controls.Canvas)(target));
+                return;
+            case 4:
+                this.LED = ((System.Windows.Controls.Canvas)(target));
+                return;
+            case 5:
+                this.Path_audio = ((System.Windows.Shapes.Path)(target));
+                return;
+            }
+            this._contentLoaded = true;
+        }
+    }
+}

@@ -1,0 +1,614 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Drawing;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.Versioning;
+using System.Security.AccessControl;
+using System.Security;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.Policy;
+using System.Security.Principal;
+using System.Timers;
+using System.Windows;
+using System.Windows.Automation;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Forms;
+using System.Windows.Ink;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media.Animation;
+using System.Windows.Shapes;
+using MysticLight2;
+using SyncData;
+
+namespace MysticLight2
+{
+	/// <summary>
+	/// UserControl_Device.xaml 的互動邏輯
+	/// </summary>
+	public partial class UserControl_Device : System.Windows.Controls.UserControl, IComponentConnector
+	{
+		public void SetAnimationOff()
+		{
+			bool bParse = this.bParse;
+			if (bParse)
+			{
+				return;
+			}
+			bool flag = this.tempList[0].ItemType == "S01";
+			if (flag)
+			{
+				this.Panel_SLI.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			}
+			string mainDevice = this.tempList[0].MainDevice;
+			switch (mainDevice)
+			{
+			case "X299 GAMING M7 ACK":
+				this.Panel_7A90_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "X299 XPOWER GAMING AC":
+				this.Panel_7A91_1.SetStyleEffect(true, 0, 5, this.uc_color.Array_ColorValue);
+				return;
+			case "X299 SLI PLUS":
+				this.Panel_7A93_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "X299-S01":
+			case "X299 RAIDER":
+				this.Panel_7A94_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "X299M-A PRO":
+				this.Panel_7B40_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 PC PRO":
+				this.Panel_7B49_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 GAMING PLUS":
+				this.Panel_7B61_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370M MORTAR":
+				this.Panel_7B54_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370M GAMING PRO AC":
+				this.Panel_7B44_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370-S01":
+				this.Panel_7B48_1S.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370-A PRO":
+				this.Panel_7B48_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370-OC PRO":
+				this.Panel_7B48_1OC.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 OC GAMING":
+				this.Panel_7B73_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "X299 GAMING PRO CARBON":
+			case "X299 GAMING PRO CARBON AC":
+				this.Panel_7A95_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z270 GODLIKE GAMING PRO CARBON":
+			case "Z370 GODLIKE GAMING":
+				this.Panel_7A98_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "X299 TOMAHAWK":
+			case "X299 TOMAHAWK AC":
+				this.Panel_7B05_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "X299 TOMAHAWK ARCTIC":
+			case "X299 TOMAHAWK ARCTIC AC":
+				this.Panel_7B05_2.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "X299M GAMING PRO CARBON AC":
+				this.Panel_7B06_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "X399 GAMING PRO CARBON AC":
+				this.Panel_7B09_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "X399 SLI PLUS":
+				this.Panel_7B09_2.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 GAMING M5":
+				this.Panel_7B58_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 KRAIT GAMING":
+				this.Panel_7B46_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 SLI PLUS":
+				this.Panel_7B46_2.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 TOMAHAWK":
+				this.Panel_7B47_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 GAMING CARBON":
+				this.Panel_7B45_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 GAMING PRO CARBON":
+			case "Z370 GAMING PRO CARBON AC":
+				this.Panel_7B45_2.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370I GAMING PRO CARBON AC":
+				this.Panel_7B43_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 Gaming Infinite X":
+			case "B360 Gaming Infinite A":
+				this.Panel_B916_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "Z370 Gaming Aegis Ti3":
+				this.Panel_B917_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "B360 Gaming Aegis 3 8":
+				this.Panel_B918_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "H310 Gaming Nightblade MI3 8":
+				this.Panel_B919_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "H310 Gaming Trident3":
+				this.Panel_B920_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B22_2":
+				string market3 = App.mb_control.MB_Info.Market;
+				this.Panel_7B22_2_H370.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B22_3":
+				string market4 = App.mb_control.MB_Info.Market;
+				this.Panel_7B22_3_B360.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B53_1":
+				string market = App.mb_control.MB_Info.Market;
+				if (market == "B360M PRO-VH" || market == "B360M FIRE")
+				{
+					this.Panel_7B53_1_B360M_VH.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				}
+				else if (market == "B360M WIND")
+				{
+					this.Panel_7B53_1_B360M_WIND.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				}
+				else
+				{
+					this.Panel_7B53_1_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				}
+				return;
+			case "MS-7B75_1":
+				string market5 = App.mb_control.MB_Info.Market;
+				this.Panel_7B75_1_H310M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B28_1":
+				string market6 = App.mb_control.MB_Info.Market;
+				this.Panel_7B28_1_H310.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B28_3":
+				string market7 = App.mb_control.MB_Info.Market;
+				this.Panel_7B28_3_H310.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B23_1":
+				string market8 = App.mb_control.MB_Info.Market;
+				this.Panel_7B23_1_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B23_2":
+				string market9 = App.mb_control.MB_Info.Market;
+				this.Panel_7B23_2_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B23_3":
+				string market10 = App.mb_control.MB_Info.Market;
+				this.Panel_7B23_3_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B24_1":
+				string market11 = App.mb_control.MB_Info.Market;
+				this.Panel_7B24_1_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B24_2":
+				string market12 = App.mb_control.MB_Info.Market;
+				this.Panel_7B24_2_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B33_1":
+				string market2 = App.mb_control.MB_Info.Market;
+				if (market2 == "H310M PRO-VD")
+				{
+					this.Panel_7B33_1_H310M_VD.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				}
+				else if (market2 == "H310M PRO-D")
+				{
+					this.Panel_7B33_1_H310M_D.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				}
+				else if (market2 == "H310M NANO" || market2 == "H310M WIND")
+				{
+					this.Panel_7B33_1_H310M_NANO.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				}
+				else
+				{
+					this.Panel_7B33_1_H310M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				}
+				return;
+			case "MS-7B19_1":
+				string market13 = App.mb_control.MB_Info.Market;
+				this.Panel_7B19_1_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B30_1":
+				string market14 = App.mb_control.MB_Info.Market;
+				this.Panel_7B30_1_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B27_1":
+				string market15 = App.mb_control.MB_Info.Market;
+				this.Panel_7B27_1_H310M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B31_1":
+				string market16 = App.mb_control.MB_Info.Market;
+				this.Panel_7B31_1_B360I.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "MS-7B16_1":
+				string market17 = App.mb_control.MB_Info.Market;
+				this.Panel_7B16_1_B360.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "10DE1B0636011462":
+			case "10DE1B0636021462":
+			case "10DE1B0636031462":
+			case "10DE1B8033621462":
+			case "10DE1B8033631462":
+			case "10DE1B8033651462":
+			case "10DE1B8133061462":
+			case "10DE1B8133021462":
+			case "10DE1B8133041462":
+			case "10DE1C0332801462":
+			case "10DE1C0332811462":
+			case "10DE1C0332821462":
+			case "10DE1C0232841462":
+			case "10DE1C0232851462":
+			case "10DE1C0232861462":
+			case "10DE1C8233501462":
+			case "10DE1C8233511462":
+			case "10DE1C8233521462":
+			case "10DE1C8133531462":
+			case "10DE1C8133541462":
+			case "10DE1C8133551462":
+			case "10DE1B0636051462":
+			case "10DE1B82C3011462":
+			case "10DE1B82C3021462":
+			case "10DE1B82C3031462":
+			case "10DE1B82330F1462":
+			case "10DE1B82C3001462":
+			case "10DE1B82C3051462":
+			case "10DE1B82C3061462":
+			case "10DE1C0632891462":
+			case "10DE1C06328A1462":
+			case "100267DF34171462MSV34113F0":
+			case "100267DF34171462MSV34113F1":
+			case "100267DF34171462MSV34113F2":
+			case "100267DF34161462MSV34113F3":
+			case "100267DF34161462MSV34113F4":
+			case "100267DF34161462MSV34113F5":
+			case "100267DF34191462MSV34130F0":
+			case "100267DF34191462MSV34130F1":
+			case "100267DF34191462MSV34130F2":
+				this.Panel_1080Ti_Gaming_Front.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				this.Panel_1080Ti_Gaming_Back.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue, false);
+				return;
+			case "10DE1C038C941462":
+			case "10DE1C028C951462":
+			case "10DE1C068C9A1462":
+			case "10DE1C028C9B1462":
+			case "10DE1C038C9B1462":
+			case "10DE1C068C9B1462":
+			case "10DE1B8033691462":
+			case "10DE1B06360A1462":
+			case "10DE1B8133091462":
+			case "10DE1B82C3041462":
+				this.Panel_Duke_Front.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue, false);
+				return;
+			case "10DE1B8033611462":
+			case "10DE1B80336A1462":
+			case "10DE1B8133031462":
+			case "10DE1B8133051462":
+			case "10DE1B81330C1462":
+			case "10DE1B81330D1462":
+				this.Panel_1080Ti_Gaming_Front.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				this.Panel_1080Ti_Gaming_Back2.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue, false);
+				return;
+			case "10DE1B0636041462":
+				this.Panel_1080Ti_Gaming_Back2.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue, false);
+				return;
+			case "10DE1B0636601462":
+			case "10DE1B0636611462":
+			case "10DE1B0636621462":
+			case "10DE1B0636641462":
+			case "10DE1B06120F10DE":
+				this.Panel_1080Ti_Lightning_Front.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue, false);
+				this.Panel_1080Ti_Lightning_Back.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue, false);
+				return;
+			case "10DE1B06360B1462":
+			case "10DE1B06360C1462":
+			case "10DE1B06360D1462":
+				this.Panel_1080Ti_TRIO_Front.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				this.Panel_1080Ti_TRIO_Back.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue, false);
+				return;
+			case "VID_2516&PID_003B":
+			case "VID_28DA&PID_1101":
+			case "VID_1B1C&PID_1B20":
+			case "VID_1532&PID_0221":
+			case "VID_1B1C&PID_1B2D":
+				this.Panel_KeyBoard.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_0D22&PID_0B70":
+				this.Panel_GK70.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_0D22&PID_0B80":
+				this.Panel_GK80.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_0DB0&PID_0B40":
+				this.Panel_GK40.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_0DB0&PID_0B50":
+				this.Panel_GK50.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_0DB0&PID_0D20":
+				this.Panel_GM20.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_28DA&PID_3101":
+			case "VID_1B1C&PID_1B1E":
+			case "VID_1532&PID_0060":
+			case "VID_1B1C&PID_1B34":
+				this.Panel_Mouse.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_0D22&PID_0D60":
+			case "VID_0D22&PID_0D7A":
+			case "VID_0D22&PID_0D70":
+				this.Panel_GM.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "ZADAK511 SHIELD RGB DDR4":
+			case "HyperX DIMM":
+			case "HyperX Pradator DDR4 RGB":
+			case "CORSAIR VENGEANCE RGB":
+			case "GALAX GAMER III Aurora RGB":
+			case "Ballistix Tracer":
+			case "DRAM":
+				this.Panel_DRAM.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_0D22&PID_2871":
+				this.Panel_GH.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_2516&PID_0053":
+			case "VID_1FC9&PID_000B":
+				this.Panel_Fan.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "ZADAK511 SHIELD RGB Dual Interface SSD":
+				this.Panel_SSD.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_1B1C&PID_1B3B":
+			case "VID_1038&PID_1507":
+			case "VID_1532&PID_0C00":
+				this.Panel_Mousemat.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_1532&PID_0510":
+			case "VID_1B1C&PID_0A17":
+				this.Panel_Earphone.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			case "VID_1B1C&PID_0A34":
+				this.Panel_EarphoneStand.SetStyleEffect(this.tempList[0].MainDevice, EnumStyle.FordDownFast, this.uc_color.Array_ColorValue);
+				return;
+			default:
+				return;
+			}
+		}
+
+		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+		[DebuggerNonUserCode]
+		public void InitializeComponent()
+		{
+			if (this._contentLoaded)
+			{
+				return;
+			}
+			this._contentLoaded = true;
+			Uri resourceLocater = new Uri("/MysticLight;component/usercontrol_device.xaml", UriKind.Relative);
+			System.Windows.Application.LoadComponent(this, resourceLocater);
+		}
+
+		[DebuggerNonUserCode]
+		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
+		{
+			int num = connectionId;
+			if (num <= 20)
+			{
+				switch (num)
+				{
+				case 1:
+					((UserControl_Device)target).Loaded += new RoutedEventHandler(this.UserControl_Loaded_1);
+					break;
+				case 2:
+					this.Button_BackHome = (System.Windows.Controls.Button)target;
+					break;
+				case 3:
+					this.CheckBox_EnableSwitch = (System.Windows.Controls.CheckBox)target;
+					break;
+				case 4:
+					this.ComboBox_Profile = (System.Windows.Controls.ComboBox)target;
+					this.ComboBox_Profile.SelectionChanged += new SelectionChangedEventHandler(this.ComboBoxDevice_SelectionChanged);
+					break;
+				case 5:
+					this.Button_ProfileDefault = (System.Windows.Controls.Button)target;
+					this.Button_ProfileDefault.Click += new RoutedEventHandler(this.Button_ProfileDefault_Click);
+					break;
+				case 6:
+					this.ComboBox_Aera = (System.Windows.Controls.ComboBox)target;
+					this.ComboBox_Aera.SelectionChanged += new SelectionChangedEventHandler(this.ComboBoxDevice_SelectionChanged);
+					break;
+				case 7:
+					this.Canvas_DevicePanel = (System.Windows.Controls.Canvas)target;
+					break;
+				case 8:
+					this.ShowDeviceName = (System.Windows.Controls.Label)target;
+					break;
+				case 9:
+					this.CheckBox_ShowBack = (System.Windows.Controls.CheckBox)target;
+					this.CheckBox_ShowBack.Checked += new RoutedEventHandler(this.CheckBox_ShowBack_Checked);
+					this.CheckBox_ShowBack.Unchecked += new RoutedEventHandler(this.CheckBox_ShowBack_Unchecked);
+					break;
+				case 10:
+					this.CheckBox_AllSwitch = (System.Windows.Controls.CheckBox)target;
+					this.CheckBox_AllSwitch.Checked += new RoutedEventHandler(this.CheckBox_AllSwitch_Checked);
+					this.CheckBox_AllSwitch.Unchecked += new RoutedEventHandler(this.CheckBox_AllSwitch_Unchecked);
+					break;
+				case 11:
+					this.CheckBox_SPB_SleepMode = (System.Windows.Controls.CheckBox)target;
+					this.CheckBox_SPB_SleepMode.Checked += new RoutedEventHandler(this.CheckBox_SPB_SleepMode_Checked);
+					this.CheckBox_SPB_SleepMode.Unchecked += new RoutedEventHandler(this.CheckBox_SPB_SleepMode_Unchecked);
+					break;
+				case 12:
+					this.Label_SPB_SleepMode = (System.Windows.Controls.Label)target;
+					break;
+				case 13:
+					this.Button_Apply = (System.Windows.Controls.Button)target;
+					break;
+				case 14:
+					this.Button_Save = (System.Windows.Controls.Button)target;
+					break;
+				case 15:
+					this.ComboBox_Effect = (System.Windows.Controls.ComboBox)target;
+					this.ComboBox_Effect.SelectionChanged += new SelectionChangedEventHandler(this.ComboBoxDevice_SelectionChanged);
+					break;
+				case 16:
+					this.SpeedLevelBG = (System.Windows.Controls.Image)target;
+					break;
+				case 17:
+					this.SpeedLevel0 = (System.Windows.Controls.CheckBox)target;
+					this.SpeedLevel0.Checked += new RoutedEventHandler(this.SpeedLevel_Checked);
+					this.SpeedLevel0.Unchecked += new RoutedEventHandler(this.SpeedLevel_Unchecked);
+					break;
+				case 18:
+					this.SpeedLevel1 = (System.Windows.Controls.CheckBox)target;
+					this.SpeedLevel1.Checked += new RoutedEventHandler(this.SpeedLevel_Checked);
+					this.SpeedLevel1.Unchecked += new RoutedEventHandler(this.SpeedLevel_Unchecked);
+					break;
+				case 19:
+					this.SpeedLevel2 = (System.Windows.Controls.CheckBox)target;
+					this.SpeedLevel2.Checked += new RoutedEventHandler(this.SpeedLevel_Checked);
+					this.SpeedLevel2.Unchecked += new RoutedEventHandler(this.SpeedLevel_Unchecked);
+					break;
+				case 20:
+					this.SpeedLevel3 = (System.Windows.Controls.CheckBox)target;
+					this.SpeedLevel3.Checked += new RoutedEventHandler(this.SpeedLevel_Checked);
+					this.SpeedLevel3.Unchecked += new RoutedEventHandler(this.SpeedLevel_Unchecked);
+					break;
+				default:
+					this._contentLoaded = true;
+					break;
+				}
+			}
+			else if (num <= 34)
+			{
+				switch (num)
+				{
+				case 21:
+					this.SpeedLevel4 = (System.Windows.Controls.CheckBox)target;
+					this.SpeedLevel4.Checked += new RoutedEventHandler(this.SpeedLevel_Checked);
+					this.SpeedLevel4.Unchecked += new RoutedEventHandler(this.SpeedLevel_Unchecked);
+					break;
+				case 22:
+					this.BrightLevelBG = (System.Windows.Controls.Image)target;
+					break;
+				case 23:
+					this.BrightLevel0 = (System.Windows.Controls.CheckBox)target;
+					this.BrightLevel0.Checked += new RoutedEventHandler(this.BrightLevel_Checked);
+					this.BrightLevel0.Unchecked += new RoutedEventHandler(this.BrightLevel_Unchecked);
+					break;
+				case 24:
+					this.BrightLevel1 = (System.Windows.Controls.CheckBox)target;
+					this.BrightLevel1.Checked += new RoutedEventHandler(this.BrightLevel_Checked);
+					this.BrightLevel1.Unchecked += new RoutedEventHandler(this.BrightLevel_Unchecked);
+					break;
+				case 25:
+					this.BrightLevel2 = (System.Windows.Controls.CheckBox)target;
+					this.BrightLevel2.Checked += new RoutedEventHandler(this.BrightLevel_Checked);
+					this.BrightLevel2.Unchecked += new RoutedEventHandler(this.BrightLevel_Unchecked);
+					break;
+				case 26:
+					this.BrightLevel3 = (System.Windows.Controls.CheckBox)target;
+					this.BrightLevel3.Checked += new RoutedEventHandler(this.BrightLevel_Checked);
+					this.BrightLevel3.Unchecked += new RoutedEventHandler(this.BrightLevel_Unchecked);
+					break;
+				case 27:
+					this.BrightLevel4 = (System.Windows.Controls.CheckBox)target;
+					this.BrightLevel4.Checked += new RoutedEventHandler(this.BrightLevel_Checked);
+					this.BrightLevel4.Unchecked += new RoutedEventHandler(this.BrightLevel_Unchecked);
+					break;
+				case 28:
+					this.ColorPalette = (System.Windows.Controls.Canvas)target;
+					break;
+				case 29:
+					this.Rectangle_Original = (System.Windows.Shapes.Rectangle)target;
+					break;
+				case 30:
+					this.TextBox_ColorR = (System.Windows.Controls.TextBox)target;
+					this.TextBox_ColorR.PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.TextBox_Color_PreviewKeyDown);
+					this.TextBox_ColorR.TextChanged += new TextChangedEventHandler(this.TextBox_Color_TextChanged);
+					this.TextBox_ColorR.PreviewLostKeyboardFocus += new System.Windows.Input.KeyboardFocusChangedEventHandler(this.TextBox_Color_PreviewLostKeyboardFocus);
+					break;
+				case 31:
+					this.TextBox_ColorG = (System.Windows.Controls.TextBox)target;
+					this.TextBox_ColorG.PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.TextBox_Color_PreviewKeyDown);
+					this.TextBox_ColorG.TextChanged += new TextChangedEventHandler(this.TextBox_Color_TextChanged);
+					this.TextBox_ColorG.PreviewLostKeyboardFocus += new System.Windows.Input.KeyboardFocusChangedEventHandler(this.TextBox_Color_PreviewLostKeyboardFocus);
+					break;
+				case 32:
+					this.TextBox_ColorB = (System.Windows.Controls.TextBox)target;
+					this.TextBox_ColorB.PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.TextBox_Color_PreviewKeyDown);
+					this.TextBox_ColorB.TextChanged += new TextChangedEventHandler(this.TextBox_Color_TextChanged);
+					this.TextBox_ColorB.PreviewLostKeyboardFocus += new System.Windows.Input.KeyboardFocusChangedEventHandler(this.TextBox_Color_PreviewLostKeyboardFocus);
+					break;
+				case 33:
+					this.pathColor0 = (System.Windows.Shapes.Path)target;
+					this.pathColor0.MouseLeftButtonUp += new MouseButtonEventHandler(this.pathColor_MouseLeftButtonUp);
+					break;
+				case 34:
+					this.pathColor1 = (System.Windows.Shapes.Path)target;
+					this.pathColor1.MouseLeftButtonUp += new MouseButtonEventHandler(this.pathColor_MouseLeftButtonUp);
+					break;
+				default:
+					this._contentLoaded = true;
+					break;
+				}
+			}
+			else
+			{
+				switch (num)
+				{
+				case 35:
+					this.pathColor2 = (System.Windows.Shapes.Path)target;
+					this.pathColor2.MouseLeftButtonUp += new MouseButtonEventHandler(this.pathColor_MouseLeftButtonUp);
+					break;
+				case 36:
+					this.pathColor3 = (System.Windows.Shapes.Path)target;
+					this.pathColor3.MouseLeftButtonUp += new MouseButtonEventHandler(this.pathColor_MouseLeftButtonUp);
+					break;
+				case 37:
+					this.pathColor4 = (System.Windows.Shapes.Path)target;
+					this.pathColor4.MouseLeftButtonUp += new MouseButtonEventHandler(this.pathColor_MouseLeftButtonUp);
+					break;
+				case 38:
+					this.pathColor5 = (System.Windows.Shapes.Path)target;
+					this.pathColor5.MouseLeftButtonUp += new MouseButtonEventHandler(this.pathColor_MouseLeftButtonUp);
+					break;
+				case 39:
+					this.pathColor6 = (System.Windows.Shapes.Path)target;
+					this.pathColor6.MouseLeftButtonUp += new MouseButtonEventHandler(this.pathColor_MouseLeftButtonUp);
+					break;
+				case 40:
+					this.PartSwitchMask = (System.Windows.Shapes.Path)target;
+					break;
+				default:
+					this._contentLoaded = true;
+					break;
+				}
+			}
+		}
+	}
+}
