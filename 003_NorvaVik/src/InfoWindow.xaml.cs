@@ -36,7 +36,7 @@ namespace NorvaVik
         {
             try
             {
-                Process.Start(new ProcessStartInfo("http://www.pelravel.example/"));
+                Process.Start(new ProcessStartInfo("http://www.pelravel.example/") { UseShellExecute = true });
             }
             catch (Exception)
             {

@@ -75,7 +75,7 @@ namespace NorvaVik
 
 
             Title = App.sAppTitleName;
-            this.Icon = ((ImageBrush)this.FindResource("Icon_Resource")).ImageSource;
+            this.Icon = (this.TryFindResource("Icon_Resource") as ImageBrush)?.ImageSource;
 
             MainWindowStatus = this.WindowState;
 
@@ -128,18 +128,17 @@ namespace NorvaVik
                 System.IO.Stream iconStream = System.Windows.Application.GetResourceStream(iconUri).Stream;
                 notifyIcon.Icon = new Icon(iconStream);
 
-                System.Windows.Forms.ContextMenu notifyIconMenu = new System.Windows.Forms.ContextMenu();
+                System.Windows.Forms.ContextMenuStrip notifyIconMenu = new System.Windows.Forms.ContextMenuStrip();
 
-                System.Windows.Forms.MenuItem notifyIconMenuItem;
+                System.Windows.Forms.ToolStripMenuItem notifyIconMenuItem;
 
-                notifyIconMenuItem = new System.Windows.Forms.MenuItem();
-                notifyIconMenuItem.Index = 0;
+                notifyIconMenuItem = new System.Windows.Forms.ToolStripMenuItem();
                 notifyIconMenuItem.Text = (string)this.FindResource("Str_ti_Exit");
                 notifyIconMenuItem.Click += new System.EventHandler(this.notifyIconMenuItem_Click);
 
-                notifyIconMenu.MenuItems.Add(notifyIconMenuItem);
+                notifyIconMenu.Items.Add(notifyIconMenuItem);
 
-                notifyIcon.ContextMenu = notifyIconMenu;
+                notifyIcon.ContextMenuStrip = notifyIconMenu;
                 notifyIcon.Visible = true;
 
                 //Sets the event handler
@@ -296,9 +295,9 @@ namespace NorvaVik
         /// </summary>
         private void notifyIconMenuItem_Click(Object sender, EventArgs e)
         {
-            System.Windows.Forms.MenuItem m = (System.Windows.Forms.MenuItem)sender;
+            System.Windows.Forms.ToolStripMenuItem m = (System.Windows.Forms.ToolStripMenuItem)sender;
 
-            if (m.Index == 0)
+            if (m.Owner.Items.IndexOf(m) == 0)
             {
                 if (notifyIcon != null)
                 {

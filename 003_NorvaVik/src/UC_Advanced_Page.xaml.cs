@@ -173,6 +173,7 @@ namespace NorvaVik
                 // runas asks for elevation. If the prompt is declined, Start throws, and the catch
                 // falls through.
                 psi.Verb = "runas";
+                psi.UseShellExecute = true;
                 try
                 {
                     Process THISPROCESS = new Process();

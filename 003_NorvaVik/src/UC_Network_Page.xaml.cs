@@ -218,7 +218,7 @@ namespace NorvaVik
         {
             // The main window stays disabled while the browser is being launched.
             ThisMainWindow.IsEnabled = false;
-            Process.Start(new ProcessStartInfo("http://www.cfosspeed.de/speed-test/speed-test_en.htm"));
+            Process.Start(new ProcessStartInfo("http://www.cfosspeed.de/speed-test/speed-test_en.htm") { UseShellExecute = true });
             ThisMainWindow.IsEnabled = true;
         }
     }

@@ -1,5 +1,4 @@
 using System.Management;
-using System.Management.Instrumentation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;

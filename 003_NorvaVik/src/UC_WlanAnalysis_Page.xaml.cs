@@ -237,7 +237,7 @@ namespace NorvaVik
         /// </summary>
         private void UpdateWirelessSignalQuality_Elapsed(Object sender, ElapsedEventArgs e)
         {
-            if (bScanLock == false && this.Visibility == System.Windows.Visibility.Visible)
+            if (bScanLock == false && this.IsVisible)
             {
                 WiFis.GetWirelessInterfaces();
                 if (TempWirelessInterfaces != null && TempWirelessInterfaces.Count() > 0)

@@ -300,6 +300,7 @@ namespace NorvaVik
                                                     }
                                                     if (wlanIe.Operations.CenterFreqCH1 != 0)
                                                     {
+                                                        bssInfo = new WirelessInterface.WirelessNetworkInfo.WirelessBSSInfo() { bMacAddress = bssEntry.BaseEntry.dot11Bssid };
                                                         bssInfo.uCenterFreq = 5000 + 5 * wlanIe.Operations.CenterFreqCH1;
                                                         bssInfo.uChannelNumber = wlanIe.Operations.CenterFreqCH1;
                                                         bssInfo.uChannelWidth = wlanIe.Operations.ChannelWidth1;

@@ -695,17 +695,23 @@ namespace cfos_obj
         /// Each entry is inserted directly below the header, so the entries land in the file in
         /// reverse order. For example, [a, b] is stored as b, then a.
         /// </summary>
-        public void set_iplist_ex(List<string> sPathList)
+        public List<string> iplist_ex
         {
-            for (int i = 0; i < sPathList.Count; i++)
+            set
             {
-                addKeyEX("iplist", "ipfilter", sPathList[i].ToString(), sfilepath);
+                for (int i = 0; i < value.Count; i++)
+                {
+                    addKeyEX("iplist", "ipfilter", value[i].ToString(), sfilepath);
+                }
+                c_reload_iplist();
             }
-            c_reload_iplist();
         }
-        public void set_iplist(List<string> sIpList)
+        public List<string> iplist
         {
-            return;          
+            set
+            {
+                return;
+            }
         }
         /// <summary>
         /// Removes all entries but keeps the [iplist] header, then has the service reload.

@@ -35,10 +35,13 @@ namespace cfos_obj
         /// The returned dictionary is the same instance that the next refresh clears and refills. A
         /// caller that keeps it will see its contents change.
         /// </summary>
-        public Dictionary<string, cfos_transmission_data.t_data> get_transmission_data()
+        public Dictionary<string, cfos_transmission_data.t_data> transmission_data
         {
-            refresh();
-            return dTransData_Modify;
+            get
+            {
+                refresh();
+                return dTransData_Modify;
+            }
         }
 
         public bool refresh_transmission_all_data()
