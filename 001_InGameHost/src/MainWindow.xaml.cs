@@ -335,7 +335,7 @@ namespace InGameHost
                     {
                         LiveStreamView.UnselectAll();
                     }
-                });
+                }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
 
             };
             ServiceEnabledCheckBox.Unchecked += delegate(object sender, RoutedEventArgs e)

@@ -347,6 +347,7 @@ namespace InGameService
                         return;
                     }
 
+                    Application.Current.Shutdown();
                 }
                 else
                 {
@@ -579,6 +580,8 @@ namespace InGameService
             {
                 this.Dispatcher.Invoke(new Action(() => {
 
+                    isDisableAntiScaling = 0;
+
                     try
                     {
                         int valueW = (int)sender;
@@ -597,8 +600,6 @@ namespace InGameService
                         
                     }
                     catch (Exception) { }
-
-                    isDisableAntiScaling = 0;
 
                     openOverlayWindow();
                     return;
@@ -773,7 +774,7 @@ namespace InGameService
 
                 try
                 {
-                    using (NamedPipeServerStream pipeServer = new NamedPipeServerStream(
+                    using (NamedPipeServerStream pipeServer = NamedPipeServerStreamAcl.Create(
                             "RalnemexInGameServicePipe", PipeDirection.InOut, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous, 4096, 4096, pipeSecurity))
                     {
                         pipeServer.WaitForConnection();
@@ -979,9 +980,9 @@ namespace InGameService
             if(overlayService != null)
             {
                 overlayService.Dispose();
-            }
 
-            InGameCommonLibrary.Reg.SetRegKey("Settings", "ServiceWnd", 0);
+                InGameCommonLibrary.Reg.SetRegKey("Settings", "ServiceWnd", 0);
+            }
 
             base.OnClosing(e);
         }
