@@ -149,7 +149,11 @@ namespace MysticLight2
         {
             // M11 is device pixels per device-independent unit, 1.0 at 96 DPI. Factors such as
             // 1.1, which match no branch, pass through unchanged.
-            double dScaleRate = System.Windows.PresentationSource.FromVisual(In_Window).CompositionTarget.TransformToDevice.M11;
+            // A window never shown has no presentation source yet; it is sized when it loads.
+            System.Windows.PresentationSource source = System.Windows.PresentationSource.FromVisual(In_Window);
+            if (source == null)
+                return;
+            double dScaleRate = source.CompositionTarget.TransformToDevice.M11;
 
             if (dScaleRate == 1.0f) { dScaleRate = 1.0f; }
             else if (dScaleRate == 1.25f) { dScaleRate = 1.09; }
@@ -281,18 +285,18 @@ namespace MysticLight2
 
             // This is the same device list that is probed again further down to build the product
             // list. Both lists must be kept in step.
-            if ((IsDeviceConnect(0x0D22, 0x2871, 0, 0) == 1)
+            if ((PelravelHid.HID_Basic.IsDeviceConnect(0x0D22, 0x2871, 0, 0) == 1)
                 || (GM70.activatingGM70() == true)
                 || (GM70.activatingGM70Wireless() == true)
                 || (GM70.activatingGM60() == true)
-                || (IsDeviceConnect(0x0D22, 0x0B70, 0, 0) == 1)
-                || (IsDeviceConnect(0x0D22, 0x0B80, 0, 0) == 1)
-                || (IsDeviceConnect(0x0DB0, 0x0B40, 0, 0) == 1)
-                || (IsDeviceConnect(0x0DB0, 0x0B50, 0, 0) == 1)
-                || (IsDeviceConnect(0x0DB0, 0x0D20, 0, 0) == 1)
-                || (IsDeviceConnect(0x1FC9, 0x000B, 0, 0) == 1)
+                || (PelravelHid.HID_Basic.IsDeviceConnect(0x0D22, 0x0B70, 0, 0) == 1)
+                || (PelravelHid.HID_Basic.IsDeviceConnect(0x0D22, 0x0B80, 0, 0) == 1)
+                || (PelravelHid.HID_Basic.IsDeviceConnect(0x0DB0, 0x0B40, 0, 0) == 1)
+                || (PelravelHid.HID_Basic.IsDeviceConnect(0x0DB0, 0x0B50, 0, 0) == 1)
+                || (PelravelHid.HID_Basic.IsDeviceConnect(0x0DB0, 0x0D20, 0, 0) == 1)
+                || (PelravelHid.HID_Basic.IsDeviceConnect(0x1FC9, 0x000B, 0, 0) == 1)
                 || (Elmerex_Fan.IsDeviceConnect() > 0)
-                || (IsDeviceConnect(0x0DB0, 0x48D1, 0, 0) == 1))
+                || (PelravelHid.HID_Basic.IsDeviceConnect(0x0DB0, 0x48D1, 0, 0) == 1))
             {
                 bM731Be10 = true;
             }
@@ -339,8 +343,10 @@ namespace MysticLight2
             // Apply dictionary by system language
             SetLanguageDictionary();
 
-            // Init Dictionary
-            if (CBaseData.Init_Dictionary())
+            // Init fills the dictionaries and starts the phone server, the Web API and the mobile
+            // watcher. Without a network address it stops before the dictionaries, which are then
+            // filled alone.
+            if (CBaseData.Init() || CBaseData.Init_Dictionary())
             {
 
                 // A failed verification ends the app unless the T05 flag was set, in which case
@@ -401,7 +407,7 @@ namespace MysticLight2
                         // The watchers are bound to handlers on this main window instance, so they
                         // can only start after it exists. This branch uses
                         // USBEventWatcher_EventArrived; the other two UI branches use
-                        // MSI_USBEventWatcher_EventArrived.
+                        // PELRAVEL_USBEventWatcher_EventArrived.
                         CWatcher.StartWatcher(main_window.RegEvent_LEDWatcher_EventArrived);
                         CWatcher.StartWatcher(main_window.USBEventWatcher_EventArrived);
                         CWatcher.StartWatcher(main_window.RegEvent_MobileWatcher_EventArrived);
@@ -440,7 +446,7 @@ namespace MysticLight2
                         main_window.Initial();
 
                         CWatcher.StartWatcher(main_window.RegEvent_LEDWatcher_EventArrived);
-                        CWatcher.StartWatcher(main_window.MSI_USBEventWatcher_EventArrived);
+                        CWatcher.StartWatcher(main_window.PELRAVEL_USBEventWatcher_EventArrived);
                         CWatcher.StartWatcher(main_window.RegEvent_MobileWatcher_EventArrived);
                         main_window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                         main_window.Show();
@@ -460,7 +466,7 @@ namespace MysticLight2
                 // give "VID_0D22&PID_2871,VID_0DB0&PID_0B40" once the trailing comma is removed.
                 CLEDParser.ClearPartItem();
                 sbProductList.Clear();
-                if (IsDeviceConnect(0x0D22, 0x2871, 0, 0) == 1)
+                if (PelravelHid.HID_Basic.IsDeviceConnect(0x0D22, 0x2871, 0, 0) == 1)
                     sbProductList.Append("VID_0D22&PID_2871,");
                 if (GM70.activatingGM70() == true)
                     sbProductList.Append("VID_0D22&PID_0D7A,");
@@ -468,23 +474,23 @@ namespace MysticLight2
                     sbProductList.Append("VID_0D22&PID_0D70,");
                 if (GM70.activatingGM60() == true)
                     sbProductList.Append("VID_0D22&PID_0D60,");
-                if (IsDeviceConnect(0x0D22, 0x0B70, 0, 0) == 1)
+                if (PelravelHid.HID_Basic.IsDeviceConnect(0x0D22, 0x0B70, 0, 0) == 1)
                     sbProductList.Append("VID_0D22&PID_0B70,");
-                if (IsDeviceConnect(0x0D22, 0x0B80, 0, 0) == 1)
+                if (PelravelHid.HID_Basic.IsDeviceConnect(0x0D22, 0x0B80, 0, 0) == 1)
                     sbProductList.Append("VID_0D22&PID_0B80,");
-                if (IsDeviceConnect(0x0DB0, 0x0B40, 0, 0) == 1)
+                if (PelravelHid.HID_Basic.IsDeviceConnect(0x0DB0, 0x0B40, 0, 0) == 1)
                     sbProductList.Append("VID_0DB0&PID_0B40,");
-                if (IsDeviceConnect(0x0DB0, 0x0B50, 0, 0) == 1)
+                if (PelravelHid.HID_Basic.IsDeviceConnect(0x0DB0, 0x0B50, 0, 0) == 1)
                     sbProductList.Append("VID_0DB0&PID_0B50,");
-                if (IsDeviceConnect(0x0DB0, 0x0D20, 0, 0) == 1)
+                if (PelravelHid.HID_Basic.IsDeviceConnect(0x0DB0, 0x0D20, 0, 0) == 1)
                     sbProductList.Append("VID_0DB0&PID_0D20,");
-                if (IsDeviceConnect(0x1FC9, 0x000B, 0, 0) == 1)
+                if (PelravelHid.HID_Basic.IsDeviceConnect(0x1FC9, 0x000B, 0, 0) == 1)
                     sbProductList.Append("VID_1FC9&PID_000B,");
                 // This check counts any value above zero as present, unlike the == 1 checks around
                 // it.
                 if (Elmerex_Fan.IsDeviceConnect() > 0)
                     sbProductList.Append("VID_0DB0&PID_0537,");
-                if (IsDeviceConnect(0x0DB0, 0x48D1, 0, 0) == 1)
+                if (PelravelHid.HID_Basic.IsDeviceConnect(0x0DB0, 0x48D1, 0, 0) == 1)
                     sbProductList.Append("VID_0DB0&PID_48D1,");
 
                 if (sbProductList.Length > 0)
@@ -518,7 +524,7 @@ namespace MysticLight2
                     main_window.Initial();
 
                     CWatcher.StartWatcher(main_window.RegEvent_LEDWatcher_EventArrived);
-                    CWatcher.StartWatcher(main_window.MSI_USBEventWatcher_EventArrived);
+                    CWatcher.StartWatcher(main_window.PELRAVEL_USBEventWatcher_EventArrived);
                     CWatcher.StartWatcher(main_window.RegEvent_MobileWatcher_EventArrived);
                     main_window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                     main_window.Show();

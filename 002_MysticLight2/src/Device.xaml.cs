@@ -14,11 +14,6 @@ namespace MysticLight2
 {
     public partial class UserControl_Device : UserControl
     {
-        public bool bSevenColor = false;
-        public bool bRainbowColor = false;
-        bool bParse = false;
-
-
         /// <summary>
         /// Color Palette
         /// </summary>
@@ -292,20 +287,5 @@ namespace MysticLight2
             }
             SetAnimation();
         }
-        internal System.Windows.Controls.ComboBox ComboBox_Aera;
-        internal System.Windows.Controls.CheckBox CheckBox_AllSwitch;
-        internal System.Windows.Controls.ComboBox ComboBox_Effect;
-        internal System.Windows.Controls.Canvas ColorPalette;
-        internal System.Windows.Controls.TextBox TextBox_ColorR;
-        internal System.Windows.Controls.TextBox TextBox_ColorG;
-        internal System.Windows.Controls.TextBox TextBox_ColorB;
-
-        public List<System.Windows.Controls.CheckBox> listSpeedLevel;
-        public List<System.Windows.Controls.CheckBox> listBrightLevel;
-        List<System.Windows.Shapes.Path> listColor;
-        public List<PellaTia.PartItem> tempList;
-
-
-        private ImageBrush imgRainbow;
     }
 }

@@ -322,6 +322,7 @@ namespace MysticLight2
         {
             InitializeComponent();
             SystemEvents.DisplaySettingsChanged += new EventHandler(SystemEvents_DisplaySettingsChanged);
+            SystemEvents.PowerModeChanged += new PowerModeChangedEventHandler(SystemEvents_PowerModeChanged);
             // The device's stored profile is loaded only when IsDeviceConnect returns 1 for this
             // vendor and product ID pair.
             if (PelravelHid.HID_Basic.IsDeviceConnect(0x0DB0, 0x0D20, 0, 0) == 1)
@@ -1205,6 +1206,22 @@ namespace MysticLight2
 		private void SystemEvents_DisplaySettingsChanged(object sender, EventArgs e)
 		{
 			DisplayChangeUpdateUISize();
+		}
+		/// <summary>
+		/// PellaTia stops its servers and the party sync on suspend and starts them again on resume.
+		/// </summary>
+		private void SystemEvents_PowerModeChanged(object sender, PowerModeChangedEventArgs e)
+		{
+			if (e.Mode == PowerModes.Suspend)
+			{
+				PellaTia.CBaseData.BasePowerStatus = PellaTia.EnumPowerStatus.ENTERSUSPEND;
+				PellaTia.CSyncControl.SyncPowerStatus = PellaTia.EnumPowerStatus.ENTERSUSPEND;
+			}
+			else if (e.Mode == PowerModes.Resume)
+			{
+				PellaTia.CBaseData.BasePowerStatus = PellaTia.EnumPowerStatus.RESUMESUSPEND;
+				PellaTia.CSyncControl.SyncPowerStatus = PellaTia.EnumPowerStatus.RESUMESUSPEND;
+			}
 		}
 		#endregion
 		#region TopButton

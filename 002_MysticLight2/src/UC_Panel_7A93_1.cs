@@ -13,7 +13,7 @@ using System.Windows.Shapes;
 
 namespace MysticLight2
 {
-    public class UC_Panel_7A93_1 : UserControl, IComponentConnector
+    public partial class UC_Panel_7A93_1 : UserControl
     {
         public UC_Panel_7A93_1()
         {
@@ -254,59 +254,6 @@ namespace MysticLight2
             }
         }
 
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/MysticLight;component/animation_mb/uc_panel_7a93_1.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.VGA = (Canvas)target;
-                    return;
-                case 2:
-                    this._7A93v1_0_X299_SLI_PLUS_ = (Canvas)target;
-                    return;
-                case 3:
-                    this.TextBlock = (Canvas)target;
-                    return;
-                case 4:
-                    this.LED = (Canvas)target;
-                    return;
-                case 5:
-                    this.Path_extend = (Path)target;
-                    return;
-                case 6:
-                    this.Path2_rainbow = (Path)target;
-                    return;
-                case 7:
-                    this.Path1_rainbow = (Path)target;
-                    return;
-                case 8:
-                    this.Path2 = (Path)target;
-                    return;
-                case 9:
-                    this.Path1 = (Path)target;
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
-            }
-        }
-
         private bool Animations;
 
         private Style StyleResource;
@@ -335,25 +282,5 @@ namespace MysticLight2
             "Animation_Music",
             "Animation_Music"
         };
-
-        internal Canvas VGA;
-
-        internal Canvas _7A93v1_0_X299_SLI_PLUS_;
-
-        internal Canvas TextBlock;
-
-        internal Canvas LED;
-
-        internal Path Path_extend;
-
-        internal Path Path2_rainbow;
-
-        internal Path Path1_rainbow;
-
-        internal Path Path2;
-
-        internal Path Path1;
-
-        private bool _contentLoaded;
     }
 }

@@ -13,7 +13,7 @@ using System.Windows.Shapes;
 
 namespace MysticLight2
 {
-    public class UC_Panel_7A94_1 : UserControl, IComponentConnector
+    public partial class UC_Panel_7A94_1 : UserControl
     {
         public UC_Panel_7A94_1()
         {
@@ -33,44 +33,6 @@ namespace MysticLight2
             }
         }
 
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/MysticLight;component/animation_mb/uc_panel_7a94_1.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.VGA = (Canvas)target;
-                    return;
-                case 2:
-                    this._7A94 = (Canvas)target;
-                    return;
-                case 3:
-                    this.TextBlock3 = (Canvas)target;
-                    return;
-                case 4:
-                    this.Path_extend = (Path)target;
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
-            }
-        }
-
         private Style StyleResource;
 
         private int SleepTime = 100;
@@ -86,15 +48,5 @@ namespace MysticLight2
             "Animation_Music",
             "Animation_CPUTemp"
         };
-
-        internal Canvas VGA;
-
-        internal Canvas _7A94;
-
-        internal Canvas TextBlock3;
-
-        internal Path Path_extend;
-
-        private bool _contentLoaded;
     }
 }

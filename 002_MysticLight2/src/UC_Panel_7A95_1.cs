@@ -21,7 +21,7 @@ using System.Windows.Threading;
 
 namespace MysticLight2
 {
-	public class UC_Panel_7A95_1 : UserControl, IComponentConnector
+	public partial class UC_Panel_7A95_1 : UserControl
 	{
 		private Storyboard[] Array_Storyboard = new Storyboard[17];
 
@@ -51,68 +51,6 @@ namespace MysticLight2
 		private bool Animations;
 
 		private Style StyleResource;
-
-		internal Canvas Canvas_Main;
-
-		internal Canvas _7A95v1_0_X299_GAMING_PRO_CARBON_AC_1;
-
-		internal Canvas LED;
-
-		internal Path Path_extend;
-
-		internal Path Path_PCIE_4;
-
-		internal Path Path_PCIE_3;
-
-		internal Path Path_PCIE_2;
-
-		internal Path Path_PCIE_1;
-
-		internal Path PathD2;
-
-		internal Path PathD1_2;
-
-		internal Path PathD1_1;
-
-		internal Path Path8;
-
-		internal Path Path7;
-
-		internal Path Path6;
-
-		internal Path Path5;
-
-		internal Path Path4;
-
-		internal Path Path3;
-
-		internal Path Path2;
-
-		internal Path Path1;
-
-		internal Path PathA1;
-
-		internal Path PathA2;
-
-		internal Path PathA3;
-
-		internal Path PathB1;
-
-		internal Path PathB2;
-
-		internal Path PathB3;
-
-		internal Path PathB4;
-
-		internal Path PathB5;
-
-		internal Path PathC1;
-
-		internal Path PathC2;
-
-		internal Path PathC3;
-
-		private bool _contentLoaded;
 
 		public UC_Panel_7A95_1()
 		{
@@ -697,119 +635,6 @@ namespace MysticLight2
 						break;
 					}
 				}
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			bool contentLoaded = this._contentLoaded;
-			if (!contentLoaded)
-			{
-				this._contentLoaded = true;
-				Uri resourceLocator = new Uri("/MysticLight;component/animation_mb/uc_panel_7a95_1.xaml", UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.Canvas_Main = (Canvas)target;
-				break;
-			case 2:
-				this._7A95v1_0_X299_GAMING_PRO_CARBON_AC_1 = (Canvas)target;
-				break;
-			case 3:
-				this.LED = (Canvas)target;
-				break;
-			case 4:
-				this.Path_extend = (Path)target;
-				break;
-			case 5:
-				this.Path_PCIE_4 = (Path)target;
-				break;
-			case 6:
-				this.Path_PCIE_3 = (Path)target;
-				break;
-			case 7:
-				this.Path_PCIE_2 = (Path)target;
-				break;
-			case 8:
-				this.Path_PCIE_1 = (Path)target;
-				break;
-			case 9:
-				this.PathD2 = (Path)target;
-				break;
-			case 10:
-				this.PathD1_2 = (Path)target;
-				break;
-			case 11:
-				this.PathD1_1 = (Path)target;
-				break;
-			case 12:
-				this.Path8 = (Path)target;
-				break;
-			case 13:
-				this.Path7 = (Path)target;
-				break;
-			case 14:
-				this.Path6 = (Path)target;
-				break;
-			case 15:
-				this.Path5 = (Path)target;
-				break;
-			case 16:
-				this.Path4 = (Path)target;
-				break;
-			case 17:
-				this.Path3 = (Path)target;
-				break;
-			case 18:
-				this.Path2 = (Path)target;
-				break;
-			case 19:
-				this.Path1 = (Path)target;
-				break;
-			case 20:
-				this.PathA1 = (Path)target;
-				break;
-			case 21:
-				this.PathA2 = (Path)target;
-				break;
-			case 22:
-				this.PathA3 = (Path)target;
-				break;
-			case 23:
-				this.PathB1 = (Path)target;
-				break;
-			case 24:
-				this.PathB2 = (Path)target;
-				break;
-			case 25:
-				this.PathB3 = (Path)target;
-				break;
-			case 26:
-				this.PathB4 = (Path)target;
-				break;
-			case 27:
-				this.PathB5 = (Path)target;
-				break;
-			case 28:
-				this.PathC1 = (Path)target;
-				break;
-			case 29:
-				this.PathC2 = (Path)target;
-				break;
-			case 30:
-				this.PathC3 = (Path)target;
-				break;
-			default:
-				this._contentLoaded = true;
-				break;
 			}
 		}
 	}

@@ -18,8 +18,8 @@ namespace MysticLight2
         /// </summary>
         Storyboard[] Array_Storyboard = new Storyboard[26];
         /// <summary>
-        /// Filled in the constructor in a fixed order: A, B, C, D, E, F1, F2, G, FAN1–FAN10,
-        /// PCIE1–PCIE4, M2_1–M2_3, extend. Storyboard resource keys are built from this order.
+        /// Filled in the constructor in the switches' area order: A, B, C, D, E, F1, F2, G,
+        /// M2_1–M2_3, PCIE1–PCIE4, FAN1–FAN10, extend. Storyboard resource keys are built from this order.
         /// </summary>
         List<Path> list_paths = new List<Path>();
         /// <summary>
@@ -72,9 +72,7 @@ namespace MysticLight2
         public UC_Panel_7A98_1()
         {
             this.InitializeComponent();
-            // The order added here is not the In_Area numbering used by the switch statements
-            // below. For example, list_paths[8] is Path_FAN1, while area 8 in the switches is
-            // Path_M2_1.
+            // The order added here is the In_Area numbering used by the switch statements below.
             list_paths.Add(this.PathA);
             list_paths.Add(this.PathB);
             list_paths.Add(this.PathC);
@@ -83,6 +81,13 @@ namespace MysticLight2
             list_paths.Add(this.PathF1);
             list_paths.Add(this.PathF2);
             list_paths.Add(this.PathG);
+            list_paths.Add(this.Path_M2_1);
+            list_paths.Add(this.Path_M2_2);
+            list_paths.Add(this.Path_M2_3);
+            list_paths.Add(this.Path_PCIE1);
+            list_paths.Add(this.Path_PCIE2);
+            list_paths.Add(this.Path_PCIE3);
+            list_paths.Add(this.Path_PCIE4);
             list_paths.Add(this.Path_FAN1);
             list_paths.Add(this.Path_FAN2);
             list_paths.Add(this.Path_FAN3);
@@ -93,13 +98,6 @@ namespace MysticLight2
             list_paths.Add(this.Path_FAN8);
             list_paths.Add(this.Path_FAN9);
             list_paths.Add(this.Path_FAN10);
-            list_paths.Add(this.Path_PCIE1);
-            list_paths.Add(this.Path_PCIE2);
-            list_paths.Add(this.Path_PCIE3);
-            list_paths.Add(this.Path_PCIE4);
-            list_paths.Add(this.Path_M2_1);
-            list_paths.Add(this.Path_M2_2);
-            list_paths.Add(this.Path_M2_3);
             list_paths.Add(this.Path_extend);
         }
 
@@ -112,9 +110,9 @@ namespace MysticLight2
         /// </summary>
         public void SetStyleEffect(bool In_AllArea, int In_Area, int In_StyleIndex, byte[] In_ColorValue)
         {
-            // Any area above 14 returns here, before running storyboards are stopped, so the
+            // Any area above 25 returns here, before running storyboards are stopped, so the
             // previous effect keeps playing. Negative areas pass this check.
-            if (In_Area > 14)
+            if (In_Area > 25)
             {
                 return;
             }
@@ -375,8 +373,7 @@ namespace MysticLight2
                         }
 
                         // Here In_Area indexes Array_Storyboard and list_paths, which follow the
-                        // constructor order, not the switch numbering above. It must be 0 to 25,
-                        // or the index throws.
+                        // switch numbering above. It must be 0 to 25, or the index throws.
                         Array_Storyboard[In_Area] = this.TryFindResource(ItemStylesName[In_StyleIndex] + "_" + list_paths[In_Area].Name.Substring(4)) as Storyboard;
                         if (Array_Storyboard[In_Area] != null)
                         {

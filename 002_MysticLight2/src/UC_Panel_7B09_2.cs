@@ -13,7 +13,7 @@ using System.Windows.Shapes;
 
 namespace MysticLight2
 {
-	public class UC_Panel_7B09_2 : UserControl, IComponentConnector
+	public partial class UC_Panel_7B09_2 : UserControl
 	{
 		private bool Animations;
 
@@ -21,47 +21,7 @@ namespace MysticLight2
 
 		private Style StyleResource;
 
-		internal Canvas VGA;
-
-		internal Canvas _7B09;
-
-		internal Canvas LED;
-
-		internal Path Path14;
-
-		internal Path Path13;
-
-		internal Path Path12;
-
-		internal Path Path11;
-
-		internal Path Path10;
-
-		internal Path Path9;
-
-		internal Path Path8;
-
-		internal Path Path7;
-
-		internal Path Path6;
-
-		internal Path Path5;
-
-		internal Path Path4;
-
-		internal Path Path3;
-
-		internal Path Path2;
-
-		internal Path Path1;
-
-		internal Path Path_extend1;
-
-		internal Path Path_extend2;
-
-		private bool _contentLoaded;
-
-		private Storyboard[] Array_Storyboard = new Storyboard[4];
+		private Storyboard[] Array_Storyboard = new Storyboard[5];
 
 		private string[] ItemStylesName = new string[]
 		{
@@ -122,6 +82,7 @@ namespace MysticLight2
 					this.Path13.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					this.Path14.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					this.Path_extend1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+					this.Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 				}
 				if (this.ItemStylesName[In_StyleIndex].Equals("Animations_Lighting"))
 				{
@@ -142,6 +103,7 @@ namespace MysticLight2
 						this.Path13.Tag = "Stop";
 						this.Path14.Tag = "Stop";
 						this.Path_extend1.Tag = "Stop";
+						this.Path_extend2.Tag = "Stop";
 						this.Path1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 						this.Path2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 						this.Path3.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
@@ -157,6 +119,7 @@ namespace MysticLight2
 						this.Path13.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 						this.Path14.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 						this.Path_extend1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
+						this.Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 						this.Animations = false;
 					}
 					if (In_AllArea)
@@ -185,6 +148,9 @@ namespace MysticLight2
 							break;
 						case 3:
 							this.Path_extend1.Tag = "Stop";
+							break;
+						case 4:
+							this.Path_extend2.Tag = "Stop";
 							break;
 						}
 						this.Array_Storyboard[In_Area] = (base.TryFindResource(this.ItemStylesName[In_StyleIndex] + "_" + In_Area) as Storyboard);
@@ -224,6 +190,7 @@ namespace MysticLight2
 					this.Path13.Tag = "Stop";
 					this.Path14.Tag = "Stop";
 					this.Path_extend1.Tag = "Stop";
+					this.Path_extend2.Tag = "Stop";
 					this.Path1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 					this.Path2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 					this.Path3.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
@@ -239,6 +206,7 @@ namespace MysticLight2
 					this.Path13.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 					this.Path14.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 					this.Path_extend1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
+					this.Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue));
 					this.Animations = false;
 				}
 				if (this.ItemStylesName[In_StyleIndex].Equals("Animation_CPUTemp") || this.ItemStylesName[In_StyleIndex].Equals("Animation_Music"))
@@ -263,6 +231,7 @@ namespace MysticLight2
 					this.Path13.Tag = "Stop";
 					this.Path14.Tag = "Stop";
 					this.Path_extend1.Tag = "Stop";
+					this.Path_extend2.Tag = "Stop";
 					Thread.Sleep(this.SleepTime);
 					this.Path1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					this.Path2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
@@ -279,6 +248,7 @@ namespace MysticLight2
 					this.Path13.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					this.Path14.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					this.Path_extend1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+					this.Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					if (this.StyleResource != null)
 					{
 						this.Path1.Style = this.StyleResource;
@@ -296,6 +266,7 @@ namespace MysticLight2
 						this.Path13.Style = this.StyleResource;
 						this.Path14.Style = this.StyleResource;
 						this.Path_extend1.Style = this.StyleResource;
+						this.Path_extend2.Style = this.StyleResource;
 						this.Path1.Tag = "Start";
 						this.Path2.Tag = "Start";
 						this.Path3.Tag = "Start";
@@ -311,6 +282,7 @@ namespace MysticLight2
 						this.Path13.Tag = "Start";
 						this.Path14.Tag = "Start";
 						this.Path_extend1.Tag = "Start";
+						this.Path_extend2.Tag = "Start";
 					}
 				}
 				else
@@ -364,94 +336,22 @@ namespace MysticLight2
 							this.Path_extend1.Tag = "Start";
 						}
 						return;
+					case 4:
+						this.Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+						if (this.StyleResource != null)
+						{
+							this.Path_extend2.Tag = "Stop";
+							Thread.Sleep(this.SleepTime);
+							this.Path_extend2.Style = this.StyleResource;
+							this.Path_extend2.Tag = "Start";
+						}
+						return;
 					}
 					if (this.StyleResource != null)
 					{
 						Thread.Sleep(this.SleepTime);
 					}
 				}
-			}
-		}
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/MysticLight;component/animation_mb/uc_panel_7b09_2.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.VGA = (Canvas)target;
-				break;
-			case 2:
-				this._7B09 = (Canvas)target;
-				break;
-			case 3:
-				this.LED = (Canvas)target;
-				break;
-			case 4:
-				this.Path14 = (Path)target;
-				break;
-			case 5:
-				this.Path13 = (Path)target;
-				break;
-			case 6:
-				this.Path12 = (Path)target;
-				break;
-			case 7:
-				this.Path11 = (Path)target;
-				break;
-			case 8:
-				this.Path10 = (Path)target;
-				break;
-			case 9:
-				this.Path9 = (Path)target;
-				break;
-			case 10:
-				this.Path8 = (Path)target;
-				break;
-			case 11:
-				this.Path7 = (Path)target;
-				break;
-			case 12:
-				this.Path6 = (Path)target;
-				break;
-			case 13:
-				this.Path5 = (Path)target;
-				break;
-			case 14:
-				this.Path4 = (Path)target;
-				break;
-			case 15:
-				this.Path3 = (Path)target;
-				break;
-			case 16:
-				this.Path2 = (Path)target;
-				break;
-			case 17:
-				this.Path1 = (Path)target;
-				break;
-			case 18:
-				this.Path_extend1 = (Path)target;
-				break;
-			case 19:
-				this.Path_extend2 = (Path)target;
-				break;
-			default:
-				this._contentLoaded = true;
-				break;
 			}
 		}
 	}

@@ -14,7 +14,7 @@ namespace MysticLight2 {
     /// Preview of the card's nine light zones: Path1 to Path8 are zones 0 to 7 and Path_extend is
     /// zone 8. Each call to SetStyleEffect replaces the running effect.
     /// </summary>
-    public class UC_Panel_7B43_1 : UserControl, IComponentConnector {
+    public partial class UC_Panel_7B43_1 : UserControl {
         /// <summary>
         /// True after an effect that drives the whole panel. The next Lighting or style effect
         /// first stops and repaints every zone red, so no zone keeps that effect's state.
@@ -25,19 +25,6 @@ namespace MysticLight2 {
         /// uses slot 0 only.
         /// </summary>
         private Storyboard[] Array_Storyboard = new Storyboard[9];
-        private bool _contentLoaded;
-        internal Canvas VGA;
-        internal Canvas _7B43;
-        internal Canvas LED;
-        internal Path Path1;
-        internal Path Path2;
-        internal Path Path3;
-        internal Path Path4;
-        internal Path Path5;
-        internal Path Path6;
-        internal Path Path7;
-        internal Path Path8;
-        internal Path Path_extend;
         /// <summary>
         /// Indexed by In_StyleIndex, so valid indices are 0 to 16. Names starting with "Animations"
         /// are storyboard resources and the rest are Style resources. Indices 12 to 16 all name the
@@ -370,76 +357,6 @@ namespace MysticLight2 {
                     }
                 }
             }
-        }
-
-        /// <summary>
-        /// Loads the XAML once. _contentLoaded stops a second call from loading it again into the
-        /// same instance.
-        /// </summary>
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (!this._contentLoaded) {
-                this._contentLoaded = true;
-                Uri resourceLocator = new Uri("/MysticLight;component/animation_mb/uc_panel_7b43_1.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target) {
-            // Ids 1 to 12 are assigned in the XAML's element order. Reordering or adding named
-            // elements there changes which field each id fills.
-            switch (connectionId) {
-                case 1:
-                    this.VGA = (Canvas) target;
-                    return;
-
-                case 2:
-                    this._7B43 = (Canvas) target;
-                    return;
-
-                case 3:
-                    this.LED = (Canvas) target;
-                    return;
-
-                case 4:
-                    this.Path1 = (Path) target;
-                    return;
-
-                case 5:
-                    this.Path2 = (Path) target;
-                    return;
-
-                case 6:
-                    this.Path3 = (Path) target;
-                    return;
-
-                case 7:
-                    this.Path4 = (Path) target;
-                    return;
-
-                case 8:
-                    this.Path5 = (Path) target;
-                    return;
-
-                case 9:
-                    this.Path6 = (Path) target;
-                    return;
-
-                case 10:
-                    this.Path7 = (Path) target;
-                    return;
-
-                case 11:
-                    this.Path8 = (Path) target;
-                    return;
-
-                case 12:
-                    this.Path_extend = (Path) target;
-                    return;
-            }
-            // Any id without a case just marks the content as loaded.
-            this._contentLoaded = true;
         }
     }
 }

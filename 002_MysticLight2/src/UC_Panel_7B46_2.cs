@@ -26,7 +26,7 @@ using System.Windows.Shell;
 
 namespace MysticLight2
 {
-	public class UC_Panel_7B46_2 : UserControl, IComponentConnector
+	public partial class UC_Panel_7B46_2 : UserControl
 	{
 
 		private bool Animations;
@@ -57,30 +57,6 @@ namespace MysticLight2
 			"Animation_Music",
 			"Animation_Music"
 		};
-
-		internal Canvas VGA;
-
-		internal Canvas _7B46;
-
-		internal Canvas TextBlock;
-
-		internal Canvas LED;
-
-		internal Path Path_logo;
-
-		internal Path Path_extend;
-
-		internal Path Path_BOT;
-
-		internal Path Path_AUD1;
-
-		internal Path Path_AUD2;
-
-		internal Path Path_AUD3;
-
-		internal Path Path_AUD4;
-
-		private bool _contentLoaded;
 
 		public UC_Panel_7B46_2()
 		{
@@ -333,64 +309,6 @@ namespace MysticLight2
 					}
 				}
 			}
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.VGA = (Canvas)target;
-				return;
-			case 2:
-				this._7B46 = (Canvas)target;
-				return;
-			case 3:
-				this.TextBlock = (Canvas)target;
-				return;
-			case 4:
-				this.LED = (Canvas)target;
-				return;
-			case 5:
-				this.Path_logo = (Path)target;
-				return;
-			case 6:
-				this.Path_extend = (Path)target;
-				return;
-			case 7:
-				this.Path_BOT = (Path)target;
-				return;
-			case 8:
-				this.Path_AUD1 = (Path)target;
-				return;
-			case 9:
-				this.Path_AUD2 = (Path)target;
-				return;
-			case 10:
-				this.Path_AUD3 = (Path)target;
-				return;
-			case 11:
-				this.Path_AUD4 = (Path)target;
-				return;
-			default:
-				this._contentLoaded = true;
-				return;
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/MysticLight;component/animation_mb/uc_panel_7b46_2.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
 		}
 	}
 }

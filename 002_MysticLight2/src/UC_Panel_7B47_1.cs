@@ -26,7 +26,7 @@ using System.Windows.Shell;
 
 namespace MysticLight2
 {
-	public class UC_Panel_7B47_1 : UserControl, IComponentConnector
+	public partial class UC_Panel_7B47_1 : UserControl
 	{
 		private bool Animations;
 
@@ -56,26 +56,6 @@ namespace MysticLight2
 			"Animation_Music",
 			"Animation_Music"
 		};
-
-		internal Canvas VGA;
-
-		internal Canvas _7B47;
-
-		internal Canvas TextBlock1;
-
-		internal Canvas LED;
-
-		internal Path Path_logo;
-
-		internal Path Path_extend;
-
-		internal Path Path_BOT;
-
-		internal Path Path_AUD;
-
-		internal Path Path_rainbow;
-
-		private bool _contentLoaded;
 
 		public UC_Panel_7B47_1()
 		{
@@ -259,57 +239,6 @@ namespace MysticLight2
 					}
 				}
 			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.VGA = (Canvas)target;
-				return;
-			case 2:
-				this._7B47 = (Canvas)target;
-				return;
-			case 3:
-				this.TextBlock1 = (Canvas)target;
-				return;
-			case 4:
-				this.LED = (Canvas)target;
-				return;
-			case 5:
-				this.Path_logo = (Path)target;
-				return;
-			case 6:
-				this.Path_extend = (Path)target;
-				return;
-			case 7:
-				this.Path_BOT = (Path)target;
-				return;
-			case 8:
-				this.Path_AUD = (Path)target;
-				return;
-			case 9:
-				this.Path_rainbow = (Path)target;
-				return;
-			default:
-				this._contentLoaded = true;
-				return;
-			}
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/MysticLight;component/animation_mb/uc_panel_7b47_1.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
 		}
 	}
 }

@@ -19,19 +19,10 @@ namespace MysticLight2
     /// </summary>
 
     
-    public class UC_Panel_7B48_1 : UserControl, IComponentConnector
+    public partial class UC_Panel_7B48_1 : UserControl
     {
 
         Style StyleResource;
-
-        internal Canvas VGA;
-        internal Canvas _7B48;
-        internal Canvas TextBlock;
-        internal Canvas LED;
-        internal System.Windows.Shapes.Path Path_AUD;
-        internal System.Windows.Shapes.Path Path_BOT;
-
-        bool _contentLoaded;
 
         int SleepTime = 100;
         String[] ItemStylesName = {
@@ -71,51 +62,5 @@ namespace MysticLight2
         }
       
 
-        
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")] 
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            Uri resourceLocater = new Uri("/MysticLight;component/animation_mb/uc_panel_7b48_1.xaml", UriKind.Relative);
-
-            #line 1 "..\..\Animation_MB\Main_page\UC_Panel_7B48_1.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-        
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        void IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-                this.VGA = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 2:
-                this._7B48 = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 3:
-                this.TextBlock = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 4:
-                this.LED = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 5:
-                this.Path_AUD = ((System.Windows.Shapes.Path)(target));
-                return;
-            case 6:
-                this.Path_BOT = ((System.Windows.Shapes.Path)(target));
-                return;
-            }
-            this._contentLoaded = true;
-        }
     }
 }

@@ -19,18 +19,10 @@ namespace MysticLight2
     /// </summary>
 
     
-    public class UC_Panel_7B53_1_B360M_VH : UserControl, IComponentConnector
+    public partial class UC_Panel_7B53_1_B360M_VH : UserControl
     {
 
         Style StyleResource;
-
-        internal Canvas VGA;
-        internal Canvas _7B53_B360M_PRO_VH;
-        internal Canvas TextBlock1;
-        internal Canvas LED;
-        internal System.Windows.Shapes.Path Path_audio;
-
-        bool _contentLoaded;
 
         int SleepTime = 100;
         String[] ItemStylesName = {
@@ -70,48 +62,5 @@ namespace MysticLight2
         }
       
 
-        
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")] 
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            Uri resourceLocater = new Uri("/MysticLight;component/animation_mb/uc_panel_7b53_1_b360m_vh.xaml", UriKind.Relative);
-
-            #line 1 "..\..\Animation_MB\Main_page\UC_Panel_7B53_1_B360M_VH.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-        
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        void IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-                this.VGA = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 2:
-                this._7B53_B360M_PRO_VH = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 3:
-                this.TextBlock1 = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 4:
-                this.LED = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 5:
-                this.Path_audio = ((System.Windows.Shapes.Path)(target));
-                return;
-            }
-            this._contentLoaded = true;
-        }
     }
 }

@@ -19,24 +19,10 @@ namespace MysticLight2
     /// </summary>
 
     
-    public class UC_Panel_7B54_1 : UserControl, IComponentConnector
+    public partial class UC_Panel_7B54_1 : UserControl
     {
 
         Style StyleResource;
-
-        internal Canvas VGA;
-        internal Canvas _7B54;
-        internal Canvas TextBlock;
-        internal Canvas LED;
-        internal System.Windows.Shapes.Path Path1;
-        internal System.Windows.Shapes.Path Path2;
-        internal System.Windows.Shapes.Path Path3;
-        internal System.Windows.Shapes.Path Path4;
-        internal System.Windows.Shapes.Path Path5;
-        internal System.Windows.Shapes.Path Path6;
-        internal System.Windows.Shapes.Path Path_extend;
-
-        bool _contentLoaded;
 
         int SleepTime = 100;
         String[] ItemStylesName = {
@@ -99,66 +85,5 @@ namespace MysticLight2
             }
         }
 
-        
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")] 
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            Uri resourceLocater = new Uri("/MysticLight;component/animation_mb/uc_panel_7b54_1.xaml", UriKind.Relative);
-
-            #line 1 "..\..\Animation_MB\Main_page\UC_Panel_7B54_1.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-        
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        void IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-                this.VGA = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 2:
-                this._7B54 = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 3:
-                this.TextBlock = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 4:
-                this.LED = ((System.Windows.Controls.Canvas)(target));
-                return;
-            case 5:
-                this.Path1 = ((System.Windows.Shapes.Path)(target));
-                return;
-            case 6:
-                this.Path2 = ((System.Windows.Shapes.Path)(target));
-                return;
-            case 7:
-                this.Path3 = ((System.Windows.Shapes.Path)(target));
-                return;
-            case 8:
-                this.Path4 = ((System.Windows.Shapes.Path)(target));
-                return;
-            case 9:
-                this.Path5 = ((System.Windows.Shapes.Path)(target));
-                return;
-            case 10:
-                this.Path6 = ((System.Windows.Shapes.Path)(target));
-                return;
-            case 11:
-                this.Path_extend = ((System.Windows.Shapes.Path)(target));
-                return;
-            }
-            this._contentLoaded = true;
-        }
     }
 }

@@ -1,14 +1,12 @@
 #pragma warning disable 1591
 
 namespace MysticLight2 {
-    using MysticLight;
     using System;
     using System.ServiceProcess;
     using System.Threading;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using PBA_Module;
     
     
     /// <summary>

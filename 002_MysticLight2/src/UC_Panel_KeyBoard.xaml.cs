@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 namespace MysticLight2 {
-    using MysticLight;
     using System;
     using System.ServiceProcess;
     using System.Threading;
@@ -9,7 +8,6 @@ namespace MysticLight2 {
     using System.Windows.Controls;
     using System.Windows.Media;
     using System.Windows.Media.Animation;
-    using PBA_Module;
     using SyncData;
 
 

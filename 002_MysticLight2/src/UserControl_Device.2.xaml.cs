@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using SyncData;
-using WPFLocalizeExtension.Engine;
 using PellaTia;
 
 namespace MysticLight2
@@ -271,15 +270,15 @@ namespace MysticLight2
             // two leaves sleep lighting untouched.
             switch (tempList[0].Chipest[0])
             {
-                case EnumChipest.RGB_10:
-                    // Read-modify-write, so the other bits in the register are kept. RGB_10 sets
+                case EnumChipest.LED_DRAGON:
+                    // Read-modify-write, so the other bits in the register are kept. LED_DRAGON sets
                     // bit 3 (0x8).
                     MB.GetECSpace(8, 0, out iVal);
                     iVal |= 0x8;
                     MB.SetECSpace(8, 0, iVal);
                     break;
-                case EnumChipest.RGB_11:
-                    // RGB_11 uses register 16 and sets bit 7 (0x80).
+                case EnumChipest.LED_DRAGON2:
+                    // LED_DRAGON2 uses register 16 and sets bit 7 (0x80).
                     MB.GetECSpace(8, 16, out iVal);
                     iVal |= 0x80;
                     MB.SetECSpace(8, 16, iVal);
@@ -294,14 +293,14 @@ namespace MysticLight2
             int iVal = 0;
             switch (tempList[0].Chipest[0])
             {
-                case EnumChipest.RGB_10:
+                case EnumChipest.LED_DRAGON:
                     MB.GetECSpace(8, 0, out iVal);
                     // 0xF7 clears bit 3 and also drops anything above the low byte. For example,
                     // 0x1F becomes 0x17.
                     iVal &= 0xF7;
                     MB.SetECSpace(8, 0, iVal);
                     break;
-                case EnumChipest.RGB_11:
+                case EnumChipest.LED_DRAGON2:
                     MB.GetECSpace(8, 16, out iVal);
                     // 0x7F clears bit 7 and keeps bits 0-6.
                     iVal &= 0x7F;

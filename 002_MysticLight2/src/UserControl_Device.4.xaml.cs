@@ -1,6 +1,3 @@
-using MysticLight2.KMD;
-using MysticLight2.UC_Userdata;
-using MysticLight2.UC_ZOO;
 using System;
 using System.Collections.Concurrent;
 using System.Windows;

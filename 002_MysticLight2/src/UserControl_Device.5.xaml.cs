@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using PellaTia;
 using System.Management;
-using MysticLight;
 
 namespace MysticLight2
 {

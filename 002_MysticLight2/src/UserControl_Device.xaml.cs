@@ -88,7 +88,11 @@ namespace MysticLight2
                 else
                 {
                     CheckBox_ShowBack.Visibility = Visibility.Visible;
+                    // The new card's panels do not exist yet: the Checked handler must not swap in
+                    // the previous card's back panel here (bInited makes it return).
+                    bInited = false;
                     CheckBox_ShowBack.IsChecked = true;
+                    bInited = true;
                 }
             }
 
@@ -132,7 +136,7 @@ namespace MysticLight2
             }
             // Clear all SpeedLevel Data
             // Clear all BrightLevel Data
-            SpeedLevelBG.Source = new BitmapImage(new Uri("pack://application:,,,/Images/vol_bg.png"));
+            SpeedLevelBG.Source = BrightLevelBG.Source = new BitmapImage(new Uri("pack://application:,,,/Images/vol_bg.png"));
             // Resets the level boxes to the default layout before any device branch changes them;
             // the speed background was set back to vol_bg.png just above for the same reason. The
             // loop runs to listBrightLevel.Count but also indexes listSpeedLevel, so the speed
@@ -157,6 +161,12 @@ namespace MysticLight2
                     listSpeedLevel[i].Style = (Style)TryFindResource("Style_CheckBox_Value1");
                     listSpeedLevel[i].Margin = new Thickness(1111 + (i * 109), 1330, 0, 0);
                 }
+                // Both rows come back visible with the brightness boxes at the speed boxes' width,
+                // style and left edge, undoing the three-level layouts of the previous device.
+                listSpeedLevel[i].Visibility = listBrightLevel[i].Visibility = Visibility.Visible;
+                listBrightLevel[i].Width = listSpeedLevel[i].Width;
+                listBrightLevel[i].Style = listSpeedLevel[i].Style;
+                listBrightLevel[i].Margin = new Thickness(listSpeedLevel[i].Margin.Left, listBrightLevel[i].Margin.Top, 0, 0);
             }
 
 

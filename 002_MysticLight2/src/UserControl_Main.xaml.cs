@@ -199,12 +199,12 @@ namespace MysticLight2
             iIndex = CLEDParser.List_PartItem.FindIndex(x => x.ItemType.IndexOf("T") > -1);
             if (iIndex > -1)
             {
-                string btnStyle = "";
                 // This scans from the first item whose ItemType contains "T" to the end of the
                 // list. Each entry's start index is the item's position in List_PartItem, with
                 // count 1.
                 for (int i = iIndex; i < CLEDParser.List_PartItem.Count; i++)
                 {
+                    string btnStyle = "";
                     switch (CLEDParser.List_PartItem[i].ItemType)
                     {
                         case "T01":
@@ -525,6 +525,7 @@ namespace MysticLight2
         {
             var tBtn = sender as System.Windows.Controls.Primitives.ToggleButton;
             SetSyncState(tBtn);
+            CheckAllSyncState();
         }
 
         /// <summary>
@@ -635,8 +636,7 @@ namespace MysticLight2
                         {
                             // Remove shifts every later entry one slot left. When the next name
                             // entry is empty, or the last slot is reached, the tail slot is
-                            // cleared and StackButtonArray is rebuilt one element shorter. The
-                            // name and style lists keep their length.
+                            // cleared, so all three arrays keep their length.
                             for (int j = i; j < StackButtonArray.Length; j++)
                             {
                                 if (j < StackButtonArray.Length - 1)
@@ -655,6 +655,8 @@ namespace MysticLight2
                                         StackButtonNameArray[j] = StackButtonArray[j].sMainDevice + "|" +
                                             StackButtonArray[j].iStartIndex + "|" +
                                             StackButtonArray[j].iCount;
+                                        StackButtonArray[j].arrowL.Tag = StackButtonNameArray[j];
+                                        StackButtonArray[j].arrowR.Tag = StackButtonNameArray[j];
 
 
                                     }
@@ -662,9 +664,7 @@ namespace MysticLight2
                                     {
                                         StackButtonNameArray[j] = "";
                                         StringStyleArray[j] = "";
-                                        List<UserControl_SyncBTN> temp = new List<UserControl_SyncBTN>(StackButtonArray);
-                                        temp.RemoveAt(j);
-                                        StackButtonArray = temp.ToArray();
+                                        StackButtonArray[j] = null;
 
                                         return;
                                     }
@@ -674,10 +674,7 @@ namespace MysticLight2
                                 {
                                     StackButtonNameArray[j] = "";
                                     StringStyleArray[j] = "";
-
-                                    List<UserControl_SyncBTN> temp = new List<UserControl_SyncBTN>(StackButtonArray);
-                                    temp.RemoveAt(j);
-                                    StackButtonArray = temp.ToArray();
+                                    StackButtonArray[j] = null;
 
                                     return;
 

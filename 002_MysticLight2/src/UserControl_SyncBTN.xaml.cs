@@ -95,18 +95,37 @@ namespace MysticLight2
 
         private void arrow_MouseLeave(object sender, MouseEventArgs e)
         {
+            bInArrow = false;
+            ShowArrows();
 		}
 
         private void arrow_MouseEnter(object sender, MouseEventArgs e)
         {
+            bInArrow = true;
+            ShowArrows();
         }
 
         private void stack_button_MouseLeave(object sender, MouseEventArgs e)
         {
+            bInButton = false;
+            ShowArrows();
         }
 
         private void stack_button_MouseEnter(object sender, MouseEventArgs e)
         {
+            bInButton = true;
+            ShowArrows();
+        }
+
+        /// <summary>
+        /// The arrows show while the mouse is over the toggle or over one of them. They overlap the
+        /// toggle's edges, so the mouse can move from the toggle onto an arrow.
+        /// </summary>
+        private void ShowArrows()
+        {
+            Visibility visibility = (bInButton || bInArrow) ? Visibility.Visible : Visibility.Hidden;
+            arrowL.Visibility = visibility;
+            arrowR.Visibility = visibility;
         }
         #endregion
     }

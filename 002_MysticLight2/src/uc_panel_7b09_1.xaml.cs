@@ -23,10 +23,10 @@ namespace MysticLight2
         int SleepTime = 100;
 
         /// <summary>
-        /// One slot per zone, 0 to 5. Lighting fills the slots by zone; every other animated effect
+        /// One slot per zone, 0 to 6. Lighting fills the slots by zone; every other animated effect
         /// uses only slot 0.
         /// </summary>
-        Storyboard[] Array_Storyboard = new Storyboard[6];
+        Storyboard[] Array_Storyboard = new Storyboard[7];
         /// <summary>
         /// The position is the style index and the text is the resource key. The plural prefix
         /// "Animations" marks storyboard effects (indices 5 to 9). The singular "Animation" entries
@@ -115,6 +115,7 @@ namespace MysticLight2
                     Path20.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                     Path21.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                     Path_extend1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                 }
 
                 // Lighting is the only animated effect that honours In_AllArea and In_Area; the
@@ -149,6 +150,7 @@ namespace MysticLight2
                         Path20.Tag = "Stop";
                         Path21.Tag = "Stop";
                         Path_extend1.Tag = "Stop";
+                        Path_extend2.Tag = "Stop";
 
                         //之後改回閃爍紅光
                         Path1.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
@@ -173,6 +175,7 @@ namespace MysticLight2
                         Path20.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
                         Path21.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
                         Path_extend1.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
 
                         // Cleared so that the next Lighting or static call does not repeat this
                         // reset.
@@ -182,7 +185,7 @@ namespace MysticLight2
                     //全區塊呼叫
                     if (In_AllArea == true)
                     {
-                        // Keys are "Animations_Lighting_0" through "Animations_Lighting_5". A
+                        // Keys are "Animations_Lighting_0" through "Animations_Lighting_6". A
                         // missing key leaves that slot null and that zone is simply skipped.
                         for (index = 0; index < Array_Storyboard.Length; index++)
                         {
@@ -197,8 +200,8 @@ namespace MysticLight2
                     else
                     {
                         // Zone map: 0 is Path19-21, 1 is Path16-18, 2 is Path9-11, 3 is Path1-8, 4
-                        // is Path12-15, 5 is Path_extend1. The static single-zone switch below
-                        // uses the same map, so keep the two in step.
+                        // is Path12-15, 5 is Path_extend1, 6 is Path_extend2. The static single-zone
+                        // switch below uses the same map, so keep the two in step.
                         switch (In_Area)
                         {
                             case 0:
@@ -223,6 +226,10 @@ namespace MysticLight2
 
                             case 5:
                                 Path_extend1.Tag = "Stop";
+                                break;
+
+                            case 6:
+                                Path_extend2.Tag = "Stop";
                                 break;
                         }
 
@@ -289,6 +296,7 @@ namespace MysticLight2
                     Path20.Tag = "Stop";
                     Path21.Tag = "Stop";
                     Path_extend1.Tag = "Stop";
+                    Path_extend2.Tag = "Stop";
 
                     //之後改回閃爍紅光
                     Path1.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
@@ -313,6 +321,7 @@ namespace MysticLight2
                     Path20.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
                     Path21.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
                     Path_extend1.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
 
                     //為了在Animations_Lighting轉換過去不出現問題，因此這邊要重置把Path12去除Animations_Lighting的資料
                     Path12.Style = TryFindResource(ItemStylesName[1]) as Style;
@@ -360,6 +369,7 @@ namespace MysticLight2
                     Path20.Tag = "Stop";
                     Path21.Tag = "Stop";
                     Path_extend1.Tag = "Stop";
+                    Path_extend2.Tag = "Stop";
 
                     //紀錄資料後，和延遲讀取Storyboard和Style，讓效果明確表現出來
                     System.Threading.Thread.Sleep(SleepTime);
@@ -386,6 +396,7 @@ namespace MysticLight2
                     Path20.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                     Path21.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                     Path_extend1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                     
                     // If the style key is missing, the fills above still change, but every tag is
                     // left at Stop.
@@ -426,6 +437,7 @@ namespace MysticLight2
                         Path20.Style = StyleResource;
                         Path21.Style = StyleResource;
                         Path_extend1.Style = StyleResource;
+                        Path_extend2.Style = StyleResource;
                         // Tags move to Start only after every Style is assigned; keep the order
                         // Stop, Style, Start.
                         Path1.Tag = "Start";
@@ -454,6 +466,7 @@ namespace MysticLight2
                         Path20.Tag = "Start";
                         Path21.Tag = "Start";
                         Path_extend1.Tag = "Start";
+                        Path_extend2.Tag = "Start";
                     }
                 }
                 //單獨區塊變顏色
@@ -553,10 +566,14 @@ namespace MysticLight2
                             }
                             break;
                         case 6:
+                            Path_extend2.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (StyleResource != null)
                             {
 
+                                Path_extend2.Tag = "Stop";
                                 System.Threading.Thread.Sleep(SleepTime);
+                                Path_extend2.Style = StyleResource;
+                                Path_extend2.Tag = "Start";
                             }
                             break;
                     }

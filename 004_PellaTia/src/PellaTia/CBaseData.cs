@@ -11,7 +11,6 @@ using System.IO;
 using Microsoft.Win32;
 using System.Globalization;
 using SyncData;
-using PellaTia.API;
 
 namespace PellaTia
 {
@@ -285,7 +284,7 @@ namespace PellaTia
                 case 2:
                     MobileConnectHost = "";
                     ID = "";
-                    if (!IsRunning)
+                    if (!IsRunning || !CBaseServer.ServerRunning)
                     {
                         IsRunning = true;
                         CBaseServer.Start();

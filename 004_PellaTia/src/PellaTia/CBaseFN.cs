@@ -27,7 +27,7 @@ namespace PellaTia
                     CCLED.RegEMControl = 2;
                 }
 
-                if (dataList != null && dataList.Length > 2 && Convert.ToInt32(dataList[2]) >= CSyncData.RequirementMVC)
+                if (dataList != null && dataList.Length > 2 && Convert.ToInt32(dataList[2]) >= CBaseData.RequirementMVC)
                 {
                     switch (dataList[0])
                     {

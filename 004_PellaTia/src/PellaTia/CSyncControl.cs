@@ -438,8 +438,8 @@ namespace PellaTia
                                                 // slot 0 with a round trip of 999 the result would
                                                 // be -499 and is sent as 0.
                                                 if (SyncDelayTime < 0) SyncDelayTime = 0;
-                                                Send_Cut07 = string.Format(CBaseData.CultureInfoUS, "6,0,{0},{1},{2},{3}", CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.R],
-                                                    CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.G], CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.B], SyncDelayTime.ToString());
+                                                Send_Cut07 = string.Format(CBaseData.CultureInfoUS, "6,0,{0},{1},{2},{3}", List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.R],
+                                                    List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.G], List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.B], SyncDelayTime.ToString());
                                                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                                                 {
                                                     if (CSyncUI._ControlGroup != null) CSyncUI._ControlGroup.Update_MarqueeEffect(SyncDelayTime, SyncHostInfo_Temp.ID);
@@ -644,6 +644,8 @@ namespace PellaTia
                                     Item.RoundtripTime = PR.RoundtripTime;
                                 else
                                     Item.RoundtripTime = 999;
+                                // The member tiles read the round trip from their own entries.
+                                CSyncData.List_SyncUser_Buffer.FindAll(x => x.ID.Equals(Item.ID)).ForEach(x => x.RoundtripTime = Item.RoundtripTime);
                             }
                         }
                         catch (Exception exc)

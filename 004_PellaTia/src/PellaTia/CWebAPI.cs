@@ -335,6 +335,7 @@ namespace PellaTia
                                     HostServer.Close();
                                     Thread.CurrentThread.Join(500);
                                     BindServer();
+                                    return;
                                 }
                                 else
                                     ReturnCode = -101;
@@ -435,6 +436,7 @@ namespace PellaTia
 
                     CLEDParser.List_FocusIndex.Clear();
                     CLEDParser.List_FocusIndex.Add(FocusID);
+                    CLEDParser.SaveData(true);
                     CRegistry.SetKeyValue(@"SDK", @"SettingFlag", @"2", RegistryValueKind.String);
                     CRegistry.SetKeyValue(@"SDK", @"SettingInfo", @"1", RegistryValueKind.String);
                 }

@@ -1,37 +1,17 @@
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using SyncData;
+
 namespace MysticLight2 {
-    using Logitech_LEDLib;
-    using Microsoft.Win32.SafeHandles;
-    using MLInterface;
-    using PellaTia;
-    using MLSDK;
-    using MysticLight2.Properties;
-    using SpectraPanel;
-    using System;
-    using System.ComponentModel;
-    using System.Diagnostics;
-    using System.Drawing;
-    using System.Drawing.Imaging;
-    using System.IO;
-    using System.IO.Ports;
-    using System.Management;
-    using System.Media;
-    using System.Runtime.CompilerServices;
-    using System.Runtime.InteropServices;
-    using System.ServiceProcess;
-    using System.Threading;
-    using System.Windows;
-    using System.Windows.Controls;
-    using System.Windows.Media;
-    using System.Windows.Media.Animation;
-    using System.Windows.Shapes;
-    using SyncData;
-    using Window = System.Windows.Window;
     
     
     /// <summary>
     /// UC_Panel_Mousemat
     /// </summary>
-    public class UC_Panel_Mousemat : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector {
+    public partial class UC_Panel_Mousemat : System.Windows.Controls.UserControl {
         
         
         #region 字﹃喊㈠甫瀛椤典紮鍓ㄦ埛 
@@ -42,50 +22,6 @@ namespace MysticLight2 {
 
         #endregion   
 
-            
-        #line 16 "..\..\..\Animation_3rd\UC_Panel_Mousemat.xaml"
-        internal System.Windows.Controls.Canvas VGA;
-        
-        #line default
-        #line hidden
-        
-        
-        #line 23 "..\..\..\Animation_3rd\UC_Panel_Mousemat.xaml"
-        internal System.Windows.Controls.Canvas LED;
-        
-        #line default
-        #line hidden
-        
-        
-        #line 35 "..\..\..\Animation_3rd\UC_Panel_Mousemat.xaml"
-        internal System.Windows.Shapes.Path Path1;
-        
-        #line default
-        #line hidden
-        
-        
-        #line 139 "..\..\..\Animation_3rd\UC_Panel_Mousemat.xaml"
-        internal System.Windows.Shapes.Path Path_spiral;
-        
-        #line default
-        #line hidden
-        
-        
-        #line 178 "..\..\..\Animation_3rd\UC_Panel_Mousemat.xaml"
-        internal System.Windows.Shapes.Path Path_rainbow_wave;
-        
-        #line default
-        #line hidden
-        
-        
-        #line 194 "..\..\..\Animation_3rd\UC_Panel_Mousemat.xaml"
-        internal System.Windows.Controls.Canvas shape;
-        
-        #line default
-        #line hidden
-        
-        private bool _contentLoaded;
-        
         public UC_Panel_Mousemat() {
             InitializeComponent();
         }
@@ -180,52 +116,5 @@ namespace MysticLight2 {
                 }
             }
             #endregion
-        
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/MysticLight;component/animation_3rd/uc_panel_mousemat.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\..\Animation_3rd\UC_Panel_Mousemat.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.VGA = ((System.Windows.Controls.Canvas)(target));
-            return;
-            case 2:
-            this.LED = ((System.Windows.Controls.Canvas)(target));
-            return;
-            case 3:
-            this.Path1 = ((System.Windows.Shapes.Path)(target));
-            return;
-            case 4:
-            this.Path_spiral = ((System.Windows.Shapes.Path)(target));
-            return;
-            case 5:
-            this.Path_rainbow_wave = ((System.Windows.Shapes.Path)(target));
-            return;
-            case 6:
-            this.shape = ((System.Windows.Controls.Canvas)(target));
-            return;
-            }
-            this._contentLoaded = true;
-        }
     }
 }
