@@ -975,13 +975,13 @@ namespace InGameService
             if(activityHook != null)
             {
                 activityHook.StopKeyboardHook();
+
+                InGameCommonLibrary.Reg.SetRegKey("Settings", "ServiceWnd", 0);
             }
 
             if(overlayService != null)
             {
                 overlayService.Dispose();
-
-                InGameCommonLibrary.Reg.SetRegKey("Settings", "ServiceWnd", 0);
             }
 
             base.OnClosing(e);

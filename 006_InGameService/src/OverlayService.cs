@@ -44,6 +44,7 @@ namespace InGameService
         int overlaySize;
         int overlayMouseStatus;
         readonly BrowserRenderer renderer = new BrowserRenderer();
+        static readonly string[] otherOverlayModules = { "fraps", "rtsshooks" };
 
         public string OverlayVideoUrl { get; set; }
         public string OverlayVideoService { get; set; }
@@ -279,8 +280,8 @@ namespace InGameService
         {
             try
             {
-                // another overlay already hooked into the game keeps ours out
-                if (game.ProcessObject.Modules.Cast<ProcessModule>().Any(m => m.ModuleName.ToLowerInvariant().Contains("overlay")))
+                // another overlay already hooked into the game (Fraps, AfterBurner's RivaTuner OSD) keeps ours out
+                if (game.ProcessObject.Modules.Cast<ProcessModule>().Any(m => otherOverlayModules.Any(o => m.ModuleName.ToLowerInvariant().StartsWith(o))))
                 {
                     game.IsInjectionFailed = true;
                     OnOtherInGameAppsExists?.Invoke(game, EventArgs.Empty);

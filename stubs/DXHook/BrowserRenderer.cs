@@ -1,4 +1,4 @@
-// Stand-in for the overlay renderer (the browser_renderer process): it plays no video; its overlay window shows the stream's service, URL and volume, and it reports that window to the service as the renderer does (overlaywnd=).
+// Stand-in for the overlay renderer (the browser_renderer process): it plays no video; its overlay window shows the stream's service, URL and volume, and it reports that window (overlaywnd=) and a click that hides it (overlayenabled=0) to the service as the renderer does.
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -22,6 +22,8 @@ namespace InGameService
                 {
                     videoTextBlock = new TextBlock { Foreground = Brushes.White, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(8) };
                     overlayWindow = new Window { WindowStyle = WindowStyle.None, ResizeMode = ResizeMode.NoResize, ShowInTaskbar = false, ShowActivated = false, Topmost = true, Background = Brushes.Black, Content = videoTextBlock };
+                    // a click on the overlay hides it, and the service tells the host so (overlayenabled=0)
+                    overlayWindow.MouseLeftButtonUp += (s, e) => Task.Run(() => DXHook.ReportToService("overlayenabled=0"));
                     overlayWindow.Show();
 
                     int overlayWnd = new WindowInteropHelper(overlayWindow).Handle.ToInt32();

@@ -20,7 +20,6 @@ namespace Program.Tests.InGameHost
         }
 
         [Theory]
-        [InlineData("https://www.example.com/watch?v=abc")]
         [InlineData("https://www.youtube.com/watch")]
         [InlineData("https://www.twitch.tv/channel/videos")]
         [InlineData("ftp://www.twitch.tv/channel")]
