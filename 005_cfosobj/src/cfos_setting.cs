@@ -47,7 +47,7 @@ namespace cfos_obj
         /// <summary>
         /// Gives the program the level in user.ini, keeping its type, and has the service reload.
         /// </summary>
-        public bool c_priority(string sKey, int iLevel)
+        public void c_priority(string sKey, int iLevel)
         {
             string sType = cType_OTHER;
             if (dUserPriority.ContainsKey(sKey)) sType = dUserPriority[sKey].sType;
@@ -55,16 +55,14 @@ namespace cfos_obj
             remove_user_priority(sKey);
             addKeyEX(sLevels[iLevel], sType, sKey, sUserPath);
             c_reload();
-            return true;
         }
         /// <summary>
         /// Drops the user's level, so the shipped level, or the default, applies again.
         /// </summary>
-        public bool c_reset_priority(string sKey)
+        public void c_reset_priority(string sKey)
         {
             remove_user_priority(sKey);
             c_reload();
-            return true;
         }
         void remove_user_priority(string sKey)
         {
@@ -105,7 +103,6 @@ namespace cfos_obj
         /// </summary>
         public class priority
         {
-            public string sKey = "";
             public string sType = "";
             public int iLevel;
             public string sDesc = "";
@@ -120,7 +117,6 @@ namespace cfos_obj
                             string _sDesc
                             )
             {
-                sKey = _sKey;
                 sType = _sType;
                 iLevel = _iLevel;
                 sDesc = _sDesc;

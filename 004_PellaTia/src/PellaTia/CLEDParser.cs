@@ -178,7 +178,8 @@ namespace PellaTia
                         Tmp_Index = List_PartItem.FindIndex(x => x.MainDevice.Equals((In_Devices ?? "").Trim(), StringComparison.OrdinalIgnoreCase));
                         if (Tmp_Index > -1)
                         {
-                            List_PartItem.RemoveAll(x => x.MainDevice.Equals(List_PartItem[Tmp_Index].MainDevice));
+                            string Tmp_MainDevice = List_PartItem[Tmp_Index].MainDevice;
+                            List_PartItem.RemoveAll(x => x.MainDevice.Equals(Tmp_MainDevice));
                             List_FocusIndex.Clear();
                             ReIndex();
                         }

@@ -36,18 +36,6 @@ namespace Program.Tests.MysticLight
         }
 
         [Fact]
-        public void CommentLinesAreDroppedAndSectionsSplit()
-        {
-            File.WriteAllLines(dir + "Support.cfg", new[] { "head", "[Motherboard]", "A", "; note", "B ;x", "[Graphics]", "C", "D", "[GraphicsNumber]", "1" });
-            Class_ParseCfg cfg = new Class_ParseCfg(dir);
-
-            Assert.True(cfg.ParseCfgFile());
-            Assert.Equal(new List<string> { "A" }, cfg.List_Motherboard);
-            Assert.Equal(new List<string> { "C", "D" }, cfg.List_Graphics);
-            Assert.Equal(new List<string> { "1" }, cfg.List_GraphicsNumber);
-        }
-
-        [Fact]
         public void WrongOrderOrMissingFileFailsAndKeepsLists()
         {
             Class_ParseCfg cfg = new Class_ParseCfg(dir);

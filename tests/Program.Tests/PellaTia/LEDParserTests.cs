@@ -62,16 +62,17 @@ namespace Program.Tests.PellaTia
         [Fact]
         public void AddAndRemoveDevice_AppendOnceAndReIndex()
         {
-            CLEDParser.VerifySupportDevice(EnumDeviceAction.Init, Board);
+            CLEDParser.VerifySupportDevice(EnumDeviceAction.Init, Card);
 
-            Assert.Equal(2, CLEDParser.VerifySupportDevice(EnumDeviceAction.AddDevice, Keyboard));
+            Assert.Equal(1, CLEDParser.VerifySupportDevice(EnumDeviceAction.AddDevice, Keyboard));
             Assert.Equal(-1, CLEDParser.VerifySupportDevice(EnumDeviceAction.AddDevice, Keyboard));
             Assert.Equal(-1, CLEDParser.VerifySupportDevice(EnumDeviceAction.AddDevice, "VID_FFFF&PID_FFFF"));
-            Assert.Equal(3, CLEDParser.VerifySupportDevice(EnumDeviceAction.AddDevice, Card));
+            Assert.Equal(2, CLEDParser.VerifySupportDevice(EnumDeviceAction.AddDevice, Board));
 
-            Assert.Equal(2, CLEDParser.VerifySupportDevice(EnumDeviceAction.RemoveDevice, Keyboard));
+            // The two parts of the board behind the keyboard both stay.
+            Assert.Equal(1, CLEDParser.VerifySupportDevice(EnumDeviceAction.RemoveDevice, Keyboard));
             Assert.Equal(-1, CLEDParser.VerifySupportDevice(EnumDeviceAction.RemoveDevice, Keyboard));
-            Assert.Equal(new[] { Board, Board, Card }, CLEDParser.List_PartItem.Select(x => x.MainDevice));
+            Assert.Equal(new[] { Card, Board, Board }, CLEDParser.List_PartItem.Select(x => x.MainDevice));
             Assert.Equal(2, CLEDParser.List_PartItem[2].Index);
         }
 
