@@ -1,4 +1,4 @@
-// Stand-in for the cFosSpeed service's local HTTP interface: answers the commands cfos_obj sends to http://localhost:1487/cfosspeed/ from the flags and limits those commands set and from the connections in its input file.
+// Stand-in for the cFosSpeed service's local HTTP interface and monthly log: answers the commands cfos_obj sends to http://localhost:1487/cfosspeed/ from the flags and limits those commands set and from the connections in its input file, and writes today's volumes of those connections to the log.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,6 +12,8 @@ namespace CfosSpeedStub
     public class CfosSpeedServer
     {
         public const string Prefix = "http://localhost:1487/cfosspeed/";
+        // The folder cfos_transmission_data reads the monthly log from.
+        private const string LogPath = @"C:\ProgramData\cFos\cFosSpeed\logs\";
 
         private readonly string sInputPath;
         private readonly HttpListener listener = new HttpListener();
@@ -117,7 +119,9 @@ namespace CfosSpeedStub
         /// <summary>
         /// One line per connection with 11 fields: number, protocol, local address, program,
         /// class, remote address, state, tx and rx rates (bytes/s) and tx and rx volumes. As with
-        /// "-cps", whole thousands and millions are written with a K or M suffix.
+        /// "-cps", whole thousands and millions are written with a K or M suffix. The class is
+        /// written as one word, its spaces as "_" ("File_Sharing", like "Misc_High"), as cfos_obj
+        /// reads the fields by position.
         /// </summary>
         private string Connections()
         {
@@ -128,7 +132,7 @@ namespace CfosSpeedStub
                 int i = 1;
                 foreach (JsonElement c in list.EnumerateArray())
                 {
-                    sb.AppendJoin(' ', i++, Text(c, "proto"), Text(c, "local"), Text(c, "program"), Text(c, "class"), Text(c, "remote"), "open",
+                    sb.AppendJoin(' ', i++, Text(c, "proto"), Text(c, "local"), Text(c, "program"), Text(c, "class").Replace(' ', '_'), Text(c, "remote"), "open",
                         Compact(c, "tx"), Compact(c, "rx"), Compact(c, "vol_tx"), Compact(c, "vol_rx")).Append('\n');
                 }
             }
@@ -140,9 +144,63 @@ namespace CfosSpeedStub
             return c.TryGetProperty(sName, out JsonElement e) ? e.GetString() : "-";
         }
 
+        /// <summary>
+        /// Rewrites today's "[programs yyyy-MM-dd]", "[protocols yyyy-MM-dd]" and "[totals yyyy-MM-dd]"
+        /// sections of the monthly log LogPath + "yyyy-MM.ini" from the volumes (vol_tx, vol_rx) of
+        /// the connections in the input, summed per program, per protocol and in all ("total"), one
+        /// "name=tx rx" line each. The other sections of the file are kept. Outside Windows the path
+        /// is a file of that name in the current directory, as cfos_obj reads it there.
+        /// </summary>
+        public void KeepMonthlyLog()
+        {
+            string sPath = LogPath + DateTime.Now.ToString("yyyy-MM") + ".ini";
+            string sToday = DateTime.Now.ToString("yyyy-MM-dd");
+            string[] sHeaders = { "[programs " + sToday + "]", "[protocols " + sToday + "]", "[totals " + sToday + "]" };
+            Dictionary<string, long[]>[] sums = { new Dictionary<string, long[]>(), new Dictionary<string, long[]>(), new Dictionary<string, long[]>() };
+            using (JsonDocument doc = Input())
+            {
+                if (doc.RootElement.TryGetProperty("connections", out JsonElement list))
+                {
+                    foreach (JsonElement c in list.EnumerateArray())
+                    {
+                        long tx = Number(c, "vol_tx"), rx = Number(c, "vol_rx");
+                        Add(sums[0], Text(c, "program"), tx, rx);
+                        Add(sums[1], Text(c, "proto"), tx, rx);
+                        Add(sums[2], "total", tx, rx);
+                    }
+                }
+            }
+            List<string> lines = new List<string>();
+            bool bToday = false;
+            foreach (string sLine in File.Exists(sPath) ? File.ReadAllLines(sPath) : new string[0])
+            {
+                if (sLine.StartsWith("[") && sLine.EndsWith("]")) bToday = Array.IndexOf(sHeaders, sLine) >= 0;
+                if (!bToday) lines.Add(sLine);
+            }
+            for (int i = 0; i < sHeaders.Length; i++)
+            {
+                lines.Add(sHeaders[i]);
+                foreach (KeyValuePair<string, long[]> kv in sums[i]) lines.Add(kv.Key + "=" + kv.Value[0] + " " + kv.Value[1]);
+            }
+            if (OperatingSystem.IsWindows()) Directory.CreateDirectory(LogPath);
+            File.WriteAllLines(sPath, lines);
+        }
+
+        private static void Add(Dictionary<string, long[]> d, string sKey, long tx, long rx)
+        {
+            if (!d.TryGetValue(sKey, out long[] v)) d[sKey] = v = new long[2];
+            v[0] += tx;
+            v[1] += rx;
+        }
+
+        private static long Number(JsonElement c, string sName)
+        {
+            return c.TryGetProperty(sName, out JsonElement e) ? e.GetInt64() : 0;
+        }
+
         private static string Compact(JsonElement c, string sName)
         {
-            long n = c.TryGetProperty(sName, out JsonElement e) ? e.GetInt64() : 0;
+            long n = Number(c, sName);
             if (n >= 1000000 && n % 1000000 == 0) return n / 1000000 + "M";
             if (n >= 1000 && n % 1000 == 0) return n / 1000 + "K";
             return n.ToString();

@@ -1,6 +1,7 @@
-// Stand-in for the cFosSpeed service: starts the HTTP stand-in on localhost:1487 and, on Windows, registers itself where an install of the service would.
+// Stand-in for the cFosSpeed service: starts the HTTP stand-in on localhost:1487, keeps today's sections of its monthly log and, on Windows, registers itself where an install of the service would.
 using System;
 using System.IO;
+using System.Threading;
 using Microsoft.Win32;
 
 namespace CfosSpeedStub
@@ -9,7 +10,8 @@ namespace CfosSpeedStub
     {
         /// <summary>
         /// Argument: the input file (default data/input.json beside the program). Its folder is
-        /// the service's program data folder, holding user.ini and settings.ini.
+        /// the service's program data folder, holding user.ini and settings.ini. The install folder
+        /// is the program's own, where the build puts the setup stand-in (setup.exe).
         /// </summary>
         public static void Main(string[] args)
         {
@@ -24,7 +26,7 @@ namespace CfosSpeedStub
                     {
                         key.CreateSubKey("10.25").Dispose();
                         key.SetValue("program_data_dir", sDataDir);
-                        key.SetValue("install_dir", sDataDir);
+                        key.SetValue("install_dir", AppContext.BaseDirectory);
                     }
                 }
                 catch (UnauthorizedAccessException)
@@ -35,7 +37,15 @@ namespace CfosSpeedStub
             CfosSpeedServer server = new CfosSpeedServer(sInputPath);
             server.Start();
             Console.WriteLine("cFosSpeed stand-in on " + CfosSpeedServer.Prefix + " (" + sInputPath + "); press Enter to stop.");
-            Console.ReadLine();
+            // The monthly log follows the input every 10 seconds; an input in mid-edit is tried again.
+            using (new Timer(_ =>
+            {
+                try { server.KeepMonthlyLog(); }
+                catch (Exception e) { Console.Error.WriteLine("monthly log: " + e.Message); }
+            }, null, 0, 10000))
+            {
+                Console.ReadLine();
+            }
             server.Stop();
         }
     }
