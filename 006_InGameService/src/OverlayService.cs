@@ -52,24 +52,13 @@ namespace InGameService
         public int OverlayAlpha { get; set; } = 100;
 
         /// <summary>
-        /// Loads the game list beside the program and the hook library, then watches the games every second.
+        /// Loads the game list beside the program, then watches the games every second.
         /// </summary>
         public void LoadInjectionLibrary()
         {
             LoadSupportGameList(Path.Combine(AppContext.BaseDirectory, "Supports.xml"));
             if (supportGameNames == null)
                 return;
-
-            try
-            {
-                DXHook.Load();
-            }
-            catch (Exception ex)
-            {
-                Log.LogMessage("LoadInjectionLibrary:" + ex.Message);
-                OnLoadingInjectionLibraryFailed?.Invoke(this, EventArgs.Empty);
-                return;
-            }
 
             monitorTimer = new Timer(monitorGameProcesses, null, 0, 1000);
         }
@@ -135,7 +124,7 @@ namespace InGameService
         }
 
         /// <summary>
-        /// gameready=&lt;process id&gt;,&lt;client width&gt;,&lt;client height&gt;,&lt;DirectX version&gt;,&lt;window&gt;; a 0 leaves the value as it was.
+        /// gameready=&lt;process id&gt;,&lt;client width&gt;,&lt;client height&gt;,&lt;DirectX version, not used&gt;,&lt;window&gt;; a 0 leaves the value as it was.
         /// </summary>
         public void SetHookedGameReadyProperties(int processId, int clientWidth, int clientHeight, int directXVersion, int windowHandle)
         {
@@ -147,8 +136,6 @@ namespace InGameService
                 game.ClientWindowWidth = clientWidth;
             if (clientHeight != 0)
                 game.ClientWindowHeight = clientHeight;
-            if (directXVersion != 0)
-                game.DirectXVersion = directXVersion;
             if (windowHandle != 0)
                 game.TempWindowHandle = new IntPtr(windowHandle);
 
@@ -288,7 +275,7 @@ namespace InGameService
                     return;
                 }
 
-                DXHook.Inject(game.ProcessObject, game.TimeoutToKill);
+                DXHook.Inject(game.ProcessObject);
                 game.IsInjected = true;
             }
             catch (Exception ex)

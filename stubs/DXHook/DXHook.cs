@@ -3,7 +3,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO.Pipes;
-using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -45,23 +44,15 @@ namespace InGameService
         static readonly ConcurrentDictionary<int, Process> injectedProcesses = new ConcurrentDictionary<int, Process>();
 
         /// <summary>
-        /// Binds the Win32 calls this stand-in makes; it throws when one is missing.
+        /// Waits for the game's window while the game runs and is not ejected, then reports it and the game as ready.
         /// </summary>
-        public static void Load()
-        {
-            Marshal.PrelinkAll(typeof(DXHook));
-        }
-
-        /// <summary>
-        /// Waits up to timeoutSeconds for the game's window, then reports it and the game as ready.
-        /// </summary>
-        public static void Inject(Process game, int timeoutSeconds)
+        public static void Inject(Process game)
         {
             injectedProcesses[game.Id] = game;
 
             Task.Run(() =>
             {
-                for (int i = 0; i < timeoutSeconds && game.MainWindowHandle == IntPtr.Zero; i++)
+                while (!game.HasExited && injectedProcesses.ContainsKey(game.Id) && game.MainWindowHandle == IntPtr.Zero)
                 {
                     Thread.Sleep(1000);
                     game.Refresh();
@@ -73,11 +64,9 @@ namespace InGameService
 
                 RECT client;
                 GetClientRect(gameWnd, out client);
-                var modules = game.Modules.Cast<ProcessModule>().Select(m => m.ModuleName.ToLowerInvariant()).ToList();
-                int directXVersion = modules.Contains("d3d11.dll") ? 11 : modules.Contains("d3d9.dll") ? 9 : 0;
 
                 ReportToService("htempwnd=" + game.Id + "," + gameWnd.ToInt32());
-                ReportToService("gameready=" + game.Id + "," + client.Right + "," + client.Bottom + "," + directXVersion + "," + gameWnd.ToInt32());
+                ReportToService("gameready=" + game.Id + "," + client.Right + "," + client.Bottom + ",0," + gameWnd.ToInt32());
             });
         }
 
