@@ -1,5 +1,6 @@
 // Stand-in for the LED Core service: the registry side, under the key PellaTia.CRegistry uses.
 using System;
+using System.Linq;
 using Microsoft.Win32;
 
 namespace LEDKeeper
@@ -19,6 +20,8 @@ namespace LEDKeeper
         /// </summary>
         private const byte MODE_READY = 18;
         private const byte MODE_PARTY = 0x11;
+
+        private const string GM20 = "VID_0DB0&PID_0D20";
 
         private string LastSettingData = null;
 
@@ -44,10 +47,14 @@ namespace LEDKeeper
 
         /// <summary>
         /// LED\SSimulationData: the identifiers App hands to CLEDParser.VerifySupportDevice.
+        /// LED\MultiDeviceGM20: "1" when more than one GM20 mouse is presented, else "0"; only at
+        /// "0" does MysticLight read a GM20 that another program changed (PELRAVEL\LED_Sync) back
+        /// from the mouse.
         /// </summary>
         internal void Present(string[] In_Devices)
         {
             Set("LED", "SSimulationData", string.Join(",", In_Devices), RegistryValueKind.String);
+            Set("LED", "MultiDeviceGM20", In_Devices.Count(x => x.Equals(GM20, StringComparison.OrdinalIgnoreCase)) > 1 ? "1" : "0", RegistryValueKind.String);
         }
 
         internal void Poll()

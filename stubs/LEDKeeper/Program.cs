@@ -33,8 +33,10 @@ namespace LEDKeeper
             // MysticLight starts this program only while LED\SSimulationData is empty, so the value
             // goes when the program does.
             Action<PosixSignalContext> Stop = x => { Keeper.Present(new string[0]); Log.Write("stopped"); };
+            // Closing the console window (CTRL_CLOSE) arrives as SIGHUP.
             using var Interrupt = PosixSignalRegistration.Create(PosixSignal.SIGINT, Stop);
-            using var Close = PosixSignalRegistration.Create(PosixSignal.SIGTERM, Stop);
+            using var Terminate = PosixSignalRegistration.Create(PosixSignal.SIGTERM, Stop);
+            using var Close = PosixSignalRegistration.Create(PosixSignal.SIGHUP, Stop);
             while (true)
             {
                 try

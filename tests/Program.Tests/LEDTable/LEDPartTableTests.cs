@@ -2,34 +2,42 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using PellaTia;
 using SyncData;
 using Xunit;
 
 namespace Program.Tests.LEDTable
 {
-    public class LEDPartTableTests
+    /// <summary>
+    /// The shipped LEDPartTable.cfg as CLEDParser reads it beside the program. CLEDParser keeps the
+    /// first table it reads, so each test points it at the shipped one and hands back the one it found.
+    /// </summary>
+    [Collection("PellaTia")]
+    public class LEDPartTableTests : IDisposable
     {
         static readonly string Folder = Path.Combine(AppContext.BaseDirectory, "LEDTable");
+        static readonly string LogFile = Path.Combine(Folder, "Log", "PellaTia_Log.txt");
+        static readonly FieldInfo Table = typeof(CLEDParser).GetField("List_DeviceTable", BindingFlags.NonPublic | BindingFlags.Static);
 
-        /// <summary>
-        /// Records of LEDPartTable.cfg as CLEDParser reads them: "[identifier]" then part lines.
-        /// </summary>
-        static Dictionary<string, List<string>> ReadTable()
+        readonly string OtherWorkPath = CBaseData.CurrentWorkPath;
+        readonly object OtherTable = Table.GetValue(null);
+
+        public LEDPartTableTests()
         {
-            var table = new Dictionary<string, List<string>>();
-            List<string> parts = null;
-            foreach (string raw in File.ReadAllLines(Path.Combine(Folder, "LEDPartTable.cfg")))
-            {
-                string line = raw.Trim();
-                if (line.Length == 0 || line.StartsWith(";"))
-                    continue;
-                if (line.StartsWith("[") && line.EndsWith("]"))
-                    table.Add(line.Substring(1, line.Length - 2).Trim(), parts = new List<string>());
-                else
-                    parts.Add(line);
-            }
-            return table;
+            foreach (EnumStyle Style in Enum.GetValues(typeof(EnumStyle)))
+                CBaseData.Dictionary_Style[(int)Style] = Style.ToString();
+            CBaseData.CurrentWorkPath = Folder + Path.DirectorySeparatorChar;
+            Table.SetValue(null, null);
+            if (File.Exists(LogFile))
+                File.Delete(LogFile);
+        }
+
+        public void Dispose()
+        {
+            CBaseData.CurrentWorkPath = OtherWorkPath;
+            Table.SetValue(null, OtherTable);
         }
 
         /// <summary>
@@ -48,49 +56,73 @@ namespace Program.Tests.LEDTable
             return Regex.Matches(code, "case \"([^\"]+)\":").Select(m => m.Groups[1].Value).ToList();
         }
 
-        static List<int> HexPairs(string text)
+        /// <summary>
+        /// Builds the parts of every record; CLEDParser logs each part line it cannot read.
+        /// </summary>
+        static List<PartItem> LoadAll()
         {
-            Assert.True(text.Length % 2 == 0, text);
-            return Enumerable.Range(0, text.Length / 2).Select(i => Convert.ToInt32(text.Substring(i * 2, 2), 16)).ToList();
+            List<string> ids = File.ReadLines(Path.Combine(Folder, "LEDPartTable.cfg")).Select(x => x.Trim())
+                .Where(x => x.StartsWith("[")).Select(x => x.Trim('[', ']')).ToList();
+            CLEDParser.VerifySupportDevice(EnumDeviceAction.Init, string.Join(",", ids));
+            string log = File.Exists(LogFile) ? File.ReadAllText(LogFile) : "";
+            Assert.True(log == "", log);
+            Assert.Equal(ids, CLEDParser.List_PartItem.Select(x => x.MainDevice).Distinct());
+            return CLEDParser.List_PartItem;
         }
 
-        static void Level(string text, string line)
+        static void Level(int[] level, string part)
         {
             // "maximum+default"; the device page has five level boxes and ticks box value - 1
-            int[] level = text.Split('+').Select(int.Parse).ToArray();
-            Assert.True(level.Length == 2 && level[0] <= 5 && level[1] >= 1 && level[1] <= level[0], line);
+            Assert.True(level[0] <= 5 && level[1] >= 1 && level[1] <= level[0], part);
         }
 
         [Fact]
         public void EveryDevicePageIdHasARecordThatParses()
         {
-            var table = ReadTable();
             List<string> ids = DevicePageIds();
             Assert.Contains("Z370-A PRO", ids);
             Assert.DoesNotContain("B360M WIND", ids);
-            Assert.Equal(new string[0], ids.Where(id => !table.ContainsKey(id)).ToArray());
+            Assert.Equal(new string[0], ids.Where(id => CLEDParser.CheckSupportDevice(id) == "").ToArray());
 
-            foreach (var record in table)
+            foreach (PartItem part in LoadAll())
             {
-                Assert.NotEmpty(record.Value);
-                foreach (string line in record.Value)
-                {
-                    string[] f = line.Split('|');
-                    Assert.True(f.Length == 9 && f[0].Length > 0, line);
-                    Assert.All(f[2].Split('+'), d => Assert.True(Enum.IsDefined(typeof(EnumDeviceName), Convert.ToInt32(d, 16)), line));
-                    Assert.NotEmpty(HexPairs(f[3]));
-                    Assert.All(HexPairs(f[3]), c => Assert.True(Enum.IsDefined(typeof(EnumChipest), c), line));
-                    // SetSettingData finds the saved style by its code, so a part lists each code once
-                    List<int> styles = HexPairs(f[4]);
-                    Assert.True(styles.Count > 0 && styles.Distinct().Count() == styles.Count, line);
-                    Assert.All(styles, s => Assert.True(Enum.IsDefined(typeof(EnumStyle), s), line));
-                    Level(f[5], line);
-                    Level(f[6], line);
-                    Assert.Matches("^x?\\+([0-9A-F]{2})*$", f[7]);
-                    // the main page reads ExtendParameter1[1] of a card's first part
-                    Assert.True(f[8].Split('+').Select(x => Convert.ToInt32(x, 16)).Count() >= 2, line);
-                }
+                string name = part.MainDevice + " " + part.ShowName;
+                Assert.True(part.ItemType.Length > 0, name);
+                Assert.All(part.DeviceName, d => Assert.True(Enum.IsDefined(d), name));
+                Assert.NotEmpty(part.Chipest);
+                Assert.All(part.Chipest, c => Assert.True(Enum.IsDefined(c), name));
+                // SetSettingData finds the saved style by its code, so a part lists each code once
+                Assert.True(part.Style.Count > 0 && part.StyleID.Distinct().Count() == part.StyleID.Count, name);
+                Assert.All(part.Style, s => Assert.True(Enum.IsDefined(s), name));
+                Level(part.Speed, name);
+                Level(part.Brightness, name);
+                Assert.All(part.Filter_Style, s => Assert.Contains(s, part.StyleID));
+                // the main page reads ExtendParameter1[1] of a card's first part
+                Assert.True(part.ExtendParameter1.Count >= 2, name);
             }
+        }
+
+        [Fact]
+        public void GamingDesktops_GetTheSleepSwitch()
+        {
+            // UserControl_Device offers it for the chip kinds LED_DRAGON and LED_DRAGON2 only
+            List<PartItem> desktops = LoadAll().FindAll(x => x.ItemType == "M02");
+            Assert.NotEmpty(desktops);
+            Assert.All(desktops, x => Assert.Contains(x.Chipest[0], new[] { EnumChipest.LED_DRAGON, EnumChipest.LED_DRAGON2 }));
+        }
+
+        [Fact]
+        public void GM20_HasAStyleForEveryEffectItsReadBackGives()
+        {
+            // MainWindow.GM20_UILoadDataFromProfile sets StyleSelectIndex 0 to 8
+            CLEDParser.VerifySupportDevice(EnumDeviceAction.Init, "VID_0DB0&PID_0D20");
+            Assert.True(CLEDParser.List_PartItem[0].Style.Count > 8);
+        }
+
+        [Fact]
+        public void T05System_IsFoundAtStartUp()
+        {
+            Assert.Equal("T05", CLEDParser.CheckSupportDevice("MS-1T11"));
         }
     }
 }
