@@ -25,7 +25,7 @@ namespace PellaTia
 
         internal static bool ServerRunning
         {
-            get { return (Thread_UDP_Server == null ? false : true); }
+            get { return (Thread_UDP_Server == null ? false : Thread_UDP_Server.IsAlive); }
         }
 
         internal static void Start()
@@ -47,12 +47,12 @@ namespace PellaTia
                 Server_Socket = null;
             }
 
-            if (Thread_UDP_Server != null)
+            if (Thread_UDP_Server != null && Thread_UDP_Server != Thread.CurrentThread)
             {
                 Thread_UDP_Server.Interrupt();
                 Thread.CurrentThread.Join(1000);
-                Thread_UDP_Server = null;
             }
+            Thread_UDP_Server = null;
 
             ThreadStart_UDP_Server = null;
             Server_IPEndPoint = null;

@@ -440,9 +440,10 @@ namespace PellaTia
                                                 if (SyncDelayTime < 0) SyncDelayTime = 0;
                                                 Send_Cut07 = string.Format(CBaseData.CultureInfoUS, "6,0,{0},{1},{2},{3}", List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.R],
                                                     List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.G], List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.B], SyncDelayTime.ToString());
+                                                int MarqueeDelayTime = SyncDelayTime; string MarqueeHostID = SyncHostInfo_Temp.ID;
                                                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                                                 {
-                                                    if (CSyncUI._ControlGroup != null) CSyncUI._ControlGroup.Update_MarqueeEffect(SyncDelayTime, SyncHostInfo_Temp.ID);
+                                                    if (CSyncUI._ControlGroup != null) CSyncUI._ControlGroup.Update_MarqueeEffect(MarqueeDelayTime, MarqueeHostID);
                                                 }); //UI Marquee
 
                                                 CSyncSend.SendData(SyncHostInfo_Temp.HostIP, string.Format(CBaseData.CultureInfoUS, "0803%{0}%{1}%{2}%{3}%{4}%{5}", CSyncData.ID, CSyncData.RunningModeValue, CSyncData.VersionCode, CSyncData.GroupRoomName, CSyncData.MachineName, Send_Cut07));
@@ -726,9 +727,10 @@ namespace PellaTia
                     switch (value)
                     {
                         case (EnumPowerStatus.ENTERSUSPEND):
-                            // Suspend clears IsRunning before stopping threads, just as Dispose
-                            // does.
+                            // Suspend clears IsRunning before stopping the server and threads, just
+                            // as Dispose does.
                             CSyncData.IsRunning = false;
+                            CSyncServer.Stop();
                             ControlThread(EnumThreaType.TSTimer, false);
                             ControlThread(EnumThreaType.TSCheckSync, false);
                             ControlThread(EnumThreaType.TSExcuteSync, false);
@@ -738,8 +740,9 @@ namespace PellaTia
 
                         case (EnumPowerStatus.RESUMESUSPEND):
                             CSyncData.IsRunning = true;
-                            // Resume restarts only the timer and ping threads. The other threads
-                            // are started again when they are needed.
+                            // Resume restarts the server and the timer and ping threads. The other
+                            // threads are started again when they are needed.
+                            CSyncServer.Start();
                             ControlThread(EnumThreaType.TSTimer, true);
                             ControlThread(EnumThreaType.TSPing, true);
                             break;
