@@ -591,7 +591,7 @@ namespace MysticLight2
         private void Application_SessionEnding_1(object sender, SessionEndingCancelEventArgs e)
         {
             CRegistry.SetKeyValue("LED", "CORSAIR_SDK_STATE", "1", RegistryValueKind.String);
-            if (main_window.Thread_Save_Profile != null)
+            if (main_window != null && main_window.Thread_Save_Profile != null)
             {
                 // Interrupt only breaks a wait, sleep or join inside the thread and does not wait
                 // for it to finish. The references are cleared either way.
