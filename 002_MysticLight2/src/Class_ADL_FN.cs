@@ -245,10 +245,11 @@ namespace MysticLight2
                 }
 
                 // Removes duplicate native indices while keeping first-seen order. iFirstIndex is
-                // the first of them.
+                // the first of them. A removed duplicate's fan, clock and memory entries go with it.
                 if (List_Support_Index.Count > 0)
                 {
                     List<int> TMP_List_Support_Index = new List<int>();
+                    int iPos = 0;
 
                     foreach (int iTmp_Support_Index in List_Support_Index)
                     {
@@ -267,6 +268,13 @@ namespace MysticLight2
                         if (!Exist)
                         {
                             TMP_List_Support_Index.Add(iTmp_Support_Index);
+                            iPos++;
+                        }
+                        else
+                        {
+                            List_FanSetting.RemoveAt(iPos);
+                            List_ClockSetting.RemoveAt(iPos);
+                            List_MemoryClockSetting.RemoveAt(iPos);
                         }
                     }
                     List_Support_Index = TMP_List_Support_Index;
