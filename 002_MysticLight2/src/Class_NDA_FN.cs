@@ -279,10 +279,11 @@ namespace MysticLight2
 
                 #region Remove Repeate index
                 // A GPU matched by several settings is kept once, at its first position. The
-                // per-card setting lists are left as built.
+                // per-card setting lists drop the same positions, so they stay aligned.
                 if (List_Support_Index.Count > 0)
                 {
                     List<int> numbers = new List<int>();
+                    List<int> repeats = new List<int>();
                     for (int i = 0; i < List_Support_Index.Count; i++)
                     {
                         bool bFind = false;
@@ -298,6 +299,18 @@ namespace MysticLight2
                         {
                             numbers.Add(List_Support_Index[i]);
                         }
+                        else
+                        {
+                            repeats.Add(i);
+                        }
+                    }
+                    for (int r = repeats.Count - 1; r >= 0; r--)
+                    {
+                        List_FanSetting.RemoveAt(repeats[r]);
+                        List_ClockSetting.RemoveAt(repeats[r]);
+                        List_VoltageSetting.RemoveAt(repeats[r]);
+                        List_MemoryClockSetting.RemoveAt(repeats[r]);
+                        Fun_VGA.List_VGA_AdapterSettings.RemoveAt(repeats[r]);
                     }
                     List_Support_Index = numbers;
                 }
