@@ -278,6 +278,8 @@ namespace MysticLight2
             // DeviceID_List describes the same port. DeviceCount counts only the matches of this
             // call.
             int Vendor_Product_DeviceCount = 0;
+            PNPDeviceID_List.Clear();
+            DeviceID_List.Clear();
             try
             {
                 ManagementClass mcDevices = new ManagementClass("Win32_SerialPort");
@@ -448,7 +450,7 @@ namespace MysticLight2
 
             SerialPort_DCFAN.Write("\r");
             SerialPort_DCFAN.DiscardInBuffer();
-            SerialPort_DCFAN.DiscardOutBuffer();
+            SerialPort_DCFAN.BaseStream.Flush();
             LastError = (int)ErrorCode.Success;
             return LastError;
             #endregion
