@@ -170,6 +170,8 @@ namespace MysticLight2
             {
                 this.Path1_rainbow.Opacity = 0.0;
                 this.Path2_rainbow.Opacity = 0.0;
+                this.Path1.ClearValue(UIElement.OpacityProperty);
+                this.Path2.ClearValue(UIElement.OpacityProperty);
                 this.StyleResource = (base.TryFindResource(this.ItemStylesName[In_StyleIndex]) as Style);
                 if (this.Animations)
                 {
