@@ -37,10 +37,12 @@ namespace MysticLight2
         Style StyleResource;
         public void SetStyleEffect(bool In_AllArea, int In_Area, int In_StyleIndex, byte[] In_ColorValue)
         {
-            // close all animations
+            // close animations; a one-zone Lighting call leaves other zones' Lighting running
             for (int storyboardIndex = 0; storyboardIndex < Array_Storyboard.Length; storyboardIndex++)
             {
-                if (Array_Storyboard[storyboardIndex] != null)
+                if (Array_Storyboard[storyboardIndex] != null &&
+                    (Animations || In_AllArea || storyboardIndex == In_Area ||
+                     !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
                 {
                     Array_Storyboard[storyboardIndex].Stop();
                 }
