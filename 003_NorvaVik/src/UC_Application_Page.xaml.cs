@@ -52,6 +52,12 @@ namespace NorvaVik
             {
                 return;
             }
+            if (!global::System.Threading.Monitor.TryEnter(this.oTickLock))
+            {
+                return;
+            }
+            try
+            {
             // The list is rebuilt on every tick, so dicTotalProcess holds only processes running
             // now.
             this.GetTotalApplicationProcess();
@@ -161,6 +167,11 @@ namespace NorvaVik
             // dispatcher. Invoke blocks until the UI pass ends, so the fields set above do not
             // change under it.
             base.Dispatcher.Invoke(DispatcherPriority.Normal, new UC_Application_Page.TimerDispatcherDelegate(this.UpdateGraphicPathUI));
+            }
+            finally
+            {
+                global::System.Threading.Monitor.Exit(this.oTickLock);
+            }
         }
 
         /// <summary>
@@ -558,6 +569,8 @@ namespace NorvaVik
         private MainWindow ThisMainWindow;
 
         private global::System.Timers.Timer AppTimer;
+
+        private readonly object oTickLock = new object();
 
         private Dictionary<string, string> dicTotalProcess = new Dictionary<string, string>();
 
