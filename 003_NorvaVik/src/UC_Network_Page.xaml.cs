@@ -57,6 +57,9 @@ namespace NorvaVik
             }
             else
             {
+                // The text boxes are synced first because the Checked handler reads them back into c_set.
+                tb_Net_Download_Speed.Text = ThisMainWindow.c_set.rx_limit >= 0 ? (ThisMainWindow.c_set.rx_limit / 1000).ToString() : "";
+                tb_Net_Upload_Speed.Text = ThisMainWindow.c_set.tx_limit >= 0 ? (ThisMainWindow.c_set.tx_limit / 1000).ToString() : "";
                 ch_Enable_Bandwidth_Control.IsChecked = true;
             }
         }
