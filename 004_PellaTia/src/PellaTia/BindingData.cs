@@ -382,12 +382,14 @@ namespace PellaTia
            {
                if (In_Status)
                {
-                   _ControlGroup.Polygon_Apply.IsEnabled = false;
+                   if (_ControlGroup != null)
+                       _ControlGroup.Polygon_Apply.IsEnabled = false;
                    System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
                }
                else
                {
-                   _ControlGroup.Polygon_Apply.IsEnabled = true;
+                   if (_ControlGroup != null)
+                       _ControlGroup.Polygon_Apply.IsEnabled = true;
                    System.Windows.Input.Mouse.OverrideCursor = null;
                }
            }));
