@@ -101,6 +101,7 @@ namespace PellaTia
                     {
                         f.CopyTo(ms);
                     }
+                    ms.Position = 0;
 
                     bitmapImage.BeginInit();
                     bitmapImage.CreateOptions = BitmapCreateOptions.PreservePixelFormat;
