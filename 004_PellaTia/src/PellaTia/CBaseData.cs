@@ -263,7 +263,8 @@ namespace PellaTia
                     case EnumPowerStatus.RESUMESUSPEND:
                         IsRunning = true;
                         CWebAPI.IsRunning = true;
-                        CBaseServer.Start();
+                        if (!CBaseServer.ServerRunning && (CCLED.RegEMControl == 1 || CCLED.RegEMControl == 2))
+                            CBaseServer.Start();
                         CWebAPI.StartHostServer();
                         break;
                 }

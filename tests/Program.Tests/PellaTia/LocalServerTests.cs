@@ -82,5 +82,21 @@ namespace Program.Tests.PellaTia
 
             Assert.Null(ServerCrash);
         }
+
+        [Fact]
+        public void ResumingWithRemoteControlOff_LeavesThePhoneServerStopped()
+        {
+            // With no registry EMControl reads 0.
+            CBaseData.BasePowerStatus = EnumPowerStatus.RESUMESUSPEND;
+            try
+            {
+                Assert.False(CBaseServer.ServerRunning);
+            }
+            finally
+            {
+                CBaseServer.Stop();
+                CWebAPI.StopHostServer();
+            }
+        }
     }
 }
