@@ -24,6 +24,9 @@ namespace PellaTia
                 if (!string.IsNullOrWhiteSpace(CBaseData.ID) && DateTime.Now.Ticks - MobileLifeTicks > 45000000)
                 {
                     CBaseSend.SendData(In_IPAddress, string.Format(CBaseData.CultureInfoUS, "A203#{0}#{1}", CBaseData.ID, CBaseData.PCVersion));
+                    CBaseData.MobileConnectHost = "";
+                    CBaseData.ID = "";
+                    MobileLifeTicks = 0;
                     CCLED.RegEMControl = 2;
                 }
 
