@@ -279,7 +279,7 @@ namespace PellaTia
             var Tmp_AddressList = Tmp_HostEntry.AddressList.ToList();
 
             IPAddress Tmp_IPAddress = Tmp_AddressList.Find(x => x.AddressFamily == AddressFamily.InterNetwork);
-            LocalAddress = string.Join(".", Tmp_IPAddress.GetAddressBytes());
+            LocalAddress = Tmp_IPAddress == null ? "" : string.Join(".", Tmp_IPAddress.GetAddressBytes());
 
             // 限時廣播
             LocalNetwork = "255.255.255.255";
