@@ -111,16 +111,17 @@ namespace PellaTia
                 CNetwork.Firewall(true, "Mystic Light Party Sync Server", CSyncData.SyncCommunicationPort, "udp");
                 Server_IPEndPoint = new IPEndPoint(IPAddress.Any, CSyncData.SyncCommunicationPort);
                 Remote_EndPoint = new IPEndPoint(IPAddress.Any, 0);
-                Server_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-                Server_Socket.Bind(Server_IPEndPoint);
+                Socket m_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                Server_Socket = m_Socket;
+                m_Socket.Bind(Server_IPEndPoint);
                 CLog.PrintLog(LogType.PASS, ClassName, "Define", "Completed.", 0);
 
-                while (CSyncData.IsRunning)
+                while (CSyncData.IsRunning && Thread_UDP_Server == Thread.CurrentThread)
                 {
                     try
                     {
                         Array.Clear(Receive_bytes, 0, Receive_bytes.Length);
-                        receive_length = Server_Socket.ReceiveFrom(Receive_bytes, ref Remote_EndPoint);
+                        receive_length = m_Socket.ReceiveFrom(Receive_bytes, ref Remote_EndPoint);
                         receive_Text = System.Text.Encoding.UTF8.GetString(Receive_bytes, 0, receive_length).Trim();
                         Struct_RequestData m_RequestData = new Struct_RequestData();
 
@@ -142,7 +143,7 @@ namespace PellaTia
             }
             catch (Exception ex)
             {
-                Stop();
+                if (Thread_UDP_Server == Thread.CurrentThread) Stop();
                 CLog.PrintLog(LogType.CRASH, ClassName, "Define", ex.Message, 90010004);
             }
         }
