@@ -71,11 +71,12 @@ namespace PellaTia
 
         private void TextBox_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
-            // Each length test runs before its Convert.ToInt32, so an empty box short-circuits
+            // Each length test runs before its int.TryParse, so an empty box short-circuits
             // instead of being parsed. Columns need two digits because 13 is the minimum.
+            int Cols, Rows;
             Button_CreateRoom.IsEnabled = (TextBox_RoomName.Text.Length >= 3) &&
-                                          (TextBox_ColsSize.Text.Length >= 2) && Convert.ToInt32(TextBox_ColsSize.Text) >= 13 && Convert.ToInt32(TextBox_ColsSize.Text) <= 30 &&
-                                          (TextBox_RowsSize.Text.Length >= 1) && Convert.ToInt32(TextBox_RowsSize.Text) >= 5 && Convert.ToInt32(TextBox_RowsSize.Text) <= 30;
+                                          (TextBox_ColsSize.Text.Length >= 2) && int.TryParse(TextBox_ColsSize.Text, out Cols) && Cols >= 13 && Cols <= 30 &&
+                                          (TextBox_RowsSize.Text.Length >= 1) && int.TryParse(TextBox_RowsSize.Text, out Rows) && Rows >= 5 && Rows <= 30;
         }
     }
 }
