@@ -90,8 +90,8 @@ namespace PellaTia
                 }
                 else if (StackPanel_InviteList.Children.Count > CSyncData.List_SyncCanInvite_Buffer.Count)
                 {
-                    // Existing boxes are reused and only their DataContext is replaced, so a
-                    // refresh leaves their tick state as it was.
+                    // Existing boxes are reused and only their DataContext is replaced; a box
+                    // keeps its tick only while it still binds the same host.
                     for (int i = StackPanel_InviteList.Children.Count; i > CSyncData.List_SyncCanInvite_Buffer.Count; i--) StackPanel_InviteList.Children.RemoveAt(i - 1);
                 }
 
@@ -110,6 +110,8 @@ namespace PellaTia
                     // name.
                     _BindingData.ItemDisplayStr = CSyncData.List_SyncCanInvite_Buffer[i].MachineName;
                     _BindingData.ItemHostIP = CSyncData.List_SyncCanInvite_Buffer[i].HostIP;
+                    var _OldBindingData = _CheckBox_controlButton.DataContext as BindingData_HostItem;
+                    if (_OldBindingData == null || !Object.Equals(_OldBindingData.ItemID, _BindingData.ItemID)) _CheckBox_controlButton.IsChecked = false;
                     _CheckBox_controlButton.DataContext = _BindingData;
                 }
             }));
