@@ -210,7 +210,7 @@ namespace PellaTia
                             BindingData_Source = CSyncData.List_BindingData_UserItem[i];
 
                             // A cell past the end of the grid also sends the tile back.
-                            if (TargetGridIndex < Bool_GridUsing.Count)
+                            if (TargetGridIndex < Bool_GridUsing.Count && TargetPoint.X < CSyncData.GridCols_I * UserItemSizeW)
                             {
                                 (sender as CheckBox).Margin = new Thickness(TargetGridIndex % (CSyncData.GridCols_I) * UserItemSizeW, Math.Floor(Convert.ToDouble(TargetGridIndex / (CSyncData.GridCols_D))) * UserItemSizeH, 0, 0);
 
@@ -275,7 +275,7 @@ namespace PellaTia
                     Button_RemoveUserItem.Visibility = Visibility.Visible;
 
                 Label_RemoveUserItem_Name.Content = CSyncData.List_SyncUser_Buffer[i].MachineName;
-                Label_RemoveUserItem_HostIP.Content = CSyncData.List_BindingData_UserItem[i].ItemHostIP;
+                Label_RemoveUserItem_HostIP.Content = ((sender as CheckBox).DataContext as BindingData_UserItem).ItemHostIP;
                 
                 int TargetCol = SenderPosIndex % CSyncData.GridCols_I;
                 int TargetRow = Convert.ToInt32(Math.Floor(Convert.ToDouble(SenderPosIndex / CSyncData.GridCols_D)));
@@ -388,9 +388,8 @@ namespace PellaTia
             IsCanvasFocus = false;
             NoFocusBorder = true;
             
-            // A band that has never been sized has NaN width and height, and then no cells are
-            // tested.
-            if (!double.IsNaN(Border_Focus.Width) || !double.IsNaN(Border_Focus.Height))
+            // A band with no size (NaN before first use, 0 after a reset) tests no cells.
+            if (Border_Focus.Width > 0 || Border_Focus.Height > 0)
             {
                 // Band edges map to an inclusive cell range. For example, Left=200 and Width=400
                 // give columns floor(200/190) = 1 through floor(600/190) = 3.
