@@ -270,6 +270,8 @@ namespace SupportModule
 
                     // Here child 8 is the Color7 preset and child 7 the white one. View 94 leaves
                     // only child 0 enabled, and 95 only child 8.
+                    case 91:
+                        break;
                     case 92:
                         Canvas_GridColor.Children[8].IsEnabled = false;
                         break;
