@@ -31,6 +31,8 @@ namespace NorvaVik
 
         System.Timers.Timer AppTimer;
 
+        private readonly object oTickLock = new object();
+
         /// <summary>
         /// Per-application histories keyed by application name, newest second first, at most 120
         /// entries each.
@@ -192,6 +194,12 @@ namespace NorvaVik
         /// </summary>
         private void OnTimedEvent(Object sender, EventArgs e)
         {
+            if (!Monitor.TryEnter(oTickLock))
+            {
+                return;
+            }
+            try
+            {
             // The level restarts at 2 each tick so the scale can shrink again once large samples
             // leave the window.
             dCurrent_Level = 2.00;
@@ -377,6 +385,11 @@ namespace NorvaVik
             // Elapsed runs on a thread-pool thread, so the UI objects are created and changed
             // through the dispatcher. Invoke waits until that update has finished.
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new TimerDispatcherDelegate(UpdateGraphicPathUI));
+            }
+            finally
+            {
+                Monitor.Exit(oTickLock);
+            }
         }
 
         /// <summary>
