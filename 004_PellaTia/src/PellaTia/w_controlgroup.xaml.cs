@@ -812,7 +812,7 @@ namespace PellaTia
                     }
                 }
 
-                CSyncUI._ControlGroup.Show_AlertNetwork(CSyncData.List_SyncUser_Buffer.FindIndex(x => x.RoundtripTime > CSyncData.RoundtripMaxTime) > -1 ? true : false);
+                Show_AlertNetwork(CSyncData.List_SyncUser_Buffer.FindIndex(x => x.RoundtripTime > CSyncData.RoundtripMaxTime) > -1 ? true : false);
 
                 // With no selection the number range covers all tiles. For example, 4 tiles give
                 // "Number 1 ~ 4".
