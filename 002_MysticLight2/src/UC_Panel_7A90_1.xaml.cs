@@ -66,7 +66,7 @@ namespace MysticLight2
 
             // In_Area = 0:4 pin RGB, 1:12V RGB, 2:12V RGBW, 3:5V(M_B) 5V-ARGB
             for (int i = 0; i < Array_Storyboard.Length; i++)
-                if (Array_Storyboard[i] != null)
+                if (Array_Storyboard[i] != null && (Animations || In_AllArea || i == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
                     Array_Storyboard[i].Stop();
 
             // Only names beginning with the plural "Animations" take this storyboard branch.
@@ -190,8 +190,8 @@ namespace MysticLight2
                             case 8: Path_extend.Tag = "Stop"; break;
                         }
 
-                        // Only this zone's slot is replaced. Other slots keep their storyboard
-                        // objects, already stopped at the top of the call.
+                        // Only this zone's slot is replaced. A one-zone Lighting call leaves the
+                        // other zones' Lighting running.
                         Array_Storyboard[In_Area] = TryFindResource(ItemStylesName[In_StyleIndex] + "_" + In_Area) as Storyboard;
 
                         if (Array_Storyboard[In_Area] != null)
