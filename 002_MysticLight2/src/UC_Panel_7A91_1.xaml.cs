@@ -105,11 +105,11 @@ namespace MysticLight2
             }
 
             // An out-of-range zone has already returned, so it leaves the running preview exactly
-            // as it was. Past this point, every storyboard started by an earlier call is stopped,
-            // and only what this call begins keeps running.
+            // as it was. Past this point, earlier storyboards are stopped, but a one-zone Lighting
+            // call leaves other zones' Lighting running.
             for (int i = 0; i < Array_Storyboard.Length; i++)
             {
-                if (Array_Storyboard[i] != null)
+                if (Array_Storyboard[i] != null && (Animations || In_AllArea || i == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
                 {
                     Array_Storyboard[i].Stop();
                 }
@@ -210,9 +210,8 @@ namespace MysticLight2
                     }
                     else
                     {
-                        // Only the chosen zone is tagged Stop. Because all storyboards were
-                        // stopped at the top, this zone's Lighting storyboard is the only one
-                        // running after this call.
+                        // Only the chosen zone is tagged Stop and restarted. A one-zone Lighting
+                        // call leaves other zones' Lighting running.
                         switch (In_Area)
                         {
                             case 0:
