@@ -117,12 +117,12 @@ namespace MysticLight2
                 return;
             }
 
-            // Stops every storyboard started by earlier calls, including Lighting storyboards in
-            // slots other than 0. Those slots are never cleared, so they are stopped again on
-            // every later call.
+            // Stops the storyboards started by earlier calls, but a one-zone Lighting call leaves
+            // other zones' Lighting running. Slots are never cleared, so they are stopped again on
+            // later calls.
             for (int i = 0; i < Array_Storyboard.Length; i++)
             {
-                if (Array_Storyboard[i] != null)
+                if (Array_Storyboard[i] != null && (Animations || In_AllArea || i == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
                 {
                     Array_Storyboard[i].Stop();
                 }
