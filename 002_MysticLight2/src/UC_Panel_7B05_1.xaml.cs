@@ -81,7 +81,7 @@ namespace MysticLight2
 				// Everywhere else in the method, this.Animations means the flag.
 				var Animations = Array_Storyboard[i];
 
-				if (Animations != null)
+				if (Animations != null && (this.Animations || In_AllArea || i == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
 					Animations.Stop();
 			}
 
@@ -206,8 +206,8 @@ namespace MysticLight2
 							default: break;
 						}
 
-						// Only this area's storyboard is restarted. The stop loop at the top
-						// halted all seven, so other areas stay stopped until they are set again.
+						// Only this area's storyboard is restarted. A one-zone Lighting call
+						// leaves other zones' Lighting running.
 						Array_Storyboard[In_Area] = this.TryFindResource(ItemStylesName[In_StyleIndex] + "_" + In_Area.ToString()) as System.Windows.Media.Animation.Storyboard;
 
 						if (Array_Storyboard[In_Area] != null)
