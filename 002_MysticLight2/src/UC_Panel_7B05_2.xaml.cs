@@ -45,14 +45,14 @@ namespace MysticLight2
             //索引值超出6禁止执行
             if (In_Area > 6) return;
 
-            //停止所有动画
+            //停止动画，单区 Lighting 时其他区的 Lighting 继续运行
             for (int i = 0; i < Array_Storyboard.Length; i++)
             {
                 // The only range check is the In_Area > 6 return just above, and it applies even
                 // when In_AllArea is true. Slots that were never filled are null, which is why the
-                // call uses ?. here. Stopping everything first means no older storyboard is still
-                // animating the paths when the new effect is applied.
-                Array_Storyboard[i]?.Stop();
+                // call uses ?. here. Stopping first means no older storyboard is still animating
+                // the paths, but a one-zone Lighting call leaves other zones' Lighting running.
+                if (Animations || In_AllArea || i == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")) Array_Storyboard[i]?.Stop();
             }
 
             //演变类型
@@ -180,7 +180,7 @@ namespace MysticLight2
                     Animations = true;
                     // Any evolving effect other than Lighting uses one storyboard keyed by the
                     // plain style name, kept in slot 0. Slots 1 to 6 may still hold Lighting
-                    // storyboards, which the loop at the top of the method stops on every call.
+                    // storyboards, stopped at the top of every call but a one-zone Lighting one.
                     Array_Storyboard[0] = this.TryFindResource(ItemStylesName[In_StyleIndex]) as Storyboard;
 
                     if (Array_Storyboard[0] != null)
