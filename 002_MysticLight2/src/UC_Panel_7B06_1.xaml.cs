@@ -74,12 +74,11 @@ namespace MysticLight2
             if (In_Area > 7)
                 return;
 
-            // Every call first stops all eight storyboards, including those for areas not named in
-            // this call. After a single-area Lighting call, only that area's storyboard is
-            // running.
+            // Every call first stops the storyboards, including those for areas not named in this
+            // call, except that a one-zone Lighting call leaves other zones' Lighting running.
             for (int i = 0; i < Array_Storyboard.Length; i++)
             {
-                if (Array_Storyboard[i] != null)
+                if (Array_Storyboard[i] != null && (Animations || In_AllArea || i == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
                     Array_Storyboard[i].Stop();
             }
 
