@@ -79,8 +79,8 @@ namespace MysticLight2
 
         /// <summary>
         /// One slot per zone 0..6, used by the per-zone Lighting storyboards; every other
-        /// storyboard effect uses slot 0 only. Whatever is held here is stopped at the start of
-        /// every call.
+        /// storyboard effect uses slot 0 only. They are stopped at the start of every call, but a
+        /// one-zone Lighting call leaves other zones' Lighting running.
         /// </summary>
         Storyboard[] Array_Storyboard = new Storyboard[7];
 
@@ -98,11 +98,12 @@ namespace MysticLight2
             {
                 return;
             }
-            // Stop every storyboard from the previous call so an old effect never keeps running
-            // under the new one.
+            // Stop the previous call's storyboards so an old effect does not run under the new
+            // one. A one-zone Lighting call leaves other zones' Lighting running.
             for (int Index = 0; Index < Array_Storyboard.Length; Index++)
             {
-                if (Array_Storyboard[Index] != null)
+                if (Array_Storyboard[Index] != null &&
+                    (Animations || In_AllArea || Index == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
                 {
                     Array_Storyboard[Index].Stop();
                 }
@@ -177,9 +178,8 @@ namespace MysticLight2
                     else
                     {
                         // Single zone: only this zone's path is set to Stop and only its
-                        // storyboard is restarted, so the other zones stay stopped from the loop
-                        // above. In_Area must be 0..6 here because it also indexes
-                        // Array_Storyboard.
+                        // storyboard is restarted; other zones' Lighting keeps running. In_Area
+                        // must be 0..6 here because it also indexes Array_Storyboard.
                         switch (In_Area)
                         {
                             case 0:
