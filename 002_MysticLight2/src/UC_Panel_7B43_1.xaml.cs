@@ -55,10 +55,10 @@ namespace MysticLight2 {
             // An area above 8 makes the whole call do nothing, and the current animations keep
             // running.
             if (In_Area <= 8) {
-                // All storyboards stop, even for a single-zone request. A one-zone Lighting call
-                // therefore leaves only that zone animating.
+                // Storyboards stop, even for a single-zone request, but a one-zone Lighting call
+                // leaves other zones' Lighting running.
                 for (int i = 0; i < this.Array_Storyboard.Length; i++) {
-                    if (this.Array_Storyboard[i] != null) {
+                    if (this.Array_Storyboard[i] != null && (this.Animations || In_AllArea || i == In_Area || !this.ItemStylesName[In_StyleIndex].Equals("Animations_Lighting"))) {
                         this.Array_Storyboard[i].Stop();
                     }
                 }
