@@ -16,7 +16,8 @@ namespace MysticLight2
         /// <summary>
         /// One storyboard slot per zone: 0 is Path_logo1, 1 is Path_logo2, 2 is Path1–Path7, 3 is
         /// Path8–Path14 and 4 is Path_extend. Slot 0 also holds the single storyboard of the
-        /// whole-panel moving effects. Every call stops all five slots first.
+        /// whole-panel moving effects. Every call stops the slots first, but a one-zone Lighting
+        /// call leaves other zones' Lighting running.
         /// </summary>
         Storyboard[] Array_Storyboard = new Storyboard[5];
 
@@ -74,11 +75,11 @@ namespace MysticLight2
             if (In_Area > 4)
                 return;
 
-            // Stop every running storyboard before anything else, so only what this call starts is
-            // running afterwards.
+            // Stop running storyboards before anything else, but a one-zone Lighting call leaves
+            // other zones' Lighting running.
             for (int i = 0; i < Array_Storyboard.Length; i++)
             {
-                if (Array_Storyboard[i] != null)
+                if (Array_Storyboard[i] != null && (Animations || In_AllArea || i == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
                     Array_Storyboard[i].Stop();
             }
 
@@ -156,9 +157,8 @@ namespace MysticLight2
                         return;
                     }
 
-                    // Only the chosen zone's paths are tagged "Stop". The other zones' storyboards
-                    // were stopped at entry and are not restarted, so after a single-zone call
-                    // only this zone's storyboard runs.
+                    // Only the chosen zone's paths are tagged "Stop" and only its storyboard is
+                    // restarted. A one-zone Lighting call leaves other zones' Lighting running.
                     switch (In_Area)
                     {
 
