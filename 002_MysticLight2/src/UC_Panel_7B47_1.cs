@@ -70,7 +70,7 @@ namespace MysticLight2
 			}
 			for (int i = 0; i < this.Array_Storyboard.Length; i++)
 			{
-				if (this.Array_Storyboard[i] != null)
+				if (this.Array_Storyboard[i] != null && (this.Animations || In_AllArea || i == In_Area || !this.ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
 				{
 					this.Array_Storyboard[i].Stop();
 				}
