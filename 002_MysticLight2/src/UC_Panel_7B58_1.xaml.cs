@@ -18,7 +18,8 @@ namespace MysticLight2
 
 		/// <summary>
 		/// One slot per area, 0 to 2, used by the Lighting storyboards; every other "Animations_"
-		/// storyboard goes in slot 0. All slots are stopped at the start of each call.
+		/// storyboard goes in slot 0. Slots are stopped at the start of each call, but a
+		/// one-zone Lighting call leaves other zones' Lighting running.
 		/// </summary>
 		private Storyboard[] Array_Storyboard = new Storyboard[3];
 
@@ -71,11 +72,11 @@ namespace MysticLight2
 			{
 				return;
 			}
-			// Stop every storyboard first so an old animation does not keep driving the zones
-			// under the new effect.
+			// Stop storyboards first so an old animation does not keep driving the zones under
+			// the new effect. A one-zone Lighting call leaves other zones' Lighting running.
 			for (int i = 0; i < this.Array_Storyboard.Length; i++)
 			{
-				if (this.Array_Storyboard[i] != null)
+				if (this.Array_Storyboard[i] != null && (this.Animations || In_AllArea || i == In_Area || !this.ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
 				{
 					this.Array_Storyboard[i].Stop();
 				}
@@ -141,8 +142,8 @@ namespace MysticLight2
 					}
 					else
 					{
-						// Only the chosen area's zones are tagged Stop here. Every slot was
-						// stopped above, so afterwards only this area's storyboard runs.
+						// Only the chosen area's zones are tagged Stop here. A one-zone Lighting
+						// call leaves other zones' Lighting running.
 						switch (In_Area)
 						{
 						case 0:
