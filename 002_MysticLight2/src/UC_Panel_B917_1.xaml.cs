@@ -57,11 +57,12 @@ namespace MysticLight2
         /// </summary>
         public void SetStyleEffect(bool In_AllArea, int In_Area, int In_StyleIndex, Byte[] In_ColorValue)
         {
-            // Every storyboard is stopped on every call, so choosing one Lighting area also halts
-            // the lighting begun earlier on the other zones.
+            // Storyboards are stopped on every call, but a one-zone Lighting call leaves other
+            // zones' Lighting running.
             for (int i = 0; i < this.Array_Storyboard.Length; i++)
             {
-                if (this.Array_Storyboard[i] != null)
+                if (this.Array_Storyboard[i] != null &&
+                    (this.Animations || In_AllArea || i == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
                 {
                     this.Array_Storyboard[i].Stop();
                 }
