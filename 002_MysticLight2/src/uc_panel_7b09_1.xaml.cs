@@ -68,14 +68,15 @@ namespace MysticLight2
             //先停止多個Storyboard
             int index;
             // Callers must pass In_StyleIndex from 0 to 16, or the name lookup below throws
-            // IndexOutOfRangeException. In_Area is capped only from above here. Every stored
-            // storyboard is stopped first, even for a single-zone call, so changing one zone halts
-            // the animations running in every other zone too.
+            // IndexOutOfRangeException. In_Area is capped only from above here. Stored
+            // storyboards are stopped first, but a one-zone Lighting call leaves other zones'
+            // Lighting running.
             for (index = 0; index < Array_Storyboard.Length; index++)
             {
                 // Slots that were never filled are null; slots are not cleared after Stop, so a
                 // later call stops them again harmlessly.
-                if (Array_Storyboard[index] != null)
+                if (Array_Storyboard[index] != null
+                    && (Animations || In_AllArea || index == In_Area || !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting")))
                     Array_Storyboard[index].Stop();
             }
 
@@ -233,8 +234,8 @@ namespace MysticLight2
                                 break;
                         }
 
-                        // For In_Area 3 the key is "Animations_Lighting_3". Because every slot was
-                        // stopped above, only this zone's storyboard runs afterwards.
+                        // For In_Area 3 the key is "Animations_Lighting_3". A one-zone Lighting
+                        // call leaves other zones' Lighting running.
                         Array_Storyboard[In_Area] = TryFindResource(ItemStylesName[In_StyleIndex]
                                                                         + "_"
                                                                         + In_Area.ToString()) as Storyboard;
