@@ -94,6 +94,13 @@ namespace Program.Tests.PellaTia
             }
             finally
             {
+                // The resume also starts the Web API; it is stopped once it answers, not while it is starting.
+                using (HttpClient Client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) })
+                    for (int i = 0; i < 50; i++)
+                    {
+                        try { Client.GetAsync("http://localhost:26820/").Wait(); break; }
+                        catch (AggregateException) { Thread.Sleep(100); }
+                    }
                 CBaseServer.Stop();
                 CWebAPI.StopHostServer();
             }
