@@ -133,7 +133,7 @@ namespace MysticLight2
 
                                     List_TMP_ColorLED.Add(Fun_VGA.List_VGA_AdapterSettings[iAdapaterSettings].iControlColorLED);
 
-                                    byte TMP_Byte = (byte)0;
+                                    byte TMP_Byte = 0;
                                     // Illumination is enabled only when the native LED check
                                     // succeeds and the settings flag is set. The byte it returns
                                     // is not used.
@@ -284,7 +284,7 @@ namespace MysticLight2
                 // Color mode turns on when any matched entry has iControlColorLED above 1.
                 for (int i = 0; i < List_TMP_ColorLED.Count; i++)
                 {
-                    if (List_TMP_ColorLED[i] > (int)1)
+                    if (List_TMP_ColorLED[i] > 1)
                     {
                         Fun_VGA.Color_VGA_Mode = true;
                         break;
@@ -307,11 +307,11 @@ namespace MysticLight2
         /// </summary>
         public void Destroy_ADL_Fn()
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 for (int i = 0; i < List_Support_Index.Count; i++)
                 {
-                    Class_ADL.ADL_SetGPUClock_Destroy(List_Support_Index[i], (int)0, (int)0, (int)0, (int)0);
+                    Class_ADL.ADL_SetGPUClock_Destroy(List_Support_Index[i], 0, 0, 0, 0);
                 }
             }
 
@@ -343,9 +343,9 @@ namespace MysticLight2
         /// </summary>
         public int Get_GetFanSpeed(int iAdapterIndex)
         {
-            int FanSpeed = (int)0;
+            int FanSpeed = 0;
 
-            if (List_Support_Index.Count > (int)0)
+            if (List_Support_Index.Count > 0)
             {
                 Class_ADL.ADL_GetFanSpeed(List_Support_Index[iAdapterIndex], out FanSpeed);
             }
@@ -362,7 +362,7 @@ namespace MysticLight2
             int iAdapterIndex = 0;
             if (Fun_VGA.Init_VGA_AMD_Status)
             {
-                if (List_Support_Index.Count > (int)0)
+                if (List_Support_Index.Count > 0)
                 {
                     // Allocated only on the first call, sized by the supported count at that time.
                     if (Array_GraphicsInfo == null)
@@ -401,7 +401,7 @@ namespace MysticLight2
                 // Fan overrides are skipped while either of the two named fan-control processes is
                 // running, which leaves the fans to that process.
                 if (Process.GetProcessesByName("PELRAVELFanControl").Length == 0 && Process.GetProcessesByName("MSIVGAFanControl").Length == 0 
-                    && List_Support_Index.Count > (int)0 && Array_GraphicsInfo != null && Array_GraphicsInfo.Length > (int)0)
+                    && List_Support_Index.Count > 0 && Array_GraphicsInfo != null && Array_GraphicsInfo.Length > 0)
                 {
                     for (int iArray = 0; iArray < List_Support_Index.Count; iArray++)
                     {
@@ -410,7 +410,7 @@ namespace MysticLight2
                         // afterwards.
                         if (Fun_VGA.Fan_VeryCool_Status)
                         {
-                            Class_ADL.ADL_SetFanSpeedPercent(List_Support_Index[iArray], (int)100);
+                            Class_ADL.ADL_SetFanSpeedPercent(List_Support_Index[iArray], 100);
                             Fun_VGA.Fan_Snow = true;
                         }
                         else if (Fun_VGA.Fan_Snow)
@@ -442,33 +442,33 @@ namespace MysticLight2
         /// </summary>
         public void Set_OC_Mode()
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 for (int iSupprtIndex = 0; iSupprtIndex < List_Support_Index.Count; iSupprtIndex++)
                 {
-                    Class_ADL.ADL_SetGPUClock(List_Support_Index[iSupprtIndex], (int)0, (int)0, (int)List_ClockSetting[iSupprtIndex].Clock_OC, (int)List_MemoryClockSetting[iSupprtIndex].MemoryClock_OC);
+                    Class_ADL.ADL_SetGPUClock(List_Support_Index[iSupprtIndex], 0, 0, List_ClockSetting[iSupprtIndex].Clock_OC, List_MemoryClockSetting[iSupprtIndex].MemoryClock_OC);
                 }
             }
         }
 
         public void Set_Gaming_Mode()
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 for (int iSupprtIndex = 0; iSupprtIndex < List_Support_Index.Count; iSupprtIndex++)
                 {
-                    Class_ADL.ADL_SetGPUClock(List_Support_Index[iSupprtIndex], (int)0, (int)0, (int)List_ClockSetting[iSupprtIndex].Clock_Gaming, (int)List_MemoryClockSetting[iSupprtIndex].MemoryClock_Gaming);
+                    Class_ADL.ADL_SetGPUClock(List_Support_Index[iSupprtIndex], 0, 0, List_ClockSetting[iSupprtIndex].Clock_Gaming, List_MemoryClockSetting[iSupprtIndex].MemoryClock_Gaming);
                 }
             }
         }
 
         public void Set_Silent_Mode()
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 for (int iSupprtIndex = 0; iSupprtIndex < List_Support_Index.Count; iSupprtIndex++)
                 {
-                    Class_ADL.ADL_SetGPUClock(List_Support_Index[iSupprtIndex], (int)0, (int)0, (int)List_ClockSetting[iSupprtIndex].Clock_Silent, (int)List_MemoryClockSetting[iSupprtIndex].MemoryClock_Silent);
+                    Class_ADL.ADL_SetGPUClock(List_Support_Index[iSupprtIndex], 0, 0, List_ClockSetting[iSupprtIndex].Clock_Silent, List_MemoryClockSetting[iSupprtIndex].MemoryClock_Silent);
                 }
             }
         }
@@ -477,11 +477,11 @@ namespace MysticLight2
         /// </summary>
         public void Set_None_Mode()
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 for (int iSupprtIndex = 0; iSupprtIndex < List_Support_Index.Count; iSupprtIndex++)
                 {
-                    Class_ADL.ADL_SetGPUClock(List_Support_Index[iSupprtIndex], (int)-1, (int)-1, (int)0, (int)0);
+                    Class_ADL.ADL_SetGPUClock(List_Support_Index[iSupprtIndex], -1, -1, 0, 0);
                 }
             }
         }
@@ -495,7 +495,7 @@ namespace MysticLight2
         public void Set_IlluminationAll(int cmd, int led1, int led2, int ontime = 0, int offtime = 0, int chgtime = 4, int darktime = 0,
                                                 int duty = 0, bool One = false)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 for (int iSupprtIndex = 0; iSupprtIndex < List_Support_Index.Count; iSupprtIndex++)
                 {
@@ -508,7 +508,7 @@ namespace MysticLight2
         public void Set_IlluminationAllColor_RGB(int cmd, int led1, int led2, int ontime = 0, int offtime = 0, int time = 4, int darktime = 0, int bright = 0,
                                                     int r = 32, int g = 32, int b = 32, bool One = false)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 for (int iSupprtIndex = 0; iSupprtIndex < List_Support_Index.Count; iSupprtIndex++)
                 {
@@ -520,7 +520,7 @@ namespace MysticLight2
 
         public void Set_IlluminationAllColor_Music(int led, int bright, int r, int g, int b)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 for (int iSupprtIndex = 0; iSupprtIndex < List_Support_Index.Count; iSupprtIndex++)
                 {
@@ -536,7 +536,7 @@ namespace MysticLight2
         public void Set_IlluminationGTX1(int cmd, int led1, int led2, int ontime = 0, int offtime = 0, int chgtime = 4, int darktime = 0,
                                                 int duty = 0, bool One = false)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0 && List_Support_Index.Count > 0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 0)
             {
                 Class_ADL.ADL_SetIlluminationParm(List_Support_Index[0], cmd, led1, led2, ontime, offtime, chgtime, darktime,
                                                         duty, One);
@@ -546,7 +546,7 @@ namespace MysticLight2
         public void Set_IlluminationGTX1Color_RGB(int cmd, int led1, int led2, int ontime = 0, int offtime = 0, int time = 4, int darktime = 0, int bright = 0,
                                                     int r = 32, int g = 32, int b = 32, bool One = false)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0 && List_Support_Index.Count > 0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 0)
             {
                 Class_ADL.ADL_SetIlluminationParm_RGB(List_Support_Index[0], cmd, led1, led2, ontime, offtime, time, darktime,
                                                         bright, r, g, b, One);
@@ -555,7 +555,7 @@ namespace MysticLight2
 
         public void Set_IlluminationGTX1Color_Music(int led, int bright, int r, int g, int b)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0 && List_Support_Index.Count > 0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 0)
             {
                 Class_ADL.ADL_SetIlluminationParm_Music(List_Support_Index[0], led, bright, r, g, b);
             }
@@ -567,7 +567,7 @@ namespace MysticLight2
         public void Set_IlluminationGTX2(int cmd, int led1, int led2, int ontime = 0, int offtime = 0, int chgtime = 4, int darktime = 0,
                                                 int duty = 0, bool One = false)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0 && List_Support_Index.Count > 0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 0)
             {
                 Class_ADL.ADL_SetIlluminationParm(List_Support_Index[1], cmd, led1, led2, ontime, offtime, chgtime, darktime,
                                                         duty, One);
@@ -581,7 +581,7 @@ namespace MysticLight2
         public bool Set_IlluminationGTX2Color_RGB(int cmd, int led1, int led2, int ontime = 0, int offtime = 0, int time = 4, int darktime = 0, int bright = 0,
                                                     int r = 32, int g = 32, int b = 32, bool One = false)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0 && List_Support_Index.Count > 0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 0)
             {
                 if (Class_ADL.ADL_SetIlluminationParm_RGB(List_Support_Index[1], cmd, led1, led2, ontime, offtime, time, darktime,
                                                         bright, r, g, b, One))
@@ -597,7 +597,7 @@ namespace MysticLight2
 
         public void Set_IlluminationGTX2Color_Music(int led, int bright, int r, int g, int b)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0 && List_Support_Index.Count > 0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 0)
             {
                 Class_ADL.ADL_SetIlluminationParm_Music(List_Support_Index[1], led, bright, r, g, b);
             }
@@ -610,7 +610,7 @@ namespace MysticLight2
         /// </summary>
         public bool CheckLEDOneShotOverAll()
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 for (int iSupprtIndex = 0; iSupprtIndex < List_Support_Index.Count; iSupprtIndex++)
                 {
@@ -622,7 +622,7 @@ namespace MysticLight2
 
         public bool CheckLEDOneShotOverVGA1()
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > (int)0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0)
             {
                 if (Class_ADL.ADL_CheckLEDOneShotOver(List_Support_Index[0], true))
                 {
@@ -657,11 +657,11 @@ namespace MysticLight2
         /// </summary>
         public int Get_Performance(int iAdapterIndex)
         {
-            if (List_Support_Index != null && List_Support_Index.Count > (int)0)
+            if (List_Support_Index != null && List_Support_Index.Count > 0)
             {
                 float Current = Array_GraphicsInfo[iAdapterIndex].GPU_Clock_Current * 100;
                 float Max = Array_GraphicsInfo[iAdapterIndex].GPU_Clock_Max;
-                if (Current > (float)0 && Max > (float)0)
+                if (Current > 0 && Max > 0)
                 {
                     return Convert.ToInt16(Math.Round(Current / Max, 1));
                 }
@@ -675,11 +675,11 @@ namespace MysticLight2
         /// </summary>
         public int Get_VRAM_Performance(int iAdapterIndex)
         {
-            if (List_Support_Index != null && List_Support_Index.Count > (int)0)
+            if (List_Support_Index != null && List_Support_Index.Count > 0)
             {
                 float Current = Array_GraphicsInfo[iAdapterIndex].Memory_Clock * 100;
                 float Max = Array_GraphicsInfo[iAdapterIndex].Memory_TotalSize;
-                if (Current > (float)0 && Max > (float)0)
+                if (Current > 0 && Max > 0)
                 {
                     return Convert.ToInt16(Math.Round(Current / Max, 1));
                 }
@@ -689,7 +689,7 @@ namespace MysticLight2
 
         public int Get_Temperature(int iAdapterIndex)
         {
-            if (List_Support_Index != null && List_Support_Index.Count > (int)0)
+            if (List_Support_Index != null && List_Support_Index.Count > 0)
             {
                 return Array_GraphicsInfo[iAdapterIndex].GPU_Temperature_Current;
             }
@@ -698,7 +698,7 @@ namespace MysticLight2
 
         public int Get_Current_Fan(int iAdapterIndex)
         {
-            if (List_Support_Index != null && List_Support_Index.Count > (int)0)
+            if (List_Support_Index != null && List_Support_Index.Count > 0)
             {
                 return Array_GraphicsInfo[iAdapterIndex].GPU_FanPercent_Current;
             }
@@ -707,7 +707,7 @@ namespace MysticLight2
 
         public float Get_Current_Vol(int iAdapterIndex)
         {
-            if (List_Support_Index != null && List_Support_Index.Count > (int)0)
+            if (List_Support_Index != null && List_Support_Index.Count > 0)
             {
                 return Array_GraphicsInfo[iAdapterIndex].GPU_Voltage_Current;
             }
@@ -719,7 +719,7 @@ namespace MysticLight2
         /// </summary>
         public int Get_Noise_Level(int iAdapterIndex)
         {
-            if (List_Support_Index != null && List_Support_Index.Count > (int)0)
+            if (List_Support_Index != null && List_Support_Index.Count > 0)
             {
                 return Array_GraphicsInfo[iAdapterIndex].GPU_FanPercent_Current;
             }
