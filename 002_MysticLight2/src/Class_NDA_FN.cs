@@ -174,7 +174,7 @@ namespace MysticLight2
                                         // With a single point, that temperature and everything
                                         // above it get its percent, and everything below it stays
                                         // at 0.
-                                        for (int jj = ((int)vga_FanSetting[0].Temperature - 1); jj < 100; jj++)
+                                        for (int jj = (vga_FanSetting[0].Temperature - 1); jj < 100; jj++)
                                         {
                                             fan_Setting[jj].RPM_Percent = vga_FanSetting[0].RPM_Percent;
                                         }
@@ -186,8 +186,8 @@ namespace MysticLight2
                                         //Assign Temperature and RPM value in Array
                                         for (int jj = 0; jj < vga_FanSetting.Length; jj++)
                                         {
-                                            fan_Setting[(int)vga_FanSetting[jj].Temperature - 1].RPM_Percent = vga_FanSetting[jj].RPM_Percent;
-                                            liTemperature.Add((int)vga_FanSetting[jj].Temperature - 1);
+                                            fan_Setting[vga_FanSetting[jj].Temperature - 1].RPM_Percent = vga_FanSetting[jj].RPM_Percent;
+                                            liTemperature.Add(vga_FanSetting[jj].Temperature - 1);
                                         }
                                         float base_V = 0;
                                         int p = 0;
@@ -205,7 +205,7 @@ namespace MysticLight2
                                         for (int jj = 0; jj < liTemperature.Count - 1; jj++)
                                         {
                                             p = 0;
-                                            base_V = (float)fan_Setting[liTemperature[jj]].RPM_Percent;
+                                            base_V = fan_Setting[liTemperature[jj]].RPM_Percent;
 
                                             // Linear interpolation between neighbouring points,
                                             // truncated by the int cast. Example: 30% at 40
