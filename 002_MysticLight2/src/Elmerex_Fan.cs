@@ -1220,7 +1220,7 @@ namespace MysticLight2
             // Example: ActiveLED 0x0009 makes LEDs 0x010009. The loop reads only bits 15 down to
             // 0, so the 0x010000 bit is never sent. The mask goes out as "0000000000001001": bit
             // 15 first, and the last character is the first LED.
-            int LEDs = (int)0x010000 + (int)(ActiveLED & 0xffff);
+            int LEDs = 0x010000 + (ActiveLED & 0xffff);
 
             if (!SerialPort_DCFAN.IsOpen)
             {
@@ -1274,7 +1274,7 @@ namespace MysticLight2
             // Uses the same 16-character mask as SetLEDsColor, followed by four three-digit
             // fields: rising, falling, pause, repeat. Values 10, 20, 0 and 255 send
             // "010020000255", making 29 characters after "B" before "\r".
-            int LEDs = (int)0x010000 + (int)(ActiveLED & 0xffff);
+            int LEDs = 0x010000 + (ActiveLED & 0xffff);
 
             if (!SerialPort_DCFAN.IsOpen)
             {
