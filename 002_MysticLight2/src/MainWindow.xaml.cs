@@ -115,7 +115,7 @@ namespace MysticLight2
                 // length.
                 if (len > UInt16.MaxValue)
                 {
-                    len = (int)UInt16.MaxValue;
+                    len = UInt16.MaxValue;
                 }
                 ioStream.Write(outBuffer, 0, len);
                 ioStream.Flush();
@@ -399,7 +399,7 @@ namespace MysticLight2
             MainMask.Margin = new Thickness(2, 2, 0, 0);
             // Alpha 1 keeps the mask practically invisible, while the non-null fill still takes
             // mouse hits once it is shown.
-            MainMask.Fill = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb((byte)0x01, (byte)0x00, (byte)0x00, (byte)0x00));
+            MainMask.Fill = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(0x01, 0x00, 0x00, 0x00));
             MainMask.Visibility = Visibility.Hidden;
             CanvasMain.Children.Add(MainMask);
 			//初始化色號
