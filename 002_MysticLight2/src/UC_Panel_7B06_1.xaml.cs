@@ -94,26 +94,26 @@ namespace MysticLight2
                 // paints all twenty paths with the chosen colour; Path_rainbow is not included.
                 if (!ItemStylesName[In_StyleIndex].Equals("Animations_Rainbow") && !ItemStylesName[In_StyleIndex].Equals("Animations_Lighting"))
                 {
-                    Path1.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path2.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path3.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path4.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path5.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path6.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path7.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path8.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path9.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path10.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path11.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path12.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path13.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path14.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path15.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path16.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path17.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path18.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path19.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path_extend.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path2.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path3.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path4.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path5.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path6.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path7.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path8.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path9.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path10.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path11.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path12.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path13.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path14.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path15.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path16.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path17.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path18.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path19.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path_extend.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                 }
 
                 if (ItemStylesName[In_StyleIndex].Equals("Animations_Lighting"))
@@ -144,26 +144,26 @@ namespace MysticLight2
                         Path19.Tag = "Stop";
                         Path_extend.Tag = "Stop";
 
-                        Path1.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path2.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path3.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path4.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path5.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path6.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path7.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path8.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path9.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path10.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path11.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path12.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path13.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path14.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path15.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path16.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path17.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path18.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path19.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                        Path_extend.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
+                        Path1.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path2.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path3.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path4.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path5.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path6.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path7.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path8.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path9.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path10.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path11.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path12.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path13.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path14.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path15.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path16.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path17.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path18.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path19.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                        Path_extend.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
 
                         // Cleared here, so a following Lighting call leaves the current fills in
                         // place instead of repainting red.
@@ -270,26 +270,26 @@ namespace MysticLight2
                     Path19.Tag = "Stop";
                     Path_extend.Tag = "Stop";
 
-                    Path1.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path2.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path3.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path4.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path5.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path6.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path7.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path8.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path9.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path10.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path11.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path12.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path13.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path14.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path15.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path16.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path17.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path18.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path19.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
-                    Path_extend.Fill = new SolidColorBrush(Color.FromArgb((byte)255, (byte)255, (byte)0, (byte)0));
+                    Path1.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path2.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path3.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path4.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path5.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path6.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path7.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path8.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path9.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path10.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path11.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path12.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path13.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path14.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path15.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path16.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path17.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path18.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path19.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
+                    Path_extend.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
 
                     Animations = false;
                 }
@@ -331,26 +331,26 @@ namespace MysticLight2
 
                     Thread.Sleep(SleepTime);
 
-                    Path1.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path2.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path3.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path4.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path5.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path6.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path7.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path8.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path9.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path10.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path11.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path12.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path13.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path14.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path15.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path16.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path17.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path18.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path19.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-                    Path_extend.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path2.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path3.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path4.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path5.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path6.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path7.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path8.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path9.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path10.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path11.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path12.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path13.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path14.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path15.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path16.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path17.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path18.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path19.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path_extend.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 
                     // With no Style found, the Tags stay at "Stop" from above and each path keeps
                     // its previous Style.
@@ -417,7 +417,7 @@ namespace MysticLight2
                             // The fill is applied even when no Style was found; the Stop, sleep,
                             // Start sequence runs only when there is one. Areas not named keep
                             // their current colour and style.
-                            Path18.Fill = Path19.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                            Path18.Fill = Path19.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 
                             if (StyleResource != null)
                             {
@@ -430,7 +430,7 @@ namespace MysticLight2
                             }
                             break;
                         case 1:
-                            Path16.Fill = Path17.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                            Path16.Fill = Path17.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (StyleResource != null)
                             {
                                 Path16.Tag = Path17.Tag = "Stop";
@@ -442,7 +442,7 @@ namespace MysticLight2
                             }
                             break;
                         case 2:
-                            Path14.Fill = Path15.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                            Path14.Fill = Path15.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (StyleResource != null)
                             {
                                 Path14.Tag = Path15.Tag = "Stop";
@@ -454,7 +454,7 @@ namespace MysticLight2
                             }
                             break;
                         case 3:
-                            Path12.Fill = Path13.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                            Path12.Fill = Path13.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 
                             if (StyleResource != null)
                             {
@@ -467,7 +467,7 @@ namespace MysticLight2
                             }
                             break;
                         case 4:
-                            Path5.Fill = Path6.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                            Path5.Fill = Path6.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 
                             if (StyleResource != null)
                             {
@@ -480,7 +480,7 @@ namespace MysticLight2
                             }
                             break;
                         case 5:
-                            Path1.Fill = Path2.Fill = Path3.Fill = Path4.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                            Path1.Fill = Path2.Fill = Path3.Fill = Path4.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (StyleResource != null)
                             {
                                 Path1.Tag = Path2.Tag = Path3.Tag = Path4.Tag = "Stop";
@@ -492,7 +492,7 @@ namespace MysticLight2
                             }
                             break;
                         case 6:
-                            Path7.Fill = Path8.Fill = Path9.Fill = Path10.Fill = Path11.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                            Path7.Fill = Path8.Fill = Path9.Fill = Path10.Fill = Path11.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 
                             if (StyleResource != null)
                             {
@@ -505,7 +505,7 @@ namespace MysticLight2
                             }
                             break;
                         case 7:
-                            Path_extend.Fill = new SolidColorBrush(Color.FromArgb((byte)255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                            Path_extend.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (StyleResource != null)
                             {
                                 Path_extend.Tag = "Stop";
