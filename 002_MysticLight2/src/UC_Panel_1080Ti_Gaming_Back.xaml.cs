@@ -73,7 +73,7 @@ namespace MysticLight2
                 else
                 {
                     // In_ColorValue must hold at least three bytes here.
-                    Path1.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                    Path1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                 }
                 // Tag toggles only when a Style is found. Otherwise, the new fill is shown under
                 // the previous Style and Tag.

@@ -52,7 +52,7 @@ namespace MysticLight2
             Path_BOT.Tag = "Stop";
             Thread.Sleep(SleepTime);
 
-            mC = Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]);
+            mC = Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]);
             Path_extend.Fill = new SolidColorBrush(mC);
 
             mC = Color.FromArgb(255, 255, 255, 255);

@@ -52,7 +52,7 @@ namespace MysticLight2
             Path_extend.Tag = "Stop";
             Thread.Sleep(SleepTime);
 
-            mC = Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]);
+            mC = Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]);
             Path_AUD.Fill = new SolidColorBrush(mC);
             Path_BOT.Fill = new SolidColorBrush(mC);
             Path_extend.Fill = new SolidColorBrush(mC);

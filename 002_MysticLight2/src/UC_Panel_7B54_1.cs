@@ -56,7 +56,7 @@ namespace MysticLight2
             Path_extend.Tag = "Stop";
             Thread.Sleep(SleepTime);
 
-            mC = Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]);
+            mC = Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]);
             Path1.Fill = new SolidColorBrush(mC);
             Path2.Fill = new SolidColorBrush(mC);
             Path3.Fill = new SolidColorBrush(mC);

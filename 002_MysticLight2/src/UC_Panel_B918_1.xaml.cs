@@ -62,11 +62,11 @@ namespace MysticLight2
                 {
                     // In_ColorValue must hold at least three bytes, read as red, green and blue.
                     // Fewer throws IndexOutOfRangeException. Alpha is always 255.
-                    this.Path1.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
-                    this.Path2.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
-                    this.Path3.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
-                    this.Path4.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
-                    this.Path5.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                    this.Path1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    this.Path2.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    this.Path3.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    this.Path4.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    this.Path5.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                 }
 
                 // Lighting runs one storyboard per zone, named "<style>_<zone>". For example,
@@ -177,11 +177,11 @@ namespace MysticLight2
                     Path4.Tag = "Stop";
                     Path5.Tag = "Stop";
                     Thread.Sleep(SleepTime);
-                    this.Path1.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
-                    this.Path2.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
-                    this.Path3.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
-                    this.Path4.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
-                    this.Path5.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                    this.Path1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    this.Path2.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    this.Path3.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    this.Path4.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    this.Path5.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                     // If no Style is found, the zones keep the new colour and their Tag stays at
                     // "Stop".
                     if (this.StyleResource != null)
@@ -205,7 +205,7 @@ namespace MysticLight2
                         // Only the chosen zone is recoloured and restyled. The other zones keep
                         // their fill, style and tag.
                         case 0:
-                            this.Path1.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                            this.Path1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (this.StyleResource != null)
                             {
                                 Path1.Tag = "Stop";
@@ -215,7 +215,7 @@ namespace MysticLight2
                             }
                             break;
                         case 1:
-                            this.Path2.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                            this.Path2.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (this.StyleResource != null)
                             {
                                 Path2.Tag = "Stop";
@@ -225,7 +225,7 @@ namespace MysticLight2
                             }
                             break;
                         case 2:
-                            this.Path3.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                            this.Path3.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (this.StyleResource != null)
                             {
                                 Path3.Tag = "Stop";
@@ -235,7 +235,7 @@ namespace MysticLight2
                             }
                             break;
                         case 3:
-                            this.Path4.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                            this.Path4.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (this.StyleResource != null)
                             {
                                 Path4.Tag = "Stop";
@@ -245,7 +245,7 @@ namespace MysticLight2
                             }
                             break;
                         case 4:
-                            this.Path5.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                            this.Path5.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                             if (this.StyleResource != null)
                             {
                                 Path5.Tag = "Stop";

@@ -61,7 +61,7 @@ namespace MysticLight2
                 if (ItemStylesName[In_StyleIndex].IndexOf("Breathing") >= 0)
                     Path1.Fill = new SolidColorBrush(Color.FromArgb(255, 255, 0, 0));
                 else if (ItemStylesName[In_StyleIndex].IndexOf("Music") < 0)
-                    Path1.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                    Path1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 
                 // If no Style is found, the Tag stays at "Stop" and the previous Style remains.
                 if (this.StyleResource != null)

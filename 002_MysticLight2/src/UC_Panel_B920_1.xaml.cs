@@ -67,8 +67,8 @@ namespace MysticLight2
                 }
                 else if (ItemStylesName[In_StyleIndex].IndexOf("Music") < 0)
                 {
-                    Path1.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
-                    Path2.Fill = new SolidColorBrush(Color.FromArgb(255, (byte)In_ColorValue[0], (byte)In_ColorValue[1], (byte)In_ColorValue[2]));
+                    Path1.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
+                    Path2.Fill = new SolidColorBrush(Color.FromArgb(255, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                 }
 
                 // Both tags turn to "Start" together only after both Styles are set. Without a
