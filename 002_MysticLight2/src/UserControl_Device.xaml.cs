@@ -435,7 +435,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         // With no stored speed, box 1 is ticked. A stored speed n ticks box n - 1,
@@ -447,7 +447,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
 
                         break;
@@ -800,7 +800,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         // Unlike the other three-level branches, this board ticks speed box 0, not
@@ -811,7 +811,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
                         break;
 
@@ -1003,7 +1003,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         if (tempList[0].Speed[1] == 0)
@@ -1012,7 +1012,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
 
                         bRainbowColor = true;
@@ -1073,7 +1073,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         if (tempList[0].Speed[1] == 0)
@@ -1082,7 +1082,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
 
                         bRainbowColor = true;
@@ -1168,7 +1168,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         if (tempList[0].Speed[1] == 0)
@@ -1177,7 +1177,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
                         break;
 
@@ -1231,7 +1231,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         if (tempList[0].Speed[1] == 0)
@@ -1240,7 +1240,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
 
                         break;
@@ -1301,7 +1301,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         if (tempList[0].Speed[1] == 0)
@@ -1310,7 +1310,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
 
                         break;
@@ -1378,7 +1378,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         if (tempList[0].Speed[1] == 0)
@@ -1387,7 +1387,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
                         break;
 
@@ -1443,7 +1443,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         if (tempList[0].Speed[1] == 0)
@@ -1452,7 +1452,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
 
                         break;
@@ -1520,7 +1520,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
                         break;
 
@@ -1573,7 +1573,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
                         break;
 
@@ -1626,7 +1626,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
                         break;
 
@@ -1704,7 +1704,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listBrightLevel[(int)tempList[0].Brightness[1] - 1].IsChecked = true;
+                            listBrightLevel[tempList[0].Brightness[1] - 1].IsChecked = true;
                         }
 
                         if (tempList[0].Speed[1] == 0)
@@ -1713,7 +1713,7 @@ namespace MysticLight2
                         }
                         else
                         {
-                            listSpeedLevel[(int)tempList[0].Speed[1] - 1].IsChecked = true;
+                            listSpeedLevel[tempList[0].Speed[1] - 1].IsChecked = true;
                         }
                         break;
 
