@@ -67,10 +67,10 @@ namespace MysticLight2
         public void SetRainbowOpacity(bool bRainbow)
         {
             int num = bRainbow ? 1 : 0;
-            Path1_rainbow.Opacity = (double)num;
-            Path2_rainbow.Opacity = (double)num;
-            Path1.Opacity = (double)(1 - num);
-            Path2.Opacity = (double)(1 - num);
+            Path1_rainbow.Opacity = num;
+            Path2_rainbow.Opacity = num;
+            Path1.Opacity = 1 - num;
+            Path2.Opacity = 1 - num;
         }
 
         public void SetStyleEffect(bool In_AllArea, int In_Area, int In_StyleIndex, byte[] In_ColorValue)
