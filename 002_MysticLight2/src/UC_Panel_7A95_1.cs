@@ -70,12 +70,10 @@ namespace MysticLight2
 					this.Array_Storyboard[i].Stop();
 				}
 			}
-			bool flag = this.ItemStylesName[In_StyleIndex].IndexOf("Animations") == 0;
-			if (flag)
+			if (this.ItemStylesName[In_StyleIndex].IndexOf("Animations") == 0)
 			{
 				Thread.Sleep(this.SleepTime);
-				bool flag2 = !this.ItemStylesName[In_StyleIndex].Equals("Animations_Rainbow") && !this.ItemStylesName[In_StyleIndex].Equals("Animations_Lighting");
-				if (flag2)
+				if (!this.ItemStylesName[In_StyleIndex].Equals("Animations_Rainbow") && !this.ItemStylesName[In_StyleIndex].Equals("Animations_Lighting"))
 				{
 					this.PathA1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					this.PathA2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
@@ -105,11 +103,9 @@ namespace MysticLight2
 					this.Path8.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					this.Path_extend.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 				}
-				bool flag3 = this.ItemStylesName[In_StyleIndex].Equals("Animations_Lighting");
-				if (flag3)
+				if (this.ItemStylesName[In_StyleIndex].Equals("Animations_Lighting"))
 				{
-					bool animations = this.Animations;
-					if (animations)
+					if (this.Animations)
 					{
 						this.PathA1.Tag = "Stop";
 						this.PathA2.Tag = "Stop";
@@ -167,14 +163,12 @@ namespace MysticLight2
 						this.Path_extend.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, 0, 0));
 						this.Animations = false;
 					}
-					bool allArea = In_AllArea;
-					if (allArea)
+					if (In_AllArea)
 					{
 						for (int j = 0; j < this.Array_Storyboard.Length; j++)
 						{
 							this.Array_Storyboard[j] = (this.TryFindResource(this.ItemStylesName[In_StyleIndex] + "_" + j.ToString()) as Storyboard);
-							bool flag4 = this.Array_Storyboard[j] != null;
-							if (flag4)
+							if (this.Array_Storyboard[j] != null)
 							{
 								this.Array_Storyboard[j].Begin();
 							}
@@ -237,8 +231,7 @@ namespace MysticLight2
 							break;
 						}
 						this.Array_Storyboard[In_Area] = (this.TryFindResource(this.ItemStylesName[In_StyleIndex] + "_" + In_Area.ToString()) as Storyboard);
-						bool flag5 = this.Array_Storyboard[In_Area] != null;
-						if (flag5)
+						if (this.Array_Storyboard[In_Area] != null)
 						{
 							this.Array_Storyboard[In_Area].Begin();
 						}
@@ -248,8 +241,7 @@ namespace MysticLight2
 				{
 					this.Animations = true;
 					this.Array_Storyboard[0] = (this.TryFindResource(this.ItemStylesName[In_StyleIndex]) as Storyboard);
-					bool flag6 = this.Array_Storyboard[0] != null;
-					if (flag6)
+					if (this.Array_Storyboard[0] != null)
 					{
 						this.Array_Storyboard[0].Begin();
 					}
@@ -258,8 +250,7 @@ namespace MysticLight2
 			else
 			{
 				this.StyleResource = (this.TryFindResource(this.ItemStylesName[In_StyleIndex]) as Style);
-				bool animations2 = this.Animations;
-				if (animations2)
+				if (this.Animations)
 				{
 					this.PathA1.Tag = "Stop";
 					this.PathA2.Tag = "Stop";
@@ -317,14 +308,12 @@ namespace MysticLight2
 					this.Path_extend.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, byte.MaxValue, 0, 0));
 					this.Animations = false;
 				}
-				bool flag7 = this.ItemStylesName[In_StyleIndex].Equals("Animation_CPUTemp") || this.ItemStylesName[In_StyleIndex].Equals("Animation_Music");
-				if (flag7)
+				if (this.ItemStylesName[In_StyleIndex].Equals("Animation_CPUTemp") || this.ItemStylesName[In_StyleIndex].Equals("Animation_Music"))
 				{
 					this.Animations = true;
 					In_AllArea = true;
 				}
-				bool flag8 = In_AllArea;
-				if (flag8)
+				if (In_AllArea)
 				{
 					this.PathA1.Tag = "Stop";
 					this.PathA2.Tag = "Stop";
@@ -381,8 +370,7 @@ namespace MysticLight2
 					this.Path7.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					this.Path8.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
 					this.Path_extend.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-					bool flag9 = this.StyleResource != null;
-					if (flag9)
+					if (this.StyleResource != null)
 					{
 						this.PathA1.Style = this.StyleResource;
 						this.PathA2.Style = this.StyleResource;
@@ -448,8 +436,7 @@ namespace MysticLight2
 						return;
 					case 0:
 						this.PathA1.Fill = (this.PathA2.Fill = (this.PathA3.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]))));
-						bool flag26 = this.StyleResource != null;
-						if (flag26)
+						if (this.StyleResource != null)
 						{
 							this.PathA1.Tag = (this.PathA2.Tag = (this.PathA3.Tag = "Stop"));
 							Thread.Sleep(this.SleepTime);
@@ -459,8 +446,7 @@ namespace MysticLight2
 						break;
 					case 1:
 						this.PathB1.Fill = (this.PathB2.Fill = (this.PathB3.Fill = (this.PathB4.Fill = (this.PathB5.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]))))));
-						bool flag12 = this.StyleResource != null;
-						if (flag12)
+						if (this.StyleResource != null)
 						{
 							this.PathB1.Tag = (this.PathB2.Tag = (this.PathB3.Tag = (this.PathB4.Tag = (this.PathB5.Tag = "Stop"))));
 							Thread.Sleep(this.SleepTime);
@@ -470,8 +456,7 @@ namespace MysticLight2
 						break;
 					case 2:
 						this.PathC1.Fill = (this.PathC2.Fill = (this.PathC3.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]))));
-						bool flag11 = this.StyleResource != null;
-						if (flag11)
+						if (this.StyleResource != null)
 						{
 							this.PathC1.Tag = (this.PathC2.Tag = (this.PathC3.Tag = "Stop"));
 							Thread.Sleep(this.SleepTime);
@@ -481,8 +466,7 @@ namespace MysticLight2
 						break;
 					case 3:
 						this.PathD1_1.Fill = (this.PathD1_2.Fill = (this.PathD2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]))));
-						bool flag10 = this.StyleResource != null;
-						if (flag10)
+						if (this.StyleResource != null)
 						{
 							this.PathD1_1.Tag = (this.PathD1_2.Tag = (this.PathD2.Tag = "Stop"));
 							Thread.Sleep(this.SleepTime);
@@ -492,8 +476,7 @@ namespace MysticLight2
 						break;
 					case 4:
 						this.Path_PCIE_1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag13 = this.StyleResource != null;
-						if (flag13)
+						if (this.StyleResource != null)
 						{
 							this.Path_PCIE_1.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -503,8 +486,7 @@ namespace MysticLight2
 						break;
 					case 5:
 						this.Path_PCIE_2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag14 = this.StyleResource != null;
-						if (flag14)
+						if (this.StyleResource != null)
 						{
 							this.Path_PCIE_2.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -514,8 +496,7 @@ namespace MysticLight2
 						break;
 					case 6:
 						this.Path_PCIE_3.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag15 = this.StyleResource != null;
-						if (flag15)
+						if (this.StyleResource != null)
 						{
 							this.Path_PCIE_3.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -525,8 +506,7 @@ namespace MysticLight2
 						break;
 					case 7:
 						this.Path_PCIE_4.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag16 = this.StyleResource != null;
-						if (flag16)
+						if (this.StyleResource != null)
 						{
 							this.Path_PCIE_4.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -536,8 +516,7 @@ namespace MysticLight2
 						break;
 					case 8:
 						this.Path1.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag17 = this.StyleResource != null;
-						if (flag17)
+						if (this.StyleResource != null)
 						{
 							this.Path1.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -547,8 +526,7 @@ namespace MysticLight2
 						break;
 					case 9:
 						this.Path2.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag18 = this.StyleResource != null;
-						if (flag18)
+						if (this.StyleResource != null)
 						{
 							this.Path2.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -558,8 +536,7 @@ namespace MysticLight2
 						break;
 					case 10:
 						this.Path3.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag19 = this.StyleResource != null;
-						if (flag19)
+						if (this.StyleResource != null)
 						{
 							this.Path3.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -569,8 +546,7 @@ namespace MysticLight2
 						break;
 					case 11:
 						this.Path4.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag20 = this.StyleResource != null;
-						if (flag20)
+						if (this.StyleResource != null)
 						{
 							this.Path4.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -580,8 +556,7 @@ namespace MysticLight2
 						break;
 					case 12:
 						this.Path5.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag21 = this.StyleResource != null;
-						if (flag21)
+						if (this.StyleResource != null)
 						{
 							this.Path5.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -591,8 +566,7 @@ namespace MysticLight2
 						break;
 					case 13:
 						this.Path6.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag22 = this.StyleResource != null;
-						if (flag22)
+						if (this.StyleResource != null)
 						{
 							this.Path6.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -602,8 +576,7 @@ namespace MysticLight2
 						break;
 					case 14:
 						this.Path7.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag23 = this.StyleResource != null;
-						if (flag23)
+						if (this.StyleResource != null)
 						{
 							this.Path7.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -613,8 +586,7 @@ namespace MysticLight2
 						break;
 					case 15:
 						this.Path8.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag24 = this.StyleResource != null;
-						if (flag24)
+						if (this.StyleResource != null)
 						{
 							this.Path8.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
@@ -624,8 +596,7 @@ namespace MysticLight2
 						break;
 					case 16:
 						this.Path_extend.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
-						bool flag25 = this.StyleResource != null;
-						if (flag25)
+						if (this.StyleResource != null)
 						{
 							this.Path_extend.Tag = "Stop";
 							Thread.Sleep(this.SleepTime);
