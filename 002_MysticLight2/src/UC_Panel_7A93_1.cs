@@ -129,12 +129,11 @@ namespace MysticLight2
                         }
                         return;
                     }
-                    int area = In_Area;
-                    if (area != 0)
+                    if (In_Area != 0)
                     {
-                        if (area != 1)
+                        if (In_Area != 1)
                         {
-                            if (area == 2)
+                            if (In_Area == 2)
                             {
                                 this.Path_extend.Tag = "Stop";
                             }
@@ -210,12 +209,11 @@ namespace MysticLight2
                 }
                 else if (In_Area > -1)
                 {
-                    int area2 = In_Area;
-                    if (area2 != 0)
+                    if (In_Area != 0)
                     {
-                        if (area2 != 1)
+                        if (In_Area != 1)
                         {
-                            if (area2 == 2)
+                            if (In_Area == 2)
                             {
                                 this.Path_extend.Fill = new SolidColorBrush(Color.FromArgb(byte.MaxValue, In_ColorValue[0], In_ColorValue[1], In_ColorValue[2]));
                                 if (this.StyleResource != null)
