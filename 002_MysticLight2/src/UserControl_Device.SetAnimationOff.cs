@@ -15,14 +15,12 @@ namespace MysticLight2
 			{
 				return;
 			}
-			bool flag = this.tempList[0].ItemType == "S01";
-			if (flag)
+			if (this.tempList[0].ItemType == "S01")
 			{
 				this.Panel_SLI.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			}
-			string mainDevice = this.tempList[0].MainDevice;
-			switch (mainDevice)
+			switch (this.tempList[0].MainDevice)
 			{
 			case "X299 GAMING M7 ACK":
 				this.Panel_7A90_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
