@@ -126,11 +126,9 @@ namespace MysticLight2
 				this.Panel_B920_1.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B22_2":
-				string market3 = App.mb_control.MB_Info.Market;
 				this.Panel_7B22_2_H370.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B22_3":
-				string market4 = App.mb_control.MB_Info.Market;
 				this.Panel_7B22_3_B360.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B53_1":
@@ -149,35 +147,27 @@ namespace MysticLight2
 				}
 				return;
 			case "MS-7B75_1":
-				string market5 = App.mb_control.MB_Info.Market;
 				this.Panel_7B75_1_H310M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B28_1":
-				string market6 = App.mb_control.MB_Info.Market;
 				this.Panel_7B28_1_H310.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B28_3":
-				string market7 = App.mb_control.MB_Info.Market;
 				this.Panel_7B28_3_H310.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B23_1":
-				string market8 = App.mb_control.MB_Info.Market;
 				this.Panel_7B23_1_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B23_2":
-				string market9 = App.mb_control.MB_Info.Market;
 				this.Panel_7B23_2_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B23_3":
-				string market10 = App.mb_control.MB_Info.Market;
 				this.Panel_7B23_3_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B24_1":
-				string market11 = App.mb_control.MB_Info.Market;
 				this.Panel_7B24_1_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B24_2":
-				string market12 = App.mb_control.MB_Info.Market;
 				this.Panel_7B24_2_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B33_1":
@@ -200,23 +190,18 @@ namespace MysticLight2
 				}
 				return;
 			case "MS-7B19_1":
-				string market13 = App.mb_control.MB_Info.Market;
 				this.Panel_7B19_1_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B30_1":
-				string market14 = App.mb_control.MB_Info.Market;
 				this.Panel_7B30_1_B360M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B27_1":
-				string market15 = App.mb_control.MB_Info.Market;
 				this.Panel_7B27_1_H310M.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B31_1":
-				string market16 = App.mb_control.MB_Info.Market;
 				this.Panel_7B31_1_B360I.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "MS-7B16_1":
-				string market17 = App.mb_control.MB_Info.Market;
 				this.Panel_7B16_1_B360.SetStyleEffect(true, 0, 0, this.uc_color.Array_ColorValue);
 				return;
 			case "10DE1B0636011462":
