@@ -105,10 +105,10 @@ namespace NorvaVik
             if (ThisMainWindow.c_trans_data.dTransTotalData.Count() > 0)
             {
                 // Mins the device applications data cycle usage.
-                KeyValuePair<string, cfos_obj.cfos_transmission_data.t_data> ktttd = ThisMainWindow.c_trans_data.dTransTotalData.ElementAt(0);
+                KeyValuePair<string, cfos_obj.cfos_transmission_data.t_data> firstTotal = ThisMainWindow.c_trans_data.dTransTotalData.ElementAt(0);
                 // The share of each application is taken against rx + tx of the first entry in the
                 // total data.
-                lTotal = ktttd.Value.rx + ThisMainWindow.c_trans_data.dTransTotalData.ElementAt(0).Value.tx;
+                lTotal = firstTotal.Value.rx + ThisMainWindow.c_trans_data.dTransTotalData.ElementAt(0).Value.tx;
 
                 // Sorting the application traffic data by cycle.
                 var sort_trans_data = ThisMainWindow.c_trans_data.dTransProgramData.OrderByDescending(pair => pair.Value.rx + pair.Value.tx);
