@@ -271,9 +271,8 @@ namespace NorvaVik
             int iScreenResolutionWidth = Screen.PrimaryScreen.Bounds.Width;
             int iScreenResolutionHeight = Screen.PrimaryScreen.Bounds.Height;
 
-            // VER_SUITE_BLADE is 1024 here, so screens narrower than 1024 or shorter than 768 stop
-            // startup with error 3.
-            if (iScreenResolutionWidth < (int)NorvaVik.App.VER_SUITE_BLADE || iScreenResolutionHeight < 768)
+            // Screens narrower than 1024 or shorter than 768 stop startup with error 3.
+            if (iScreenResolutionWidth < 1024 || iScreenResolutionHeight < 768)
             {
                 NorvaVik.App.iStartupError = 3;
                 return;
