@@ -80,8 +80,8 @@ namespace NorvaVik
         public static string sStyleKind = "Classic";
 
         // Startups
-        public static int iPageIndex = (int)NorvaVik.App.PAGE_APPLICATION;
-        public static int iStartupError = (int)PELRAVEL_ERR_NOTHING;
+        public static int iPageIndex = NorvaVik.App.PAGE_APPLICATION;
+        public static int iStartupError = PELRAVEL_ERR_NOTHING;
         public static bool bMiniMode = false;
 
         public const int PELRAVEL_ERR_NOTHING = 0;
@@ -176,7 +176,7 @@ namespace NorvaVik
                 // WM_SHOWAPP is then posted to all top-level windows and this process exits before
                 // loading anything.
                 _mutex = Mutex.OpenExisting(sAppTitleName);
-                PostMessage((IntPtr)HWND_BROADCAST, NorvaVik.App.WM_SHOWAPP, IntPtr.Zero, IntPtr.Zero);
+                PostMessage(HWND_BROADCAST, NorvaVik.App.WM_SHOWAPP, IntPtr.Zero, IntPtr.Zero);
                 Environment.Exit(0);
             }
             catch (WaitHandleCannotBeOpenedException)
@@ -190,21 +190,21 @@ namespace NorvaVik
             // Looks for the language by system LCID, such as 1033, first as a file beside the
             // executable, then as a relative URI. Setting Source loads the dictionary at once, so
             // a missing relative resource throws and falls back to 1033.
-            if (File.Exists(string.Format("{0}\\Resources\\Langs\\{1}.xaml", (object)NorvaVik.App.sAppStartupPath, (object)NorvaVik.App.usSystemDefaultLangID)))
+            if (File.Exists(string.Format("{0}\\Resources\\Langs\\{1}.xaml", NorvaVik.App.sAppStartupPath, NorvaVik.App.usSystemDefaultLangID)))
             {
-                resources.Source = new Uri(string.Format("{0}\\Resources\\Langs\\{1}.xaml", (object)NorvaVik.App.sAppStartupPath, (object)NorvaVik.App.usSystemDefaultLangID), UriKind.RelativeOrAbsolute);
+                resources.Source = new Uri(string.Format("{0}\\Resources\\Langs\\{1}.xaml", NorvaVik.App.sAppStartupPath, NorvaVik.App.usSystemDefaultLangID), UriKind.RelativeOrAbsolute);
             }
             else
             {
                 try
                 {
-                    resources.Source = new Uri(string.Format("Resources/Langs/{0}.xaml", (object)NorvaVik.App.usSystemDefaultLangID), UriKind.RelativeOrAbsolute);
+                    resources.Source = new Uri(string.Format("Resources/Langs/{0}.xaml", NorvaVik.App.usSystemDefaultLangID), UriKind.RelativeOrAbsolute);
                 }
                 catch (Exception)
                 {
-                    if (File.Exists(string.Format("{0}\\Resources\\Langs\\1033.xaml", (object)NorvaVik.App.sAppStartupPath)))
+                    if (File.Exists(string.Format("{0}\\Resources\\Langs\\1033.xaml", NorvaVik.App.sAppStartupPath)))
                     {
-                        resources.Source = new Uri(string.Format("{0}\\Resources\\Langs\\1033.xaml", (object)NorvaVik.App.sAppStartupPath), UriKind.RelativeOrAbsolute);
+                        resources.Source = new Uri(string.Format("{0}\\Resources\\Langs\\1033.xaml", NorvaVik.App.sAppStartupPath), UriKind.RelativeOrAbsolute);
                     }
                     else
                     {
@@ -223,7 +223,7 @@ namespace NorvaVik
                 }
             }
 
-            if (resources.Source != (Uri)null)
+            if (resources.Source != null)
             {
                 this.Resources.MergedDictionaries.Add(resources);
             }
@@ -231,21 +231,21 @@ namespace NorvaVik
             // Custom texts use the same lookup but are optional: every failure is ignored and
             // nothing is merged.
             ResourceDictionary resources2 = new ResourceDictionary();
-            if (File.Exists(string.Format("{0}\\Resources\\Custom\\{1}.xaml", (object)NorvaVik.App.sAppStartupPath, (object)NorvaVik.App.usSystemDefaultLangID)))
+            if (File.Exists(string.Format("{0}\\Resources\\Custom\\{1}.xaml", NorvaVik.App.sAppStartupPath, NorvaVik.App.usSystemDefaultLangID)))
             {
-                resources2.Source = new Uri(string.Format("{0}\\Resources\\Custom\\{1}.xaml", (object)NorvaVik.App.sAppStartupPath, (object)NorvaVik.App.usSystemDefaultLangID), UriKind.RelativeOrAbsolute);
+                resources2.Source = new Uri(string.Format("{0}\\Resources\\Custom\\{1}.xaml", NorvaVik.App.sAppStartupPath, NorvaVik.App.usSystemDefaultLangID), UriKind.RelativeOrAbsolute);
             }
             else
             {
                 try
                 {
-                    resources2.Source = new Uri(string.Format("Resources/Custom/{0}.xaml", (object)NorvaVik.App.usSystemDefaultLangID), UriKind.RelativeOrAbsolute);
+                    resources2.Source = new Uri(string.Format("Resources/Custom/{0}.xaml", NorvaVik.App.usSystemDefaultLangID), UriKind.RelativeOrAbsolute);
                 }
                 catch (Exception)
                 {
-                    if (File.Exists(string.Format("{0}\\Resources\\Custom\\1033.xaml", (object)NorvaVik.App.sAppStartupPath)))
+                    if (File.Exists(string.Format("{0}\\Resources\\Custom\\1033.xaml", NorvaVik.App.sAppStartupPath)))
                     {
-                        resources2.Source = new Uri(string.Format("{0}\\Resources\\Custom\\1033.xaml", (object)NorvaVik.App.sAppStartupPath), UriKind.RelativeOrAbsolute);
+                        resources2.Source = new Uri(string.Format("{0}\\Resources\\Custom\\1033.xaml", NorvaVik.App.sAppStartupPath), UriKind.RelativeOrAbsolute);
                     }
                     else
                     {
@@ -260,7 +260,7 @@ namespace NorvaVik
                 }
             }
 
-            if (resources2.Source != (Uri)null)
+            if (resources2.Source != null)
             {
                 // Merged after the language dictionary, so a key defined in both takes the custom
                 // value.
@@ -377,7 +377,7 @@ namespace NorvaVik
                     return;
                 }
 
-                if (resources3.Source != (Uri)null)
+                if (resources3.Source != null)
                 {
                     this.Resources.MergedDictionaries.Add(resources3);
                 }
