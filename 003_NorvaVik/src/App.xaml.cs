@@ -461,12 +461,12 @@ namespace NorvaVik
             if (os.Version.Major == 5)
             {
                 // Win2000/XP
-                if (os.Version.Minor == 0 && true)
+                if (os.Version.Minor == 0)
                 {
                     iOsVersion = WIN_2000;
                     sOsVersion = "Windows 2000";
                 }
-                else if (os.Version.Minor == 1 && true)
+                else if (os.Version.Minor == 1)
                 {
                     iOsVersion = WIN_XP;
                     sOsVersion = "Windows XP";
