@@ -251,7 +251,7 @@ namespace NorvaVik
                     {
                         try
                         {
-                            resources2.Source = new Uri(string.Format("Resources/Custom/1033.xaml"), UriKind.RelativeOrAbsolute);
+                            resources2.Source = new Uri("Resources/Custom/1033.xaml", UriKind.RelativeOrAbsolute);
                         }
                         catch (Exception)
                         {
