@@ -214,9 +214,8 @@ namespace NorvaVik
                         }
                         catch (Exception)
                         {
-                            // 1 is PELRAVEL_ERR_LANG_NOT_FIND; nothing after this runs, including
-                            // the screen, OS and model checks.
-                            NorvaVik.App.iStartupError = 1;
+                            // Nothing after this runs, including the screen, OS and model checks.
+                            NorvaVik.App.iStartupError = PELRAVEL_ERR_LANG_NOT_FIND;
                             return;
                         }
                     }
@@ -274,7 +273,7 @@ namespace NorvaVik
             // Screens narrower than 1024 or shorter than 768 stop startup with error 3.
             if (iScreenResolutionWidth < 1024 || iScreenResolutionHeight < 768)
             {
-                NorvaVik.App.iStartupError = 3;
+                NorvaVik.App.iStartupError = PELRAVEL_ERR_SCREEN_RESOLUTION_NOT_SUPPORT;
                 return;
             }
 
@@ -384,8 +383,7 @@ namespace NorvaVik
 
                 if (!found)
                 {
-                    // 7 is PELRAVEL_ERR_PLATFORM_NOT_SUPPORT.
-                    NorvaVik.App.iStartupError = 7;
+                    NorvaVik.App.iStartupError = PELRAVEL_ERR_PLATFORM_NOT_SUPPORT;
                     return;
                 }
 
@@ -417,13 +415,13 @@ namespace NorvaVik
 
                     if (!cFosLocalMachine_found)
                     {
-                        iStartupError = 5;//PELRAVEL_ERR_API_NOT_SUPPORT;
+                        iStartupError = PELRAVEL_ERR_API_NOT_SUPPORT;
                         return;
                     }
                 }
                 else if (!cFosLocalMachine_found)
                 {
-                    iStartupError = 6;//PELRAVEL_ERR_API_NOT_FIND;
+                    iStartupError = PELRAVEL_ERR_API_NOT_FIND;
                     return;
                 }
 
@@ -439,7 +437,7 @@ namespace NorvaVik
             }
             else
             {
-                iStartupError = 4;
+                iStartupError = PELRAVEL_ERR_OS_NOT_SUPPORT;
                 return;
             }
         }
@@ -453,8 +451,7 @@ namespace NorvaVik
             osVersionInfo.dwOSVersionInfoSize = Marshal.SizeOf(typeof(NorvaVik.App.OSVERSIONINFOEX));
             if (!GetVersionEx(ref osVersionInfo))
             {
-                // 8 is PELRAVEL_ERR_UNKNOWN_OS.
-                iStartupError = 8;
+                iStartupError = PELRAVEL_ERR_UNKNOWN_OS;
                 return;
             }
 
