@@ -280,9 +280,9 @@ namespace NorvaVik
             GetOSVerison();
             if (iStartupError != PELRAVEL_ERR_NOTHING) return;
 
-            // Only 9 to 16 (WIN_7 through WIN_10_64) pass. 2000, XP, Vista, and any version
+            // Only WIN_7 through WIN_10_64 pass. 2000, XP, Vista, and any version
             // GetOSVerison leaves at 0, end with error 4.
-            if (iOsVersion >= 9 && iOsVersion <= 16)
+            if (iOsVersion >= WIN_7 && iOsVersion <= WIN_10_64)
             {
                 GetSMBIOSData();
                 bool found = false;
