@@ -163,7 +163,7 @@ namespace NorvaVik
                 AppTimer = new System.Timers.Timer(5000);
                 AppTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent_CheckConnections);
 
-                AppTimer.Interval = (double)(5000);                     //Unit : ms
+                AppTimer.Interval = 5000;                     //Unit : ms
                 AppTimer.Enabled = true;
             }
 
@@ -320,7 +320,7 @@ namespace NorvaVik
         {
             // Choosing the current page again does nothing, unless the not-available notice is
             // covering it.
-            if ((App.iPageIndex != _iPageIndex) || ((byte)Cv_NetworkNotAvailablePage.Visibility == (byte)Visibility.Visible))
+            if ((App.iPageIndex != _iPageIndex) || (Cv_NetworkNotAvailablePage.Visibility == Visibility.Visible))
             {
                 App.iPageIndex = _iPageIndex;
                 Cv_ApplicationPage.Visibility = Visibility.Hidden;
