@@ -81,7 +81,7 @@ namespace NorvaVik
 
             // On any startup error nothing below is created and the timer never starts.
             // Window_Loaded then reports the code and closes.
-            if (App.iStartupError == 0)
+            if (App.iStartupError == App.PELRAVEL_ERR_NOTHING)
             {
                 c_trans_data = new cfos_transmission_data();
                 c_set = new cfos_set();
@@ -494,50 +494,50 @@ namespace NorvaVik
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             //check start up error
-            if (App.iStartupError != 0)
+            if (App.iStartupError != App.PELRAVEL_ERR_NOTHING)
             {
-                if (App.iStartupError == 1)
+                if (App.iStartupError == App.PELRAVEL_ERR_LANG_NOT_FIND)
                 {
                     // This text is literal because code 1 means the language strings could not be
                     // loaded. Codes outside 1 to 9 close without a message.
                     System.Windows.MessageBox.Show("The language resource not find.", App.sAppTitleName, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
 
-                else if (App.iStartupError == 2)
+                else if (App.iStartupError == App.PELRAVEL_ERR_RESOURCE_NOT_FIND)
                 {
                     System.Windows.MessageBox.Show((string)this.FindResource("Str_msg_Resource_not_find"), App.sAppTitleName, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
-                else if (App.iStartupError == 3)
+                else if (App.iStartupError == App.PELRAVEL_ERR_SCREEN_RESOLUTION_NOT_SUPPORT)
                 {
                     System.Windows.MessageBox.Show((string)this.FindResource("Str_msg_Screen_resolution_not_support"), App.sAppTitleName, MessageBoxButton.OK, MessageBoxImage.Error);
 
                 }
-                else if (App.iStartupError == 4)
+                else if (App.iStartupError == App.PELRAVEL_ERR_OS_NOT_SUPPORT)
                 {
                     System.Windows.MessageBox.Show((string)this.FindResource("Str_msg_OS_not_support"), App.sAppTitleName, MessageBoxButton.OK, MessageBoxImage.Error);
 
                 }
-                else if (App.iStartupError == 5)
+                else if (App.iStartupError == App.PELRAVEL_ERR_API_NOT_SUPPORT)
                 {
                     System.Windows.MessageBox.Show((string)this.FindResource("Str_msg_API_not_support"), App.sAppTitleName, MessageBoxButton.OK, MessageBoxImage.Error);
 
                 }
-                else if (App.iStartupError == 6)
+                else if (App.iStartupError == App.PELRAVEL_ERR_API_NOT_FIND)
                 {
                     System.Windows.MessageBox.Show((string)this.FindResource("Str_msg_API_not_find"), App.sAppTitleName, MessageBoxButton.OK, MessageBoxImage.Error);
 
                 }
-                else if (App.iStartupError == 7)
+                else if (App.iStartupError == App.PELRAVEL_ERR_PLATFORM_NOT_SUPPORT)
                 {
                     System.Windows.MessageBox.Show((string)this.FindResource("Str_msg_Platform_not_support"), App.sAppTitleName, MessageBoxButton.OK, MessageBoxImage.Error);
 
                 }
-                else if (App.iStartupError == 8)
+                else if (App.iStartupError == App.PELRAVEL_ERR_UNKNOWN_OS)
                 {
                     System.Windows.MessageBox.Show((string)this.FindResource("Str_msg_Unknown_OS"), App.sAppTitleName, MessageBoxButton.OK, MessageBoxImage.Error);
 
                 }
-                else if (App.iStartupError == 9)
+                else if (App.iStartupError == App.PELRAVEL_ERR_NO_CONNECTIONS_AVAILABLE)
                 {
                     System.Windows.MessageBox.Show((string)this.FindResource("Str_msg_No_connections_available"), App.sAppTitleName, MessageBoxButton.OK, MessageBoxImage.Error);
 
