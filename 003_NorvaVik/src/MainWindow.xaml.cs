@@ -263,7 +263,7 @@ namespace NorvaVik
 
                     // Pages 5 and 6 stay usable without connections, so the notice is not laid
                     // over them. Their buttons are also never disabled.
-                    if (App.iPageIndex != 5 && App.iPageIndex != 6)
+                    if (App.iPageIndex != App.PAGE_INFORMATION && App.iPageIndex != App.PAGE_WLANANALYSIS)
                     {
                         Cv_NetworkNotAvailablePage.Visibility = Visibility.Visible;
                     }
@@ -331,34 +331,34 @@ namespace NorvaVik
                 Cv_WiFiAnalysisPage.Visibility = Visibility.Hidden;
                 Cv_NetworkNotAvailablePage.Visibility = Visibility.Hidden;
 
-                if (App.iPageIndex == 1)
+                if (App.iPageIndex == App.PAGE_APPLICATION)
                 {
                     Cv_ApplicationPage.Visibility = Visibility.Visible;
                     Update_Application_Handler(new object(), new EventArgs());
 
                 }
-                else if (App.iPageIndex == 2)
+                else if (App.iPageIndex == App.PAGE_PERFORMANCE)
                 {
                     Cv_PerformancePage.Visibility = Visibility.Visible;
                     Rectangle_Animation_Handler(new object(), new EventArgs());
 
                 }
-                else if (App.iPageIndex == 3)
+                else if (App.iPageIndex == App.PAGE_NETWORK)
                 {
                     Cv_NetworkPage.Visibility = Visibility.Visible;
                     Update_Network_Handler(new object(), new EventArgs());
                 }
-                else if (App.iPageIndex == 4)
+                else if (App.iPageIndex == App.PAGE_ADVANCED)
                 {
                     Cv_AdvancedPage.Visibility = Visibility.Visible;
                     Update_Advanced_Handler(new object(), new EventArgs());
                 }
-                else if (App.iPageIndex == 5)
+                else if (App.iPageIndex == App.PAGE_INFORMATION)
                 {
                     Cv_InformationPage.Visibility = Visibility.Visible;
                     Update_Connection_List_Handler(new object(), new EventArgs());
                 }
-                else if (App.iPageIndex == 6)
+                else if (App.iPageIndex == App.PAGE_WLANANALYSIS)
                 {
                     Cv_WiFiAnalysisPage.Visibility = Visibility.Visible;
                     Update_Wlan_Analysis_Enable_Handler(new object(), new EventArgs());
@@ -367,12 +367,12 @@ namespace NorvaVik
 
                 // Every page except 2 resets the rectangles, and every page except 6 turns off the
                 // wireless analysis.
-                if (App.iPageIndex != 2)
+                if (App.iPageIndex != App.PAGE_PERFORMANCE)
                 {
                     Rectangle_Initialize_Handler(new object(), new EventArgs());
                 }
 
-                if (App.iPageIndex != 6)
+                if (App.iPageIndex != App.PAGE_WLANANALYSIS)
                 {
                     Update_Wlan_Analysis_Disable_Handler(new object(), new EventArgs());
                 }
@@ -381,32 +381,32 @@ namespace NorvaVik
 
         private void bt_Application_Click(object sender, RoutedEventArgs e)
         {
-            UpdateSubPage(1);
+            UpdateSubPage(App.PAGE_APPLICATION);
         }
 
         private void bt_Performance_Click(object sender, RoutedEventArgs e)
         {
-            UpdateSubPage(2);
+            UpdateSubPage(App.PAGE_PERFORMANCE);
         }
 
         private void bt_Network_Click(object sender, RoutedEventArgs e)
         {
-            UpdateSubPage(3);
+            UpdateSubPage(App.PAGE_NETWORK);
         }
 
         private void bt_Advanced_Click(object sender, RoutedEventArgs e)
         {
-            UpdateSubPage(4);
+            UpdateSubPage(App.PAGE_ADVANCED);
         }
 
         private void bt_Information_Click(object sender, RoutedEventArgs e)
         {
-            UpdateSubPage(5);
+            UpdateSubPage(App.PAGE_INFORMATION);
         }
 
         private void bt_WiFiAnalysis_Click(object sender, RoutedEventArgs e)
         {
-            UpdateSubPage(6);
+            UpdateSubPage(App.PAGE_WLANANALYSIS);
         }
 
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
