@@ -272,7 +272,7 @@ namespace NorvaVik
                                                     // Without parsed elements, the channel is derived
                                                     // from channel 1 at 2412 MHz with 5 MHz spacing. For
                                                     // example, 2437 MHz gives 1 + 25/5 = 6.
-                                                    bssInfo.uChannelNumber = 1 + (uint)((channelFreqMhz - 2412) / 5);
+                                                    bssInfo.uChannelNumber = 1 + (channelFreqMhz - 2412) / 5;
                                                     bssInfo.uChannelWidth = 20;
                                                 }
                                                 wirelessNetworkInfo.ListBSSInfo.Add(k, bssInfo);                                                                                                
