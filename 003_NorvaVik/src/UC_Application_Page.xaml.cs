@@ -100,27 +100,27 @@ namespace NorvaVik
             // level 2, in case a priority changed or was reset after the entry was added.
             for (int j = 0; j < this.dTotalPriority.Count<KeyValuePair<string, cfos_setting.priority>>(); j++)
             {
-                string key2 = this.dTotalPriority.ElementAt(j).Key;
-                if (this.ThisMainWindow.c_setting.dUserPriority.ContainsKey(key2))
+                string key = this.dTotalPriority.ElementAt(j).Key;
+                if (this.ThisMainWindow.c_setting.dUserPriority.ContainsKey(key))
                 {
-                    int index = this.dTotalPriority[key2].index;
-                    if (this.dTotalPriority[key2].iLevel != this.ThisMainWindow.c_setting.dUserPriority[key2].iLevel)
+                    int index = this.dTotalPriority[key].index;
+                    if (this.dTotalPriority[key].iLevel != this.ThisMainWindow.c_setting.dUserPriority[key].iLevel)
                     {
                         // The replacement is a different object whose own index has nothing to do
                         // with this page, so the saved slot is restored to keep it pointing at
                         // this key's child.
-                        this.dTotalPriority[key2] = this.ThisMainWindow.c_setting.dUserPriority[key2];
-                        this.dTotalPriority[key2].index = index;
+                        this.dTotalPriority[key] = this.ThisMainWindow.c_setting.dUserPriority[key];
+                        this.dTotalPriority[key].index = index;
                         this.bNewProcessFlag = true;
                     }
                 }
-                else if (this.ThisMainWindow.c_setting.dSettingPriority.ContainsKey(key2))
+                else if (this.ThisMainWindow.c_setting.dSettingPriority.ContainsKey(key))
                 {
-                    int index2 = this.dTotalPriority[key2].index;
-                    if (this.dTotalPriority[key2].iLevel != this.ThisMainWindow.c_setting.dSettingPriority[key2].iLevel)
+                    int index = this.dTotalPriority[key].index;
+                    if (this.dTotalPriority[key].iLevel != this.ThisMainWindow.c_setting.dSettingPriority[key].iLevel)
                     {
-                        this.dTotalPriority[key2] = this.ThisMainWindow.c_setting.dSettingPriority[key2];
-                        this.dTotalPriority[key2].index = index2;
+                        this.dTotalPriority[key] = this.ThisMainWindow.c_setting.dSettingPriority[key];
+                        this.dTotalPriority[key].index = index;
                         this.bNewProcessFlag = true;
                     }
                 }
@@ -144,23 +144,23 @@ namespace NorvaVik
             this.dTransData_Modify = this.ThisMainWindow.c_trans_data.transmission_data;
             for (int l = 0; l < this.dTotalPriority.Count<KeyValuePair<string, cfos_setting.priority>>(); l++)
             {
-                string key3 = this.dTotalPriority.ElementAt(l).Key;
-                if (this.dTransData_Modify.ContainsKey(key3))
+                string key = this.dTotalPriority.ElementAt(l).Key;
+                if (this.dTransData_Modify.ContainsKey(key))
                 {
-                    this.dTotalPriority[key3].iRx = this.dTransData_Modify[key3].rx;
-                    this.dTotalPriority[key3].iTx = this.dTransData_Modify[key3].tx;
+                    this.dTotalPriority[key].iRx = this.dTransData_Modify[key].rx;
+                    this.dTotalPriority[key].iTx = this.dTransData_Modify[key].tx;
                     // Any app with traffic forces a relayout every tick, so the download and
                     // upload sorts follow the live rates.
                     this.bNewProcessFlag = true;
                 }
                 else
                 {
-                    if (this.dTotalPriority[key3].iRx != 0L || this.dTotalPriority[key3].iTx != 0L)
+                    if (this.dTotalPriority[key].iRx != 0L || this.dTotalPriority[key].iTx != 0L)
                     {
                         this.bNewProcessFlag = true;
                     }
-                    this.dTotalPriority[key3].iRx = 0L;
-                    this.dTotalPriority[key3].iTx = 0L;
+                    this.dTotalPriority[key].iRx = 0L;
+                    this.dTotalPriority[key].iTx = 0L;
                 }
             }
             // Elapsed runs on a thread-pool thread, so all control access goes through the
@@ -272,7 +272,7 @@ namespace NorvaVik
                 for (int j = 0; j < array.Count<KeyValuePair<string, cfos_setting.priority>>(); j++)
                 {
                     int index = array.ElementAt(j).Value.index;
-                    string key2 = array.ElementAt(j).Key;
+                    string key = array.ElementAt(j).Key;
                     // Visibility and position change only on a relayout. Each shown row sits num *
                     // 70 px down, and hidden rows are parked at index 0 with no margin.
                     if (flag)
@@ -338,12 +338,12 @@ namespace NorvaVik
                     // Rates are converted from bytes to megabits. For tx = 250000, 250000 * 8 /
                     // 1000000 = 2.00; with dMax_tx = 100 the bar is 2 / 100 * 160 = 3.2 px wide,
                     // and it reaches 160 px at full link speed.
-                    if (this.dTransData_Modify.ContainsKey(key2))
+                    if (this.dTransData_Modify.ContainsKey(key))
                     {
-                        ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).tk_App_tx.Text = (this.dTransData_Modify[key2].tx * 8.0 / 1000000.0).ToString("N2") + " / " + this.dMax_tx.ToString("N2");
-                        ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Rt_App_tx.Width = this.dTransData_Modify[key2].tx * 8.0 / 1000000.0 / this.dMax_tx * 160.0;
-                        ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).tk_App_rx.Text = (this.dTransData_Modify[key2].rx * 8.0 / 1000000.0).ToString("N2") + " / " + this.dMax_rx.ToString("N2");
-                        ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Rt_App_rx.Width = this.dTransData_Modify[key2].rx * 8.0 / 1000000.0 / this.dMax_rx * 160.0;
+                        ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).tk_App_tx.Text = (this.dTransData_Modify[key].tx * 8.0 / 1000000.0).ToString("N2") + " / " + this.dMax_tx.ToString("N2");
+                        ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Rt_App_tx.Width = this.dTransData_Modify[key].tx * 8.0 / 1000000.0 / this.dMax_tx * 160.0;
+                        ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).tk_App_rx.Text = (this.dTransData_Modify[key].rx * 8.0 / 1000000.0).ToString("N2") + " / " + this.dMax_rx.ToString("N2");
+                        ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Rt_App_rx.Width = this.dTransData_Modify[key].rx * 8.0 / 1000000.0 / this.dMax_rx * 160.0;
                     }
                     else
                     {
@@ -451,19 +451,19 @@ namespace NorvaVik
                 }
                 else if (this.ThisMainWindow.c_setting.dSettingPriority.ContainsKey(key))
                 {
-                    UC_Application_Child uc_Application_Child2 = new UC_Application_Child(num, this.ThisMainWindow, key, this.dicTotalProcess[key]);
-                    this.Send_App_Reset_Item_Click_Handler += uc_Application_Child2.Send_App_Reset_Item_Click_Handler;
-                    this.Sv_Application_Childs.Children.Add(uc_Application_Child2);
+                    UC_Application_Child uc_Application_Child = new UC_Application_Child(num, this.ThisMainWindow, key, this.dicTotalProcess[key]);
+                    this.Send_App_Reset_Item_Click_Handler += uc_Application_Child.Send_App_Reset_Item_Click_Handler;
+                    this.Sv_Application_Childs.Children.Add(uc_Application_Child);
                     num++;
                 }
                 else
                 {
                     // Apps with only the default priority start hidden, which matches Show All
                     // being unchecked at start.
-                    UC_Application_Child uc_Application_Child3 = new UC_Application_Child(0, this.ThisMainWindow, key, this.dicTotalProcess[key]);
-                    this.Send_App_Reset_Item_Click_Handler += uc_Application_Child3.Send_App_Reset_Item_Click_Handler;
-                    uc_Application_Child3.Visibility = Visibility.Hidden;
-                    this.Sv_Application_Childs.Children.Add(uc_Application_Child3);
+                    UC_Application_Child uc_Application_Child = new UC_Application_Child(0, this.ThisMainWindow, key, this.dicTotalProcess[key]);
+                    this.Send_App_Reset_Item_Click_Handler += uc_Application_Child.Send_App_Reset_Item_Click_Handler;
+                    uc_Application_Child.Visibility = Visibility.Hidden;
+                    this.Sv_Application_Childs.Children.Add(uc_Application_Child);
                 }
             }
             if (num >= 4)
