@@ -30,11 +30,11 @@ namespace NorvaVik
             this.bt_App_Total.IsChecked = new bool?(true);
             // The four strings must be in the order Name, Priority, Download, Upload to match the
             // index mapping in cb_SortBy_SelectionChanged.
-            string[] array = (string[])this.FindResource("Str_cb_SortBy");
-            this.cb_SortBy.Items.Add(array[0]);
-            this.cb_SortBy.Items.Add(array[1]);
-            this.cb_SortBy.Items.Add(array[2]);
-            this.cb_SortBy.Items.Add(array[3]);
+            string[] sortByNames = (string[])this.FindResource("Str_cb_SortBy");
+            this.cb_SortBy.Items.Add(sortByNames[0]);
+            this.cb_SortBy.Items.Add(sortByNames[1]);
+            this.cb_SortBy.Items.Add(sortByNames[2]);
+            this.cb_SortBy.Items.Add(sortByNames[3]);
             // Setting the index raises SelectionChanged, which already checks bt_App_Sort_Name.
             this.cb_SortBy.SelectedIndex = 0;
             this.bt_App_Sort_Name.IsChecked = new bool?(true);
@@ -181,10 +181,10 @@ namespace NorvaVik
         {
             try
             {
-                bool flag = false;
+                bool bRelayout = false;
                 if (this.bNewProcessFlag)
                 {
-                    flag = true;
+                    bRelayout = true;
                     // Children are appended only for entries past the current child count. Each
                     // new entry's index (Count - 1 when it was added) is therefore the slot its
                     // child lands in, and every Children[index] lookup below relies on that.
@@ -201,83 +201,83 @@ namespace NorvaVik
                 }
                 if (this.ch_App_Show_All.IsChecked.Value != this.bShowAllFlag)
                 {
-                    flag = true;
+                    bRelayout = true;
                     this.bShowAllFlag = this.ch_App_Show_All.IsChecked.Value;
                 }
                 // These strings are compared with priority.sType, so they must match the category
-                // names used in the settings. Only a change of filter sets flag.
+                // names used in the settings. Only a change of filter sets bRelayout.
                 if (this.bt_App_Total.IsChecked.Value && this.sTypeFlag != "Total")
                 {
                     this.sTypeFlag = "Total";
-                    flag = true;
+                    bRelayout = true;
                 }
                 else if (this.bt_App_Gaming.IsChecked.Value && this.sTypeFlag != "Games")
                 {
                     this.sTypeFlag = "Games";
-                    flag = true;
+                    bRelayout = true;
                 }
                 else if (this.bt_App_Media_Streaming.IsChecked.Value && this.sTypeFlag != "Multimedia")
                 {
                     this.sTypeFlag = "Multimedia";
-                    flag = true;
+                    bRelayout = true;
                 }
                 else if (this.bt_App_File_Sharing.IsChecked.Value && this.sTypeFlag != "File Sharing")
                 {
                     this.sTypeFlag = "File Sharing";
-                    flag = true;
+                    bRelayout = true;
                 }
                 else if (this.bt_App_Customize.IsChecked.Value && this.sTypeFlag != "Other")
                 {
                     this.sTypeFlag = "Other";
-                    flag = true;
+                    bRelayout = true;
                 }
-                var array = from pair in this.dTotalPriority
+                var priorityEntries = from pair in this.dTotalPriority
                             select pair;
                 // A re-sort happens only when the chosen sort changed or a relayout is already
-                // pending. Otherwise array keeps dictionary order and only the rate texts and bars
-                // below are refreshed. Ties fall back to sDesc.
-                if (this.bt_App_Sort_Name.IsChecked.Value && (this.sSortFlg != "Name" || flag))
+                // pending. Otherwise priorityEntries keeps dictionary order and only the rate texts
+                // and bars below are refreshed. Ties fall back to sDesc.
+                if (this.bt_App_Sort_Name.IsChecked.Value && (this.sSortFlg != "Name" || bRelayout))
                 {
                     this.sSortFlg = "Name";
-                    flag = true;
-                    array = from e in this.dTotalPriority
+                    bRelayout = true;
+                    priorityEntries = from e in this.dTotalPriority
                             orderby e.Value.sDesc
                             select e;
                 }
-                else if (this.bt_App_Sort_Priority.IsChecked.Value && (this.sSortFlg != "Priority" || flag))
+                else if (this.bt_App_Sort_Priority.IsChecked.Value && (this.sSortFlg != "Priority" || bRelayout))
                 {
                     this.sSortFlg = "Priority";
-                    flag = true;
-                    array = from e in this.dTotalPriority
+                    bRelayout = true;
+                    priorityEntries = from e in this.dTotalPriority
                             orderby e.Value.iLevel, e.Value.sDesc
                             select e;
                 }
-                else if (this.bt_App_Sort_Download.IsChecked.Value && (this.sSortFlg != "Download" || flag))
+                else if (this.bt_App_Sort_Download.IsChecked.Value && (this.sSortFlg != "Download" || bRelayout))
                 {
                     this.sSortFlg = "Download";
-                    flag = true;
-                    array = from e in this.dTotalPriority
+                    bRelayout = true;
+                    priorityEntries = from e in this.dTotalPriority
                             orderby e.Value.iRx descending, e.Value.sDesc
                             select e;
                 }
-                else if (this.bt_App_Sort_Upload.IsChecked.Value && (this.sSortFlg != "Upload" || flag))
+                else if (this.bt_App_Sort_Upload.IsChecked.Value && (this.sSortFlg != "Upload" || bRelayout))
                 {
                     this.sSortFlg = "Upload";
-                    flag = true;
-                    array = from e in this.dTotalPriority
+                    bRelayout = true;
+                    priorityEntries = from e in this.dTotalPriority
                             orderby e.Value.iTx descending, e.Value.sDesc
                             select e;
                 }
-                int num = 0;
-                for (int j = 0; j < array.Count<KeyValuePair<string, cfos_setting.priority>>(); j++)
+                int visibleRows = 0;
+                for (int j = 0; j < priorityEntries.Count<KeyValuePair<string, cfos_setting.priority>>(); j++)
                 {
-                    int index = array.ElementAt(j).Value.index;
-                    string key = array.ElementAt(j).Key;
-                    // Visibility and position change only on a relayout. Each shown row sits num *
-                    // 70 px down, and hidden rows are parked at index 0 with no margin.
-                    if (flag)
+                    int index = priorityEntries.ElementAt(j).Value.index;
+                    string key = priorityEntries.ElementAt(j).Key;
+                    // Visibility and position change only on a relayout. Each shown row sits
+                    // visibleRows * 70 px down, and hidden rows are parked at index 0 with no margin.
+                    if (bRelayout)
                     {
-                        string sType = array.ElementAt(j).Value.sType;
+                        string sType = priorityEntries.ElementAt(j).Value.sType;
                         // With Show All off, only apps that have a user or setting priority can
                         // appear, so default "Other" entries stay hidden under every filter.
                         if (this.ch_App_Show_All.IsChecked.Value)
@@ -285,9 +285,9 @@ namespace NorvaVik
                             if (this.sTypeFlag == "Total" || sType == this.sTypeFlag)
                             {
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Visibility = Visibility.Visible;
-                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).index = num;
-                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, (double)(num * 70), 0.0, 0.0);
-                                num++;
+                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).index = visibleRows;
+                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, (double)(visibleRows * 70), 0.0, 0.0);
+                                visibleRows++;
                             }
                             else
                             {
@@ -296,14 +296,14 @@ namespace NorvaVik
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
                             }
                         }
-                        else if (this.ThisMainWindow.c_setting.dUserPriority.ContainsKey(array.ElementAt(j).Key))
+                        else if (this.ThisMainWindow.c_setting.dUserPriority.ContainsKey(priorityEntries.ElementAt(j).Key))
                         {
                             if (this.sTypeFlag == "Total" || sType == this.sTypeFlag)
                             {
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Visibility = Visibility.Visible;
-                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).index = num;
-                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, (double)(num * 70), 0.0, 0.0);
-                                num++;
+                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).index = visibleRows;
+                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, (double)(visibleRows * 70), 0.0, 0.0);
+                                visibleRows++;
                             }
                             else
                             {
@@ -312,14 +312,14 @@ namespace NorvaVik
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, 0.0, 0.0, 0.0);
                             }
                         }
-                        else if (this.ThisMainWindow.c_setting.dSettingPriority.ContainsKey(array.ElementAt(j).Key))
+                        else if (this.ThisMainWindow.c_setting.dSettingPriority.ContainsKey(priorityEntries.ElementAt(j).Key))
                         {
                             if (this.sTypeFlag == "Total" || sType == this.sTypeFlag)
                             {
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Visibility = Visibility.Visible;
-                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).index = num;
-                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, (double)(num * 70), 0.0, 0.0);
-                                num++;
+                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).index = visibleRows;
+                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, (double)(visibleRows * 70), 0.0, 0.0);
+                                visibleRows++;
                             }
                             else
                             {
@@ -353,16 +353,16 @@ namespace NorvaVik
                         ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Rt_App_rx.Width = 0.0;
                     }
                 }
-                if (flag)
+                if (bRelayout)
                 {
-                    if (num >= 4)
+                    if (visibleRows >= 4)
                     {
                         // 5 visible rows give 70 * 5 - 10 = 340 px; 3 rows give 70 * 3 = 210 px.
-                        this.Sv_Application_Childs.Height = (double)(70 * num - 10);
+                        this.Sv_Application_Childs.Height = (double)(70 * visibleRows - 10);
                     }
                     else
                     {
-                        this.Sv_Application_Childs.Height = (double)(70 * num);
+                        this.Sv_Application_Childs.Height = (double)(70 * visibleRows);
                     }
                 }
             }
@@ -438,23 +438,23 @@ namespace NorvaVik
             // The panel is emptied before adding so positions start at zero and match the indexes
             // just set.
             this.Sv_Application_Childs.Children.Clear();
-            int num = 0;
+            int visibleRows = 0;
             for (int j = 0; j < enumerable.Count<KeyValuePair<string, cfos_setting.priority>>(); j++)
             {
                 string key = enumerable.ElementAt(j).Key;
                 if (this.ThisMainWindow.c_setting.dUserPriority.ContainsKey(key))
                 {
-                    UC_Application_Child uc_Application_Child = new UC_Application_Child(num, this.ThisMainWindow, key, this.dicTotalProcess[key]);
+                    UC_Application_Child uc_Application_Child = new UC_Application_Child(visibleRows, this.ThisMainWindow, key, this.dicTotalProcess[key]);
                     this.Send_App_Reset_Item_Click_Handler += uc_Application_Child.Send_App_Reset_Item_Click_Handler;
                     this.Sv_Application_Childs.Children.Add(uc_Application_Child);
-                    num++;
+                    visibleRows++;
                 }
                 else if (this.ThisMainWindow.c_setting.dSettingPriority.ContainsKey(key))
                 {
-                    UC_Application_Child uc_Application_Child = new UC_Application_Child(num, this.ThisMainWindow, key, this.dicTotalProcess[key]);
+                    UC_Application_Child uc_Application_Child = new UC_Application_Child(visibleRows, this.ThisMainWindow, key, this.dicTotalProcess[key]);
                     this.Send_App_Reset_Item_Click_Handler += uc_Application_Child.Send_App_Reset_Item_Click_Handler;
                     this.Sv_Application_Childs.Children.Add(uc_Application_Child);
-                    num++;
+                    visibleRows++;
                 }
                 else
                 {
@@ -466,12 +466,12 @@ namespace NorvaVik
                     this.Sv_Application_Childs.Children.Add(uc_Application_Child);
                 }
             }
-            if (num >= 4)
+            if (visibleRows >= 4)
             {
-                this.Sv_Application_Childs.Height = (double)(70 * num - 10);
+                this.Sv_Application_Childs.Height = (double)(70 * visibleRows - 10);
                 return;
             }
-            this.Sv_Application_Childs.Height = (double)(70 * num);
+            this.Sv_Application_Childs.Height = (double)(70 * visibleRows);
         }
 
         /// <summary>
@@ -496,18 +496,18 @@ namespace NorvaVik
             ManagementObjectCollection managementObjectCollection = managementObjectSearcher.Get();
             foreach (ManagementObject managementObject in managementObjectCollection)
             {
-                string[] array = new string[]
+                string[] ownerInfo = new string[]
                 {
                     string.Empty,
                     string.Empty
                 };
-                // GetOwner fills array[0] with the user name and array[1] with the domain, and
-                // returns 0 on success. Only the user name is returned; the result is "" when no
+                // GetOwner fills ownerInfo[0] with the user name and ownerInfo[1] with the domain,
+                // and returns 0 on success. Only the user name is returned; the result is "" when no
                 // process matches or no call succeeds.
-                int num = global::System.Convert.ToInt32(managementObject.InvokeMethod("GetOwner", array));
-                if (num == 0)
+                int returnValue = global::System.Convert.ToInt32(managementObject.InvokeMethod("GetOwner", ownerInfo));
+                if (returnValue == 0)
                 {
-                    string result = array[0];
+                    string result = ownerInfo[0];
                     return result;
                 }
             }
