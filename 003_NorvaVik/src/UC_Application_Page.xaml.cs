@@ -507,8 +507,7 @@ namespace NorvaVik
                 int returnValue = global::System.Convert.ToInt32(managementObject.InvokeMethod("GetOwner", ownerInfo));
                 if (returnValue == 0)
                 {
-                    string result = ownerInfo[0];
-                    return result;
+                    return ownerInfo[0];
                 }
             }
             return "";
