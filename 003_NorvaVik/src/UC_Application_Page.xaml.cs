@@ -27,7 +27,7 @@ namespace NorvaVik
             // entries and children from it.
             this.GetTotalApplicationProcess();
             this.CreateTotalPriorityAppData();
-            this.bt_App_Total.IsChecked = new bool?(true);
+            this.bt_App_Total.IsChecked = true;
             // The four strings must be in the order Name, Priority, Download, Upload to match the
             // index mapping in cb_SortBy_SelectionChanged.
             string[] sortByNames = (string[])this.FindResource("Str_cb_SortBy");
@@ -37,7 +37,7 @@ namespace NorvaVik
             this.cb_SortBy.Items.Add(sortByNames[3]);
             // Setting the index raises SelectionChanged, which already checks bt_App_Sort_Name.
             this.cb_SortBy.SelectedIndex = 0;
-            this.bt_App_Sort_Name.IsChecked = new bool?(true);
+            this.bt_App_Sort_Name.IsChecked = true;
             this.ThisMainWindow.Update_Application_Handler += this.Update_Application_Handler;
             this.AppTimer = new global::System.Timers.Timer(1000.0);
             this.AppTimer.Elapsed += this.OnTimedEvent;
@@ -483,10 +483,10 @@ namespace NorvaVik
             this.ThisMainWindow.c_gset.refresh();
             if (this.ThisMainWindow.c_gset.shape)
             {
-                this.bt_App_ON.IsChecked = new bool?(true);
+                this.bt_App_ON.IsChecked = true;
                 return;
             }
-            this.bt_App_OFF.IsChecked = new bool?(true);
+            this.bt_App_OFF.IsChecked = true;
         }
 
         public string GetProcessOwner(int processId)
@@ -546,22 +546,22 @@ namespace NorvaVik
             int selectedIndex = ((ComboBox)sender).SelectedIndex;
             if (selectedIndex == 0)
             {
-                this.bt_App_Sort_Name.IsChecked = new bool?(true);
+                this.bt_App_Sort_Name.IsChecked = true;
                 return;
             }
             if (selectedIndex == 1)
             {
-                this.bt_App_Sort_Priority.IsChecked = new bool?(true);
+                this.bt_App_Sort_Priority.IsChecked = true;
                 return;
             }
             if (selectedIndex == 2)
             {
-                this.bt_App_Sort_Download.IsChecked = new bool?(true);
+                this.bt_App_Sort_Download.IsChecked = true;
                 return;
             }
             if (selectedIndex == 3)
             {
-                this.bt_App_Sort_Upload.IsChecked = new bool?(true);
+                this.bt_App_Sort_Upload.IsChecked = true;
             }
         }
 
