@@ -136,8 +136,8 @@ namespace NorvaVik
             {
                 if (this.ThisMainWindow.c_stat_infos.stat_infos[k].open == 1L)
                 {
-                    this.dMax_rx = (double)this.ThisMainWindow.c_stat_infos.stat_infos[k].link_speed_rx / 1000000.0;
-                    this.dMax_tx = (double)this.ThisMainWindow.c_stat_infos.stat_infos[k].link_speed_tx / 1000000.0;
+                    this.dMax_rx = this.ThisMainWindow.c_stat_infos.stat_infos[k].link_speed_rx / 1000000.0;
+                    this.dMax_tx = this.ThisMainWindow.c_stat_infos.stat_infos[k].link_speed_tx / 1000000.0;
                 }
             }
             this.dTransData_Modify.Clear();
@@ -286,7 +286,7 @@ namespace NorvaVik
                             {
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Visibility = Visibility.Visible;
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).index = visibleRows;
-                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, (double)(visibleRows * 70), 0.0, 0.0);
+                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, visibleRows * 70, 0.0, 0.0);
                                 visibleRows++;
                             }
                             else
@@ -302,7 +302,7 @@ namespace NorvaVik
                             {
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Visibility = Visibility.Visible;
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).index = visibleRows;
-                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, (double)(visibleRows * 70), 0.0, 0.0);
+                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, visibleRows * 70, 0.0, 0.0);
                                 visibleRows++;
                             }
                             else
@@ -318,7 +318,7 @@ namespace NorvaVik
                             {
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Visibility = Visibility.Visible;
                                 ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).index = visibleRows;
-                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, (double)(visibleRows * 70), 0.0, 0.0);
+                                ((UC_Application_Child)this.Sv_Application_Childs.Children[index]).Margin = new Thickness(0.0, visibleRows * 70, 0.0, 0.0);
                                 visibleRows++;
                             }
                             else
@@ -358,11 +358,11 @@ namespace NorvaVik
                     if (visibleRows >= 4)
                     {
                         // 5 visible rows give 70 * 5 - 10 = 340 px; 3 rows give 70 * 3 = 210 px.
-                        this.Sv_Application_Childs.Height = (double)(70 * visibleRows - 10);
+                        this.Sv_Application_Childs.Height = 70 * visibleRows - 10;
                     }
                     else
                     {
-                        this.Sv_Application_Childs.Height = (double)(70 * visibleRows);
+                        this.Sv_Application_Childs.Height = 70 * visibleRows;
                     }
                 }
             }
@@ -468,10 +468,10 @@ namespace NorvaVik
             }
             if (visibleRows >= 4)
             {
-                this.Sv_Application_Childs.Height = (double)(70 * visibleRows - 10);
+                this.Sv_Application_Childs.Height = 70 * visibleRows - 10;
                 return;
             }
-            this.Sv_Application_Childs.Height = (double)(70 * visibleRows);
+            this.Sv_Application_Childs.Height = 70 * visibleRows;
         }
 
         /// <summary>
