@@ -89,7 +89,7 @@ namespace NorvaVik
                 }
                 else if (!this.dTotalPriority.ContainsKey(key))
                 {
-                    this.dTotalPriority.Add(key, new cfos_setting.priority(key, "Other", 2, key));
+                    this.dTotalPriority.Add(key, new cfos_setting.priority(key, cfos.cType_OTHER, 2, key));
                     this.dTotalPriority[key].index = this.dTotalPriority.Count<KeyValuePair<string, cfos_setting.priority>>() - 1;
                     this.bNewProcessFlag = true;
                 }
@@ -211,24 +211,24 @@ namespace NorvaVik
                     this.sTypeFlag = "Total";
                     bRelayout = true;
                 }
-                else if (this.bt_App_Gaming.IsChecked.Value && this.sTypeFlag != "Games")
+                else if (this.bt_App_Gaming.IsChecked.Value && this.sTypeFlag != cfos.cType_GAMES)
                 {
-                    this.sTypeFlag = "Games";
+                    this.sTypeFlag = cfos.cType_GAMES;
                     bRelayout = true;
                 }
-                else if (this.bt_App_Media_Streaming.IsChecked.Value && this.sTypeFlag != "Multimedia")
+                else if (this.bt_App_Media_Streaming.IsChecked.Value && this.sTypeFlag != cfos.cType_MULTIMEDIA)
                 {
-                    this.sTypeFlag = "Multimedia";
+                    this.sTypeFlag = cfos.cType_MULTIMEDIA;
                     bRelayout = true;
                 }
-                else if (this.bt_App_File_Sharing.IsChecked.Value && this.sTypeFlag != "File Sharing")
+                else if (this.bt_App_File_Sharing.IsChecked.Value && this.sTypeFlag != cfos.cType_FILE_SHARING)
                 {
-                    this.sTypeFlag = "File Sharing";
+                    this.sTypeFlag = cfos.cType_FILE_SHARING;
                     bRelayout = true;
                 }
-                else if (this.bt_App_Customize.IsChecked.Value && this.sTypeFlag != "Other")
+                else if (this.bt_App_Customize.IsChecked.Value && this.sTypeFlag != cfos.cType_OTHER)
                 {
-                    this.sTypeFlag = "Other";
+                    this.sTypeFlag = cfos.cType_OTHER;
                     bRelayout = true;
                 }
                 var priorityEntries = from pair in this.dTotalPriority
@@ -417,7 +417,7 @@ namespace NorvaVik
                 }
                 else if (!this.dTotalPriority.ContainsKey(key))
                 {
-                    cfos_setting.priority value = new cfos_setting.priority(key, "Other", 2, key);
+                    cfos_setting.priority value = new cfos_setting.priority(key, cfos.cType_OTHER, 2, key);
                     this.dTotalPriority.Add(key, value);
                 }
             }
