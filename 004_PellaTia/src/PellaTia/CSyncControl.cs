@@ -389,7 +389,7 @@ namespace PellaTia
                     if (CSyncData.List_BindingData_UserItem.FindIndex(x => !String.IsNullOrWhiteSpace(x.ItemID) && x.ItemSyncStatus == 1) == -1)
                     {
                         CSyncUI.SetMouseCursor(false);
-                        string Send_Cut07 = "";
+                        string Send_SyncSettings = "";
 
                         if (RunStyleIndex == ((int)EnumPowerPointStyle.StyleI_PositionSpotlight))
                         {
@@ -438,7 +438,7 @@ namespace PellaTia
                                                 // slot 0 with a round trip of 999 the result would
                                                 // be -499 and is sent as 0.
                                                 if (SyncDelayTime < 0) SyncDelayTime = 0;
-                                                Send_Cut07 = string.Format(CBaseData.CultureInfoUS, "6,0,{0},{1},{2},{3}", List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.R],
+                                                Send_SyncSettings = string.Format(CBaseData.CultureInfoUS, "6,0,{0},{1},{2},{3}", List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.R],
                                                     List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.G], List_BindingData_UserItem_Sorting[i].ItemColor[(int)BindingData_UserItem_ItemColor.B], SyncDelayTime.ToString());
                                                 int MarqueeDelayTime = SyncDelayTime; string MarqueeHostID = SyncHostInfo_Temp.ID;
                                                 System.Threading.Tasks.Task.Factory.StartNew(() =>
@@ -446,7 +446,7 @@ namespace PellaTia
                                                     if (CSyncUI._ControlGroup != null) CSyncUI._ControlGroup.Update_MarqueeEffect(MarqueeDelayTime, MarqueeHostID);
                                                 }); //UI Marquee
 
-                                                CSyncSend.SendData(SyncHostInfo_Temp.HostIP, string.Format(CBaseData.CultureInfoUS, "0803%{0}%{1}%{2}%{3}%{4}%{5}", CSyncData.ID, CSyncData.RunningModeValue, CSyncData.VersionCode, CSyncData.GroupRoomName, CSyncData.MachineName, Send_Cut07));
+                                                CSyncSend.SendData(SyncHostInfo_Temp.HostIP, string.Format(CBaseData.CultureInfoUS, "0803%{0}%{1}%{2}%{3}%{4}%{5}", CSyncData.ID, CSyncData.RunningModeValue, CSyncData.VersionCode, CSyncData.GroupRoomName, CSyncData.MachineName, Send_SyncSettings));
                                             }
                                         }
 
@@ -486,9 +486,9 @@ namespace PellaTia
                                     if (CSyncData.List_BindingData_UserItem[i].ItemStyleIndex == ((int)EnumPowerPointStyle.StyleI_AudioVolume) && (CSyncData.List_BindingData_UserItem[i].ItemSyncStatus == 2 || CSyncData.List_BindingData_UserItem[i].ItemSyncStatus == 3))
                                     {
                                         CSyncData.List_BindingData_UserItem[i].ItemSyncStatus = 3;
-                                        Send_Cut07 = string.Format(CBaseData.CultureInfoUS, "8,{0},{1},{2},{3},1", CSyncData.iMusicVolume, CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.R],
+                                        Send_SyncSettings = string.Format(CBaseData.CultureInfoUS, "8,{0},{1},{2},{3},1", CSyncData.iMusicVolume, CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.R],
                                             CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.G], CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.B]);
-                                        CSyncSend.SendData(CSyncData.List_BindingData_UserItem[i].ItemHostIP, string.Format(CBaseData.CultureInfoUS, "0803%{0}%{1}%{2}%{3}%{4}%{5}", CSyncData.ID, CSyncData.RunningModeValue, CSyncData.VersionCode, CSyncData.GroupRoomName, CSyncData.MachineName, Send_Cut07));
+                                        CSyncSend.SendData(CSyncData.List_BindingData_UserItem[i].ItemHostIP, string.Format(CBaseData.CultureInfoUS, "0803%{0}%{1}%{2}%{3}%{4}%{5}", CSyncData.ID, CSyncData.RunningModeValue, CSyncData.VersionCode, CSyncData.GroupRoomName, CSyncData.MachineName, Send_SyncSettings));
                                     }
                                 }
                                 if (RunStyleIndex == ((int)EnumPowerPointStyle.StyleI_AudioVolume)) Thread.Sleep(100);
@@ -511,9 +511,9 @@ namespace PellaTia
                                         // Nothing floors this value; a round trip of 999 sends
                                         // -499.
                                         SyncDelayTime = 500 - Convert.ToInt32(SyncHostInfo_Temp.RoundtripTime);
-                                        Send_Cut07 = string.Format(CBaseData.CultureInfoUS, "{0},0,{1},{2},{3},{4}", CSyncData.List_BindingData_UserItem[i].ItemStyleIndex, CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.R],
+                                        Send_SyncSettings = string.Format(CBaseData.CultureInfoUS, "{0},0,{1},{2},{3},{4}", CSyncData.List_BindingData_UserItem[i].ItemStyleIndex, CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.R],
                                             CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.G], CSyncData.List_BindingData_UserItem[i].ItemColor[(int)BindingData_UserItem_ItemColor.B], SyncDelayTime.ToString());
-                                        CSyncSend.SendData(SyncHostInfo_Temp.HostIP, string.Format(CBaseData.CultureInfoUS, "0803%{0}%{1}%{2}%{3}%{4}%{5}", CSyncData.ID, CSyncData.RunningModeValue, CSyncData.VersionCode, CSyncData.GroupRoomName, CSyncData.MachineName, Send_Cut07));
+                                        CSyncSend.SendData(SyncHostInfo_Temp.HostIP, string.Format(CBaseData.CultureInfoUS, "0803%{0}%{1}%{2}%{3}%{4}%{5}", CSyncData.ID, CSyncData.RunningModeValue, CSyncData.VersionCode, CSyncData.GroupRoomName, CSyncData.MachineName, Send_SyncSettings));
                                     }
                                 }
 
