@@ -232,7 +232,7 @@ namespace PellaTia
 
                 int iGetDevice = List_Action.IndexOf("GetDeviceInfo");
                 int iGetStyle = List_Action.IndexOf("GetStyleInfo");
-                int iSetPW = List_Action.IndexOf("SetServerPort");
+                int iSetServerPort = List_Action.IndexOf("SetServerPort");
                 
 
                 if (iGetDevice > -1)
@@ -313,9 +313,9 @@ namespace PellaTia
                 }
                 else
                 {
-                    if (iSetPW > -1)
+                    if (iSetServerPort > -1)
                     {
-                        if (int.TryParse(List_Data[iSetPW], NumberStyles.Integer, CBaseData.CultureInfoUS, out iPortNum))
+                        if (int.TryParse(List_Data[iSetServerPort], NumberStyles.Integer, CBaseData.CultureInfoUS, out iPortNum))
                         {
                             if (iPortNum == ServerPort)
                             {
