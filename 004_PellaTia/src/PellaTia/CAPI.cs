@@ -13,7 +13,7 @@ namespace PellaTia
         private static string ClassName = "CAPI";
 
         [DllImport("shell32.dll", CharSet = CharSet.Unicode, PreserveSig = false, EntryPoint = "#261")]
-        private static extern void GetUserTilePath(string UserName, UInt32 WhatEver, StringBuilder PicPath, int MaxLength);
+        private static extern void GetUserTilePath(string UserName, UInt32 flags, StringBuilder PicPath, int MaxLength);
 
         internal static string GetMD5(string In_String)
         {
