@@ -1098,10 +1098,10 @@ namespace InGameService
 
         private bool postHostWndMessage(UInt32 msg, IntPtr wParam, IntPtr lParam)
         {
-            int hostWecThreats = 0;
+            int hostWndTries = 0;
             int hostWndValue;
 
-            while (hHostWnd == IntPtr.Zero && hostWecThreats < 5)
+            while (hHostWnd == IntPtr.Zero && hostWndTries < 5)
             {
                 if (InGameCommonLibrary.Reg.GetRegKey("Settings", "HostWnd", out hostWndValue) && hostWndValue != 0)
                 {
@@ -1109,7 +1109,7 @@ namespace InGameService
                     break;
                 }
 
-                hostWecThreats++;
+                hostWndTries++;
                 Thread.Sleep(100);
             }
 
@@ -1127,10 +1127,10 @@ namespace InGameService
         {
             return await Task.Factory.StartNew<bool>(() => {
 
-                int hostWecThreats = 0;
+                int hostWndTries = 0;
                 int hostWndValue;
 
-                while (hHostWnd == IntPtr.Zero && hostWecThreats < 5)
+                while (hHostWnd == IntPtr.Zero && hostWndTries < 5)
                 {
                     if (InGameCommonLibrary.Reg.GetRegKey("Settings", "HostWnd", out hostWndValue) && hostWndValue != 0)
                     {
@@ -1138,7 +1138,7 @@ namespace InGameService
                         break;
                     }
 
-                    hostWecThreats++;
+                    hostWndTries++;
                     Thread.Sleep(100);
                 }
 
