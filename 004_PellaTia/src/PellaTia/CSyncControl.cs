@@ -75,7 +75,7 @@ namespace PellaTia
             // The shared sync state is reset, so a later Init starts from an idle command.
             CSyncData.SyncCode = 0;
             CSyncData.SyncSettings = "";
-            CSyncData.SyncCommand = (unchecked((ushort)EnumSyncCommand.CMD_PLAY_UNREADYSETTING));
+            CSyncData.SyncCommand = (ushort)EnumSyncCommand.CMD_PLAY_UNREADYSETTING;
 
             CSyncServer.Stop();
             ControlThread(EnumThreaType.TSTimer, false);
@@ -552,7 +552,7 @@ namespace PellaTia
                 }
 
                 // When the countdown ends, the shared command is switched to READYSETTING.
-                CSyncData.SyncCommand = (unchecked((ushort)EnumSyncCommand.CMD_PLAY_READYSETTING));
+                CSyncData.SyncCommand = (ushort)EnumSyncCommand.CMD_PLAY_READYSETTING;
                 SyncTriggerTime = 0;
 
             }
@@ -679,13 +679,13 @@ namespace PellaTia
             {
                 if (CSyncData.CurrentConnectHostInfo != null) CSyncSend.SendData(CSyncData.CurrentConnectHostInfo.HostIP, string.Format(CBaseData.CultureInfoUS, "0802%{0}%{1}%{2}%{3}%{4}", CSyncData.ID, CSyncData.RunningModeValue, CSyncData.VersionCode, CSyncData.GroupRoomName, CSyncData.MachineName));
             }
-            else if (CSyncData.SyncCommand == (unchecked((ushort)EnumSyncCommand.CMD_PLAY_DEBUG)))
+            else if (CSyncData.SyncCommand == (ushort)EnumSyncCommand.CMD_PLAY_DEBUG)
             {
                 DebugMode = true;
                 CSyncData.SyncCommand = 0;
                 CSyncData.SyncMode = 18;
             }
-            else if (CSyncData.SyncCommand == (unchecked((ushort)EnumSyncCommand.CMD_PLAY_UNDEBUG)))
+            else if (CSyncData.SyncCommand == (ushort)EnumSyncCommand.CMD_PLAY_UNDEBUG)
             {
                 DebugMode = false;
                 CSyncData.SyncCommand = 0;
@@ -697,12 +697,12 @@ namespace PellaTia
             {
                 switch (CSyncData.SyncCommand)
                 {
-                    case (unchecked((ushort)EnumSyncCommand.CMD_PLAY_ST_STOP)):
+                    case (ushort)EnumSyncCommand.CMD_PLAY_ST_STOP:
                         CSyncData.SyncCommand = 0;
                         CSyncData.SyncMode = 18;
                         break;
 
-                    case (unchecked((ushort)EnumSyncCommand.CMD_PLAY_READYSETTING)):
+                    case (ushort)EnumSyncCommand.CMD_PLAY_READYSETTING:
                         CSyncData.SyncCommand = 0;
                         break;
                 }
