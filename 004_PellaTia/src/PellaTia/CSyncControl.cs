@@ -96,7 +96,7 @@ namespace PellaTia
                 CSyncData.CurrentRunningMode = value;
                 // Stores the numeric value of the mode, which is sent as a field in every outgoing
                 // message.
-                CSyncData.RunningModeValue = Convert.ToInt32(Enum.Parse(typeof(EnumRunningMode), CSyncData.CurrentRunningMode.ToString()));
+                CSyncData.RunningModeValue = (int)CSyncData.CurrentRunningMode;
                 // Entry 0 of List_SyncHostInfo must exist, because it stands for this device.
                 CSyncData.List_SyncHostInfo[0].RunningStatus = value;
 
