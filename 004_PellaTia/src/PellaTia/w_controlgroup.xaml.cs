@@ -198,7 +198,7 @@ namespace PellaTia
                     // A drop outside the tile area snaps the tile back to its starting cell.
                     if (TargetPoint.X < 0 || TargetPoint.X > Canvas_UsersArea.Width || TargetPoint.Y < 0 || TargetPoint.Y > Canvas_UsersArea.Height)
                     {
-                        (sender as CheckBox).Margin = new Thickness(OriginalIndex % CSyncData.GridCols_I * UserItemSizeW, Math.Floor(Convert.ToDouble(OriginalIndex / CSyncData.GridCols_D)) * UserItemSizeH, 0, 0);
+                        (sender as CheckBox).Margin = new Thickness(OriginalIndex % CSyncData.GridCols_I * UserItemSizeW, Math.Floor(OriginalIndex / CSyncData.GridCols_D) * UserItemSizeH, 0, 0);
                     }    
                     else
                     {
@@ -212,7 +212,7 @@ namespace PellaTia
                             // A cell past the end of the grid also sends the tile back.
                             if (TargetGridIndex < Bool_GridUsing.Count && TargetPoint.X < CSyncData.GridCols_I * UserItemSizeW)
                             {
-                                (sender as CheckBox).Margin = new Thickness(TargetGridIndex % (CSyncData.GridCols_I) * UserItemSizeW, Math.Floor(Convert.ToDouble(TargetGridIndex / (CSyncData.GridCols_D))) * UserItemSizeH, 0, 0);
+                                (sender as CheckBox).Margin = new Thickness(TargetGridIndex % (CSyncData.GridCols_I) * UserItemSizeW, Math.Floor(TargetGridIndex / (CSyncData.GridCols_D)) * UserItemSizeH, 0, 0);
 
                                 // Dropping on an occupied cell swaps the two tiles. The occupant
                                 // moves to OriginalIndex. Both cells stay occupied, so
@@ -230,7 +230,7 @@ namespace PellaTia
                                         BindingData_Target.ItemPosIndex = OriginalIndex;
                                         CSyncData.List_BindingData_UserItem[p] = BindingData_Target;
                                         List_CheckBox_UserItem[p].DataContext = CSyncData.List_BindingData_UserItem[p];
-                                        List_CheckBox_UserItem[p].Margin = new Thickness(OriginalIndex % CSyncData.GridCols_I * UserItemSizeW, Math.Floor(Convert.ToDouble(OriginalIndex / CSyncData.GridCols_D)) * UserItemSizeH, 0, 0);
+                                        List_CheckBox_UserItem[p].Margin = new Thickness(OriginalIndex % CSyncData.GridCols_I * UserItemSizeW, Math.Floor(OriginalIndex / CSyncData.GridCols_D) * UserItemSizeH, 0, 0);
                                     }
                                 }
                                 else
@@ -240,13 +240,13 @@ namespace PellaTia
                                     BindingData_Source.ItemPosIndex = TargetGridIndex;
                                     CSyncData.List_BindingData_UserItem[i] = BindingData_Source;
                                     List_CheckBox_UserItem[i].DataContext = CSyncData.List_BindingData_UserItem[i];
-                                    List_CheckBox_UserItem[i].Margin = new Thickness(TargetGridIndex % (CSyncData.GridCols_I) * UserItemSizeW, Math.Floor(Convert.ToDouble(TargetGridIndex / (CSyncData.GridCols_D))) * UserItemSizeH, 0, 0);
+                                    List_CheckBox_UserItem[i].Margin = new Thickness(TargetGridIndex % (CSyncData.GridCols_I) * UserItemSizeW, Math.Floor(TargetGridIndex / (CSyncData.GridCols_D)) * UserItemSizeH, 0, 0);
                                     Bool_GridUsing[OriginalIndex] = false;
                                     Bool_GridUsing[TargetGridIndex] = true;
                                 }
                             }
                             else
-                                (sender as CheckBox).Margin = new Thickness(OriginalIndex % CSyncData.GridCols_I * UserItemSizeW, Math.Floor(Convert.ToDouble(OriginalIndex / CSyncData.GridCols_D)) * UserItemSizeH, 0, 0);
+                                (sender as CheckBox).Margin = new Thickness(OriginalIndex % CSyncData.GridCols_I * UserItemSizeW, Math.Floor(OriginalIndex / CSyncData.GridCols_D) * UserItemSizeH, 0, 0);
                         }
                         (sender as CheckBox).IsChecked = false;
                     }
@@ -278,7 +278,7 @@ namespace PellaTia
                 Label_RemoveUserItem_HostIP.Content = ((sender as CheckBox).DataContext as BindingData_UserItem).ItemHostIP;
                 
                 int TargetCol = SenderPosIndex % CSyncData.GridCols_I;
-                int TargetRow = Convert.ToInt32(Math.Floor(Convert.ToDouble(SenderPosIndex / CSyncData.GridCols_D)));
+                int TargetRow = Convert.ToInt32(Math.Floor(SenderPosIndex / CSyncData.GridCols_D));
 
                 // The remove panel opens to the right of and below the tile. Within 3.5 columns of
                 // the right edge it flips left, and in the last two rows it flips up. For example,
@@ -767,7 +767,7 @@ namespace PellaTia
                             Target.Name = "CheckBox_" + CSyncData.List_SyncUser_Buffer[i].ID;
                             Target.Content = TargetShowIndex + 1;
                             Target.Style = FindResource("Style_CheckBox_UserItem") as Style;
-                            Target.Margin = new Thickness(TargetIndex % CSyncData.GridCols_I * UserItemSizeW, Math.Floor(Convert.ToDouble(TargetIndex / CSyncData.GridCols_D)) * UserItemSizeH, 0, 0);
+                            Target.Margin = new Thickness(TargetIndex % CSyncData.GridCols_I * UserItemSizeW, Math.Floor(TargetIndex / CSyncData.GridCols_D) * UserItemSizeH, 0, 0);
                             Target.DataContext = BindingData_Target;
                             Target.Tag = "Updated";
 
