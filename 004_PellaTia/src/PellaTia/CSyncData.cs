@@ -121,13 +121,13 @@ namespace PellaTia
         /// Grid Item Columns count 雙精度浮點數
         /// </summary>
         internal static double
-            GridCols_D = 13.0f;
+            GridCols_D = 13.0;
 
         /// <summary>
         /// Grid Item Row count 雙精度浮點數
         /// </summary>
         internal static double
-            GridRows_D = 5.0f;
+            GridRows_D = 5.0;
 
         /// <summary>
         /// 同步主機資訊是否有變更
