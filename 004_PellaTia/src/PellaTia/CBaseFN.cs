@@ -73,16 +73,16 @@ namespace PellaTia
                                 CLEDParser.SaveMobileData(dataList[3].Split(new char[] { '|' }));
                             break;
                         default:
-                            CBaseSend.SendData(In_IPAddress, string.Format(CBaseData.CultureInfoUS, "A902"));
+                            CBaseSend.SendData(In_IPAddress, "A902");
                             break;
                     }
                     return;
                 }
-                CBaseSend.SendData(In_IPAddress, string.Format(CBaseData.CultureInfoUS, "A901"));
+                CBaseSend.SendData(In_IPAddress, "A901");
             }
             catch (Exception e)
             {
-                CBaseSend.SendData(In_IPAddress, string.Format(CBaseData.CultureInfoUS, "A903"));
+                CBaseSend.SendData(In_IPAddress, "A903");
                 CLog.PrintLog(LogType.CRASH, ClassName, "Run_FN", e.Message, 90019999);
             }
         }
