@@ -755,7 +755,7 @@ namespace PellaTia
                             BindingData_Target.ItemShowIndex = TargetShowIndex + 1;
                             BindingData_Target.ItemStyleIndex = 0;
                             BindingData_Target.ItemRectStyle = CSyncData.ItemStyles[0];
-                            BindingData_Target.ItemBrush = new SolidColorBrush(Color.FromRgb((byte)255, (byte)0, (byte)0));
+                            BindingData_Target.ItemBrush = new SolidColorBrush(Color.FromRgb(255, 0, 0));
                             // ItemColor is stored as {A, R, G, B}. This code always reads indices
                             // 1 to 3 as the RGB values.
                             BindingData_Target.ItemColor = new byte[] { 255, 255, 0, 0 };
