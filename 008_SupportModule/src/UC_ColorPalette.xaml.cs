@@ -416,8 +416,8 @@ namespace SupportModule
                 // Screen Y grows downward, so the angle grows clockwise from the right-hand edge.
                 CircleAngle = (float)Math.Atan2(Y - CircleRadius, X - CircleRadius);
 
-                if (CircleAngle < 0) CurrentCircleR = 360 + (int)(CircleAngle * ((float)360 / (2 * Math.PI)));
-                else CurrentCircleR = (int)(CircleAngle * ((float)360 / (2 * Math.PI)));
+                if (CircleAngle < 0) CurrentCircleR = 360 + (int)(CircleAngle * (360 / (2 * Math.PI)));
+                else CurrentCircleR = (int)(CircleAngle * (360 / (2 * Math.PI)));
 
                 // A small negative angle truncates to 0 and becomes 360 above. This folds it back
                 // to 0 so the hue stays within 0 to 359.
@@ -577,15 +577,15 @@ namespace SupportModule
 
             if (IsLockControl)
             {
-                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb((byte)60, (byte)255, (byte)255, (byte)255), 0));
-                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb((byte)60, SolidColorBrush_Base.Color.R, SolidColorBrush_Base.Color.G, SolidColorBrush_Base.Color.B), 0.5));
-                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb((byte)60, (byte)0, (byte)0, (byte)0), 1));
+                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(60, 255, 255, 255), 0));
+                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(60, SolidColorBrush_Base.Color.R, SolidColorBrush_Base.Color.G, SolidColorBrush_Base.Color.B), 0.5));
+                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(60, 0, 0, 0), 1));
             }
             else
             {
-                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb((byte)255, (byte)255, (byte)255, (byte)255), 0));
-                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb((byte)255, SolidColorBrush_Base.Color.R, SolidColorBrush_Base.Color.G, SolidColorBrush_Base.Color.B), 0.5));
-                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb((byte)255, (byte)0, (byte)0, (byte)0), 1));
+                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 255, 255, 255), 0));
+                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, SolidColorBrush_Base.Color.R, SolidColorBrush_Base.Color.G, SolidColorBrush_Base.Color.B), 0.5));
+                LinearGradientBrush_Brush.GradientStops.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 0, 0, 0), 1));
             }
         }
         #endregion
