@@ -199,7 +199,7 @@ namespace InGameHostLibrary
             // The handlers open dialogs, so they run after this message is answered.
             if (handler != null)
             {
-                hostWindow.Dispatcher.BeginInvoke(handler, (object)value, EventArgs.Empty);
+                hostWindow.Dispatcher.BeginInvoke(handler, value, EventArgs.Empty);
             }
             handled = true;
             return IntPtr.Zero;
