@@ -184,9 +184,9 @@ namespace PellaTia
                     (StackPanel_RadioButton_Style.Children[CSyncData.SelectStyleIndex] as RadioButton).IsChecked = true;
                     UC_ColorPalette.Image_ColorPlate_Cur.IsEnabled = false;
                     Rectangle_Original.Fill = ((sender as CheckBox).DataContext as BindingData_UserItem).ItemBrush;
-                    UC_ColorPalette.Array_ColorValue[0] = ((sender as CheckBox).DataContext as BindingData_UserItem).ItemColor[1];
-                    UC_ColorPalette.Array_ColorValue[1] = ((sender as CheckBox).DataContext as BindingData_UserItem).ItemColor[2];
-                    UC_ColorPalette.Array_ColorValue[2] = ((sender as CheckBox).DataContext as BindingData_UserItem).ItemColor[3];
+                    UC_ColorPalette.Array_ColorValue[0] = ((sender as CheckBox).DataContext as BindingData_UserItem).ItemColor[(int)BindingData_UserItem_ItemColor.R];
+                    UC_ColorPalette.Array_ColorValue[1] = ((sender as CheckBox).DataContext as BindingData_UserItem).ItemColor[(int)BindingData_UserItem_ItemColor.G];
+                    UC_ColorPalette.Array_ColorValue[2] = ((sender as CheckBox).DataContext as BindingData_UserItem).ItemColor[(int)BindingData_UserItem_ItemColor.B];
                     TextBox_ColorR.Text = UC_ColorPalette.Array_ColorValue[0].ToString();
                     TextBox_ColorG.Text = UC_ColorPalette.Array_ColorValue[1].ToString();
                     TextBox_ColorB.Text = UC_ColorPalette.Array_ColorValue[2].ToString();
@@ -434,10 +434,10 @@ namespace PellaTia
                         (StackPanel_RadioButton_Style.Children[CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemStyleIndex] as RadioButton).IsChecked = true;
                     }
 
-                    Rectangle_Original.Fill = new SolidColorBrush(Color.FromRgb(CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[1], CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[2], CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[3]));
-                    TextBox_ColorR.Text = CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[1].ToString();
-                    TextBox_ColorG.Text = CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[2].ToString();
-                    TextBox_ColorB.Text = CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[3].ToString();                   
+                    Rectangle_Original.Fill = new SolidColorBrush(Color.FromRgb(CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[(int)BindingData_UserItem_ItemColor.R], CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[(int)BindingData_UserItem_ItemColor.G], CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[(int)BindingData_UserItem_ItemColor.B]));
+                    TextBox_ColorR.Text = CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[(int)BindingData_UserItem_ItemColor.R].ToString();
+                    TextBox_ColorG.Text = CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[(int)BindingData_UserItem_ItemColor.G].ToString();
+                    TextBox_ColorB.Text = CSyncData.List_BindingData_UserItem[FocusItemStyle].ItemColor[(int)BindingData_UserItem_ItemColor.B].ToString();                   
                 }
 
                 UC_ColorPalette.Image_ColorPlate_Cur.IsEnabled = false;
