@@ -491,7 +491,7 @@ namespace PellaTia
                         BindingData_Target.ItemStyleIndex = CSyncData.SelectStyleIndex;
                         BindingData_Target.ItemRectStyle = CSyncData.ItemStyles[CSyncData.SelectStyleIndex];
 
-                        if (CSyncData.SelectStyleIndex == 0)
+                        if (CSyncData.SelectStyleIndex == (int)EnumPowerPointStyle.StyleI_Off)
                         {
                             // Clear uses black at alpha 102, the same as the #66000000 colour
                             // mask.
@@ -515,7 +515,7 @@ namespace PellaTia
                         List_CheckBox_UserItem[i].Tag = "Stop";
                         List_CheckBox_UserItem[i].DataContext = CSyncData.List_BindingData_UserItem[i];
 
-                        if (CSyncData.SelectStyleIndex != 6)
+                        if (CSyncData.SelectStyleIndex != (int)EnumPowerPointStyle.StyleI_PositionSpotlight)
                             List_CheckBox_UserItem[i].Tag = "Start";
                     }
 
@@ -550,7 +550,7 @@ namespace PellaTia
             // and masked for them.
             CSyncData.SelectStyleIndex = Convert.ToInt16((sender as RadioButton).Tag);
 
-            if (CSyncData.SelectStyleIndex == 0 || CSyncData.SelectStyleIndex == 7)
+            if (CSyncData.SelectStyleIndex == (int)EnumPowerPointStyle.StyleI_Off || CSyncData.SelectStyleIndex == (int)EnumPowerPointStyle.StyleI_Rainbow)
             {
                 UC_ColorPalette.IsEnabled = TextBox_ColorR.IsEnabled = TextBox_ColorG.IsEnabled = TextBox_ColorB.IsEnabled = false;
                 Rectangle_Color_Mask.Visibility = Visibility.Visible;
@@ -563,7 +563,7 @@ namespace PellaTia
 
             // Marquee (6) shows the start-number box only when the range holds more than one
             // number.
-            if (CSyncData.SelectStyleIndex == 6)
+            if (CSyncData.SelectStyleIndex == (int)EnumPowerPointStyle.StyleI_PositionSpotlight)
                 Label_SNumber.Visibility = TextBox_SNumber.Visibility = (SNumber_Start == SNumber_End) ? Visibility.Collapsed : Visibility.Visible;
             else
             {
@@ -860,7 +860,7 @@ namespace PellaTia
             Canvas_UsersArea.Dispatcher.BeginInvoke((Action)(() =>
             {
                 int TargetIndex;
-                if (CSyncControl.RunStyleIndex == 6)
+                if (CSyncControl.RunStyleIndex == (int)EnumPowerPointStyle.StyleI_PositionSpotlight)
                 {
                     TargetIndex = CSyncData.List_BindingData_UserItem.FindIndex(x => x.ItemID.Equals(In_ID));
                     if (TargetIndex > -1)
