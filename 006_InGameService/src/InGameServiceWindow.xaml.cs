@@ -914,13 +914,13 @@ namespace InGameService
                                     int type = int.Parse(pipeMsgArguStr.Split(',')[0]);
                                     switch (type)
                                     {
-                                        case 0:
+                                        case (int)HotkeySettingTypes.OverlayVisibility:
                                             activityHook.SetHotkey(HotkeySettingTypes.OverlayVisibility, pipeMsgArguStr.Remove(0, pipeMsgArguStr.IndexOf(',') + 1).Trim());
                                             break;
-                                        case 1:
+                                        case (int)HotkeySettingTypes.OverlayMouseStatus:
                                             activityHook.SetHotkey(HotkeySettingTypes.OverlayMouseStatus, pipeMsgArguStr.Remove(0, pipeMsgArguStr.IndexOf(',') + 1).Trim());
                                             break;
-                                        case 2:
+                                        case (int)HotkeySettingTypes.OverlayAlphaDecrease:
                                             activityHook.SetHotkey(HotkeySettingTypes.OverlayAlphaDecrease, pipeMsgArguStr.Remove(0, pipeMsgArguStr.IndexOf(',') + 1).Trim());
                                             break;
                                     }
