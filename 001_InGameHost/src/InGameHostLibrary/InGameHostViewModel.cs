@@ -39,17 +39,17 @@ namespace InGameHostLibrary
 
         public string OverlayVisibilityHotkeyText
         {
-            get { return hotkeyText(0); }
+            get { return hotkeyText((int)HotkeySettingTypes.OverlayVisibility); }
         }
 
         public string OverlayMouseStatusHotkeyText
         {
-            get { return hotkeyText(1); }
+            get { return hotkeyText((int)HotkeySettingTypes.OverlayMouseStatus); }
         }
 
         public string OverlayAlphaDecreaseHotkeyText
         {
-            get { return hotkeyText(2); }
+            get { return hotkeyText((int)HotkeySettingTypes.OverlayAlphaDecrease); }
         }
 
         /// <summary>Throws FileNotFoundException or FileLoadException when Supports.xml is missing or unreadable.</summary>
