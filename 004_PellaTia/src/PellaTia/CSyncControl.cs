@@ -134,7 +134,7 @@ namespace PellaTia
                     {
                         // Interrupt only wakes a thread that is sleeping or waiting. The timer and
                         // ping loops end only when IsRunning is false, so callers clear it before
-                        // stopping them, as at 72 and 629.
+                        // stopping them, as Dispose and the suspend case of SyncPowerStatus do.
                         Thread_Timer.Interrupt();
                         while (Thread_Timer.IsAlive) Thread.Sleep(100);
                         Thread_Timer = null;
@@ -340,8 +340,8 @@ namespace PellaTia
         {
             try
             {
-                // The style is copied once at the start. The loops at 391 and 423 keep running
-                // only while RunStyleIndex still matches.
+                // The style is copied once at the start. The spotlight and music-volume loops
+                // below keep running only while RunStyleIndex still matches.
                 RunStyleIndex = CSyncData.SelectStyleIndex;
 
                 #region TEST MusicVolume
@@ -401,7 +401,7 @@ namespace PellaTia
                                 // CurrentSNumber sets the position where the sequence starts.
                                 int StartPosIndex = CSyncData.List_BindingData_UserItem[FindSpotlightOnItemIndex].ItemPosIndex;
                                 // Items at or after the start position come first, in position
-                                // order. The items before it are added at 361-362, so the run
+                                // order. The items before it are appended after them, so the run
                                 // wraps around. With positions 0 to 4 and a start of 2, the order
                                 // is 2, 3, 4, 0, 1. Items with a negative position are left out of
                                 // the wrapped part.
