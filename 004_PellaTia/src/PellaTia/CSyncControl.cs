@@ -278,7 +278,7 @@ namespace PellaTia
 
 
                     // A host counts as lost once its count passes MaxBreakCounts. With a limit of
-                    // 5, that is the sixth tick, about 12 s.
+                    // 3, that is the fourth tick, about 8 s.
                     List<SyncHostInfo> List_SyncHostInfo_RemoveItem = CSyncData.List_SyncHostInfo.FindAll(x => x.CheckStatus > CSyncData.MaxBreakCounts);
 
                     foreach (SyncHostInfo Item in List_SyncHostInfo_RemoveItem)
