@@ -175,7 +175,7 @@ namespace NorvaVik
                 try
                 {
                     VersionApp.WebDownload webDownload = new VersionApp.WebDownload();
-                    if (webDownload.DownloadFile("http://update-server.example/autobios/DataBase/Config/LU_LMU.xml",
+                    if (webDownload.DownloadFile("https://update-server.example/autobios/DataBase/Config/LU_LMU.xml",
                                         string.Format("{0}PELRAVEL_Gaming_Lan_Manager_Update\\LU5_LMU.xml", App.sSystemTempPath)))
                     {
                         String strXmlFileName = string.Format("{0}PELRAVEL_Gaming_Lan_Manager_Update\\LU5_LMU.xml", App.sSystemTempPath);
@@ -197,26 +197,26 @@ namespace NorvaVik
                                     {
                                         if (iVerMajor < Convert.ToInt32(strXmlVer[0]))
                                         {
-                                            address = String.Format("http://update-server.example/autobios/DVD/UTILITY/{0}/SUtility.exe", item.Element("WebPath").Value.ToString());
+                                            address = String.Format("https://update-server.example/autobios/DVD/UTILITY/{0}/SUtility.exe", item.Element("WebPath").Value.ToString());
                                             break;
                                         }
                                         else if (iVerMajor == Convert.ToInt32(strXmlVer[0]))
                                         {
                                             if (iVerMinor < Convert.ToInt32(strXmlVer[1]))
                                             {
-                                                address = String.Format("http://update-server.example/autobios/DVD/UTILITY/{0}/SUtility.exe", item.Element("WebPath").Value.ToString());
+                                                address = String.Format("https://update-server.example/autobios/DVD/UTILITY/{0}/SUtility.exe", item.Element("WebPath").Value.ToString());
                                                 break;
                                             }
                                             else if (iVerMinor == Convert.ToInt32(strXmlVer[1]))
                                             {
                                                 if (iVerBuild < Convert.ToInt32(strXmlVer[2]))
                                                 {
-                                                    address = String.Format("http://update-server.example/autobios/DVD/UTILITY/{0}/SUtility.exe", item.Element("WebPath").Value.ToString());
+                                                    address = String.Format("https://update-server.example/autobios/DVD/UTILITY/{0}/SUtility.exe", item.Element("WebPath").Value.ToString());
                                                     break;
                                                 }
                                                 else if (iVerBuild == Convert.ToInt32(strXmlVer[2]) && iVerRevision < Convert.ToInt32(strXmlVer[3]))
                                                 {
-                                                    address = String.Format("http://update-server.example/autobios/DVD/UTILITY/{0}/SUtility.exe", item.Element("WebPath").Value.ToString());
+                                                    address = String.Format("https://update-server.example/autobios/DVD/UTILITY/{0}/SUtility.exe", item.Element("WebPath").Value.ToString());
                                                     break;
                                                 }
                                             }
