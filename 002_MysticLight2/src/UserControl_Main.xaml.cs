@@ -1125,8 +1125,9 @@ namespace MysticLight2
             for (int i = Effects.Count - 1; i >= 0; i--)
             {
                 SyncData.EnumStyle itemInEffects = Effects[i];
-                //從第二個LED開始
-                for (int j = ListInitIndex + 1; j < CLEDParser.List_PartItem.Count; j++)
+                // Every item is checked, as the buttons can be moved out of their items' order; the
+                // seeding item supports every effect in the list, so it removes none.
+                for (int j = 0; j < CLEDParser.List_PartItem.Count; j++)
                 {
                     // Items not covered by a checked button do not narrow the effects.
                     if (IsIndexExist(j, list))
