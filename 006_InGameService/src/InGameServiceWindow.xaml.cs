@@ -632,7 +632,7 @@ namespace InGameService
                 overlayService.LoadInjectionLibrary();
             });
 
-            pipeRoutineThread = new Thread(servicePipeRoutineRun);
+            pipeRoutineThread = new Thread(servicePipeRoutineRun) { IsBackground = true };
             pipeRoutineThread.Start();
 
             Loaded += (object sender, RoutedEventArgs e) =>
