@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
@@ -708,8 +709,8 @@ namespace NorvaVik
                                                        "M "  + 
                                                        uCurrent_2412.ToString() + ",280 " +
                                                        "A "  + 
-                                                       (tempNetworkInfo.uSignalQuality * 2.5).ToString() + "," + 
-                                                       ((stop - uCurrent_2412)/2.0).ToString() + 
+                                                       (tempNetworkInfo.uSignalQuality * 2.5).ToString(CultureInfo.InvariantCulture) + "," + 
+                                                       ((stop - uCurrent_2412)/2.0).ToString(CultureInfo.InvariantCulture) + 
                                                        " 90 0 1 " + 
                                                        stop.ToString() + "," + "280");      // The end: DrawHalfCircle(width/2,height)
                                 Cv_Wlan_Graphic.Children.Add(tempPath);
@@ -774,8 +775,8 @@ namespace NorvaVik
                                                        "M "  + 
                                                        uCurrent_5000.ToString() + ",280 " +
                                                        "A "  + 
-                                                       (tempNetworkInfo.uSignalQuality * 2.5).ToString() + "," + 
-                                                       ((stop - uCurrent_5000) / 2.0).ToString() + 
+                                                       (tempNetworkInfo.uSignalQuality * 2.5).ToString(CultureInfo.InvariantCulture) + "," + 
+                                                       ((stop - uCurrent_5000) / 2.0).ToString(CultureInfo.InvariantCulture) + 
                                                        " 90 0 1 " + 
                                                        stop.ToString() + "," + "280");      // The end: DrawHalfCircle(width/2,height)
                                 Cv_Wlan_Graphic.Children.Add(tempPath);
