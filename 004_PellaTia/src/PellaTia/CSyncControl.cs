@@ -198,9 +198,9 @@ namespace PellaTia
                 case EnumThreaType.TSAudioVolume:
                     if (Status)
                     {
-                        // For the audio thread, an earlier thread that is still alive is not
-                        // interrupted before a new one is started.
-                        if (Thread_AudioVolume != null && !Thread_AudioVolume.IsAlive)
+                        // An earlier audio thread that is still alive is interrupted before a
+                        // new one is started; it leaves at its next 100 ms pause.
+                        if (Thread_AudioVolume != null && Thread_AudioVolume.IsAlive)
                         {
                             Thread_AudioVolume.Interrupt();
                             Thread_AudioVolume = null;
