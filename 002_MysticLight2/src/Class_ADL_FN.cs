@@ -562,12 +562,12 @@ namespace MysticLight2
         }
 
         /// <summary>
-        /// Needs at least two supported cards, since it reads position 1.
+        /// Does nothing unless at least two cards are supported, since it reads position 1.
         /// </summary>
         public void Set_IlluminationGTX2(int cmd, int led1, int led2, int ontime = 0, int offtime = 0, int chgtime = 4, int darktime = 0,
                                                 int duty = 0, bool One = false)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 1)
             {
                 Class_ADL.ADL_SetIlluminationParm(List_Support_Index[1], cmd, led1, led2, ontime, offtime, chgtime, darktime,
                                                         duty, One);
@@ -581,7 +581,7 @@ namespace MysticLight2
         public bool Set_IlluminationGTX2Color_RGB(int cmd, int led1, int led2, int ontime = 0, int offtime = 0, int time = 4, int darktime = 0, int bright = 0,
                                                     int r = 32, int g = 32, int b = 32, bool One = false)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 1)
             {
                 if (Class_ADL.ADL_SetIlluminationParm_RGB(List_Support_Index[1], cmd, led1, led2, ontime, offtime, time, darktime,
                                                         bright, r, g, b, One))
@@ -597,7 +597,7 @@ namespace MysticLight2
 
         public void Set_IlluminationGTX2Color_Music(int led, int bright, int r, int g, int b)
         {
-            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 0)
+            if (List_ClockSetting != null && List_ClockSetting.Count > 0 && List_Support_Index.Count > 1)
             {
                 Class_ADL.ADL_SetIlluminationParm_Music(List_Support_Index[1], led, bright, r, g, b);
             }
@@ -634,11 +634,11 @@ namespace MysticLight2
         }
 
         /// <summary>
-        /// Has no guard and needs at least two supported cards.
+        /// Returns false unless at least two cards are supported.
         /// </summary>
         public bool CheckLEDOneShotOverVGA2()
         {
-            if (Class_ADL.ADL_CheckLEDOneShotOver(List_Support_Index[1], true))
+            if (List_Support_Index.Count > 1 && Class_ADL.ADL_CheckLEDOneShotOver(List_Support_Index[1], true))
             {
             }
             else
