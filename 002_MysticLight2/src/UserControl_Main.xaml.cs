@@ -1125,8 +1125,8 @@ namespace MysticLight2
             for (int i = Effects.Count - 1; i >= 0; i--)
             {
                 SyncData.EnumStyle itemInEffects = Effects[i];
-                // Every item is checked, as the buttons can be moved out of their items' order; the
-                // seeding item supports every effect in the list, so it removes none.
+                // Every item is looked at, since the buttons can be moved out of their items' order;
+                // the seeding item has every effect in the list, so it removes none.
                 for (int j = 0; j < CLEDParser.List_PartItem.Count; j++)
                 {
                     // Items not covered by a checked button do not narrow the effects.
